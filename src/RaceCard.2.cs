@@ -3,7 +3,7 @@ using System;
 
 public partial class RaceCard
 {
-	public override void PrepareSystemTips()
+	public virtual void PrepareSystemTips()
 	{
 		int j = 0;
 		int lStrNo;
@@ -65,7 +65,7 @@ public partial class RaceCard
 		}
 	}
 	
-	public override void PrepareUserInput()
+	public virtual void PrepareUserInput()
 	{
 		gCurUserInputNo = 0;
 		if (RunV.gRacNo <= 0 || gSelectTip != 2 )
@@ -80,7 +80,7 @@ public partial class RaceCard
 		}
 	}
 	
-	public override void DeleteUserInput(int lCurUserInputNo)
+	public virtual void DeleteUserInput(int lCurUserInputNo)
 	{
 		// Shifts slots lCurUserInputNo+1..10 down by one, so the saved inputs stay packed from
 		// slot 1; the loop reads index j+1 up to 10, so the arrays need at least 11 entries in
@@ -114,7 +114,7 @@ public partial class RaceCard
 		gHaveSaveTips = true;
 	}
 	
-	public override void getDistanceLand()
+	public virtual void getDistanceLand()
 	{
 		// Defaults used for every race; only land and distance depend on the mode and venue below.
 		RunV.gRacInt = 0;
@@ -148,7 +148,7 @@ public partial class RaceCard
 		}
 	}
 
-	public override void getNoofRacingHorse()
+	public virtual void getNoofRacingHorse()
 	{
 		RunV.gNoofRacingHorse = 0;
 		// Runner slots are 1..14; a runner counts only when both its string number and runner
@@ -161,7 +161,7 @@ public partial class RaceCard
 		}
 	}
 	
-	public override void Update()
+	public virtual void Update()
 	{
 		bool lDefaultTip =true;
 		
@@ -195,7 +195,7 @@ public partial class RaceCard
 		}
 	}
 	
-	public override void OnGUI()
+	public virtual void OnGUI()
 	{
 		bool lDefaultTip =true;
 		// Frame time is converted to milliseconds; lPressHold below counts down in the same unit.
@@ -345,12 +345,12 @@ public partial class RaceCard
 		}
 	}
 	
-	public override void MsgBoxFunc()
+	public virtual void MsgBoxFunc()
 	{
 
 	}
 	
-	public override void DrawBG()
+	public virtual void DrawBG()
 	{
 		int i;
 		
@@ -367,7 +367,7 @@ public partial class RaceCard
 	
 
 	
-	public override void DrawRaceInfo()
+	public virtual void DrawRaceInfo()
 	{
 
 		bool lDefaultTip =true;
@@ -452,7 +452,7 @@ public partial class RaceCard
 		}
 	}
 	
-	public override void DisplayRaceInfo()
+	public virtual void DisplayRaceInfo()
 	{
 		int i;
 		bool lDefaultTip =true;
@@ -621,7 +621,7 @@ public partial class RaceCard
 		}
 	}
 	
-	public override int AbilityToDisplayAbility(float lAbility, int lMinPoint, int lMaxPoint)
+	public virtual int AbilityToDisplayAbility(float lAbility, int lMinPoint, int lMaxPoint)
 	{
 		int lTemp;
 

@@ -1,52 +1,5 @@
-[System.Serializable]
-public class RaceCard : UnityEngine.MonoBehaviour
+public partial class RaceCard : UnityEngine.MonoBehaviour
 {
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexSelectRace_box;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexSelectRace_Green;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexSelectRace_Dirt;
-    [System.NonSerialized]
-    public static UnityEngine.Texture Texcase1_light2;
-    [System.NonSerialized]
-    public static UnityEngine.Texture Texcase2_light2;
-    [System.NonSerialized]
-    public static UnityEngine.Texture Texcase3_light2;
-    [System.NonSerialized]
-    public static UnityEngine.Texture Texcase;
-    [System.NonSerialized]
-    public static UnityEngine.Texture Texhelp_select_button;
-    //HOW TO PLAY
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexRG_1;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexRG_2;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexRG_3;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexRG_ENG4;
-    //HOW TO USING
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexUSING_1;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexUSING_2;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexUSING_3;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexUSING_4;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexUSING_5;
-    [System.NonSerialized]
-    public static UnityEngine.Texture TexUSING_6;
-
-    //Main
-    public UnityEngine.Color lDefaultColor;
-    public int lHelpNo;
-    public bool lLoadHelpTexture;
-
-    [System.NonSerialized]
-    public static UnityEngine.Texture[] TexSelectRace_no;
     public virtual void DrawSelectRace()
     {
         int i;

@@ -386,7 +386,7 @@ public partial class RaceCard : MonoBehaviour {
         	// chosen only while lPortNo is still 0. Because lPortNo is static, later loads of this
         	// screen keep the port first picked.
         	if (StartupF.gDevelopmentMode == PC) lPortNo = 2001;
-		else if (lPortNo == 0) lPortNo = 11001 + PubF.Int(Random.value*5);
+		else if (lPortNo == 0) lPortNo = (int)(11001 + PubF.Int(Random.value*5));
 		
 		lHaveDefaultTip = true;
         	// The default tip is kept only when a race is selected and system tip slot 1 matches

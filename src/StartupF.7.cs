@@ -525,7 +525,7 @@ public partial class StartupF : MonoBehaviour
     /// Builds a list of distinct jockeys across every race, in order of first appearance. Slot 0 of
     /// each array is left unused.
     /// </summary>
-    public override void getSelectJockeyList()
+    public virtual void getSelectJockeyList()
     {
         int iCount, iCount2;
         string xRating;

@@ -841,6 +841,17 @@ public partial class StartupF : MonoBehaviour
             internal string lDataSplit;
             internal double recordDis;
             internal double LDRecordKgg;
+            internal int h;
+            internal int j;
+            internal int k;
+            internal int l;
+            internal int m;
+            internal int n;
+            internal int o;
+            internal string p;
+            internal string q;
+            internal double s;
+            internal double t;
             internal string lData;
             internal StartupF self_;
             public d(string lData, StartupF self_)

@@ -55,9 +55,9 @@ public partial class StartupF : MonoBehaviour
 				l = ReadNumber();
 				if (l > 0)
 				{
-					v.lDownloadTipNoStr = string.Empty;
-					v.lDownloadNoofTipNo = 0;
-					v.lDownloadCurTipNo = 0;
+					self_.lDownloadTipNoStr = string.Empty;
+					self_.lDownloadNoofTipNo = 0;
+					self_.lDownloadCurTipNo = 0;
 					h = 1;
 					while (h <= l)
 					{
@@ -72,8 +72,8 @@ public partial class StartupF : MonoBehaviour
 							{
 								// Collects changed tip indices with a trailing separator each. For
 								// example, tips 2 and 5 give "2", sep, "5", sep.
-								v.lDownloadTipNoStr = RuntimeServices.op_Addition(RuntimeServices.op_Addition(v.lDownloadTipNoStr, PubF.CStr(h)), RunV.gSep);
-								v.lDownloadNoofTipNo = v.lDownloadNoofTipNo + 1;
+								self_.lDownloadTipNoStr = RuntimeServices.op_Addition(RuntimeServices.op_Addition(self_.lDownloadTipNoStr, PubF.CStr(h)), RunV.gSep);
+								self_.lDownloadNoofTipNo = self_.lDownloadNoofTipNo + 1;
 							}
 						}
 						h++;
@@ -85,17 +85,17 @@ public partial class StartupF : MonoBehaviour
 				if ((q) == ("E"))
 				{
 					StartupF.gDataArrived = false;
-					v.ClearStarterInfo();
+					self_.ClearStarterInfo();
 					StartupF.gStartupScreen = 4;
-					v.lMsgNo = 2;
+					self_.lMsgNo = 2;
 					return Finish();
 				}
 				if ((q) == ("S"))
 				{
 					StartupF.gEndDateEMsg = ReadField();
 					StartupF.gEndDateCMsg = PubF.gUTF8ToStr(ReadField());
-					v.ClearStarterInfo();
-					v.SaveStarterInfo();
+					self_.ClearStarterInfo();
+					self_.SaveStarterInfo();
 					StartupF.gDataArrived = false;
 					StartupF.gStartupScreen = 1;
 					return Finish();
@@ -103,22 +103,22 @@ public partial class StartupF : MonoBehaviour
 				if ((q) == ("U"))
 				{
 					StartupF.gDataArrived = false;
-					if ((v.lDownloadTipNoStr) == (string.Empty))
+					if ((self_.lDownloadTipNoStr) == (string.Empty))
 					{
 						StartupF.gStartupScreen = 1;
 					}
 					else
 					{
-						v.getSystemTipFromServer();
+						self_.getSystemTipFromServer();
 					}
 					return Finish();
 				}
 				if ((q) == ("V"))
 				{
-					v.lDownloadLink = ReadField();
+					self_.lDownloadLink = ReadField();
 					StartupF.gDataArrived = false;
 					StartupF.gStartupScreen = 4;
-					v.lMsgNo = 5;
+					self_.lMsgNo = 5;
 					return Finish();
 				}
 				// A nonzero value means the reply carries runners for race s. Otherwise it carries
@@ -139,12 +139,12 @@ public partial class StartupF : MonoBehaviour
 				t = PubF.Val(ReadField());
 				if (StartupF.gDevelopmentMode)
 				{
-					v.lPortNo = 2001;
+					self_.lPortNo = 2001;
 				}
 				else
 				{
 					// For example, t = 5 gives port 11005.
-					v.lPortNo = ((int)(11000 + t));
+					self_.lPortNo = ((int)(11000 + t));
 				}
 				n = ReadNumber();
 				StartupF.gStrDate = ReadField();
@@ -156,29 +156,29 @@ public partial class StartupF : MonoBehaviour
 				StartupF.gStrChiCourse = PubF.gUTF8ToStr(ReadField());
 				StartupF.gStrRaceStr = ReadField();
 				StartupF.gStrPubDate = ReadField();
-				v.lClearRecord = false;
+				self_.lClearRecord = false;
 				// A changed meeting number sets lClearRecord. Races and runners after the last one
 				// received are then cleared, so no records from the old meeting remain.
 				if (n != StartupF.gStrNo)
 				{
-					v.lClearRecord = true;
-					v.ClearAllHorseInfo();
+					self_.lClearRecord = true;
+					self_.ClearAllHorseInfo();
 					StartupF.gStrNo = n;
 				}
-				v.getDateofWeek();
+				self_.getDateofWeek();
 				l = ReadNumber();
 				h = 1;
 				return ReadRaces();
 			}
 
 			/// <summary>
-			/// Takes the next field off the front of u and keeps the remainder in u for the next
+			/// Takes the next field off the front of lData and keeps the remainder in lData for the next
 			/// read. The order of calls must therefore match the order of fields in the reply.
 			/// </summary>
 			private string ReadField()
 			{
-				RunV.gGDArr = PubF.getData(u, RunV.gSep);
-				u = RunV.gGDArr[1];
+				RunV.gGDArr = PubF.getData(lData, RunV.gSep);
+				lData = RunV.gGDArr[1];
 				return RunV.gGDArr[0];
 			}
 
@@ -215,10 +215,10 @@ public partial class StartupF : MonoBehaviour
 					StartupF.gSRacDate[j] = ReadField();
 					StartupF.gSRacTime[j] = ReadField();
 					StartupF.gSRacPubDate[j] = ReadField();
-					v.SaveRaceInfo(j);
+					self_.SaveRaceInfo(j);
 					return YieldDefault(2);
 				}
-				if (v.lClearRecord)
+				if (self_.lClearRecord)
 				{
 					// Clearing starts after the last race received and runs to the end of the race
 					// arrays.
@@ -232,7 +232,7 @@ public partial class StartupF : MonoBehaviour
 			{
 				if (h < StartupF.gSRacStrNo.Length)
 				{
-					v.ClearRace(h);
+					self_.ClearRace(h);
 					return YieldDefault(3);
 				}
 				return FinishRaces();
@@ -243,8 +243,8 @@ public partial class StartupF : MonoBehaviour
 				StartupF.PrefsSave();
 				// Whatever is left of the reply after the races is the separator-delimited list of
 				// race numbers still to download.
-				v.lDownloadRacNoStr = u;
-				StartupF.gNoofRace = v.CheckNoofRace();
+				self_.lDownloadRacNoStr = lData;
+				StartupF.gNoofRace = self_.CheckNoofRace();
 				return StartDownload();
 			}
 
@@ -342,7 +342,7 @@ public partial class StartupF : MonoBehaviour
 				o = ReadNumber();
 				StartupF.gSRunCapColour2[j, m] = o;
 				StartupF.gSRunPubdate[j, m] = ReadField();
-				if (v.lClearRecord)
+				if (self_.lClearRecord)
 				{
 					StartupF.gSRunAbility1[j, m] = 0;
 					StartupF.gSRunCondition1[j, m] = 0;
@@ -360,13 +360,13 @@ public partial class StartupF : MonoBehaviour
 					RaceCard.SaveResultToUserInputStr(h, j, 0, 0, 0, true);
 				}
 				StartupF.SaveUserInput(j);
-				v.SaveRunnerInfo(j, m);
+				self_.SaveRunnerInfo(j, m);
 				return YieldDefault(5);
 			}
 
 			private bool EndRunners()
 			{
-				if (v.lClearRecord)
+				if (self_.lClearRecord)
 				{
 					// Clearing covers runner slots from l + 1 to 14 of race s.
 					h = l + 1;
@@ -380,7 +380,7 @@ public partial class StartupF : MonoBehaviour
 			{
 				if (h <= 14)
 				{
-					v.ClearRunner(((int)(s)), h);
+					self_.ClearRunner(((int)(s)), h);
 					return YieldDefault(6);
 				}
 				StartupF.PrefsSave();
@@ -396,35 +396,35 @@ public partial class StartupF : MonoBehaviour
 			private bool DownloadRaces()
 			{
 				// Downloading continues only while at least one separator remains in the queue.
-				if (PubF.inStr(v.lDownloadRacNoStr, RunV.gSep) > 0)
+				if (PubF.inStr(self_.lDownloadRacNoStr, RunV.gSep) > 0)
 				{
-					v.lDownloadRacNo = v.lDownloadRacNo + 1;
+					self_.lDownloadRacNo = self_.lDownloadRacNo + 1;
 					StartupF.gDataArrived = false;
 					if ((StartupF.gNoofRace) > (0))
 					{
-						if (v.lFastDownload)
+						if (self_.lFastDownload)
 						{
 							// Progress runs from 40 to 80 percent with integer division. For
 							// example, race 3 of 6 gives 40 + 120 / 6 = 60.
-							v.lDownloadingBarPer = 40 + 40 * v.lDownloadRacNo / StartupF.gNoofRace;
+							self_.lDownloadingBarPer = 40 + 40 * self_.lDownloadRacNo / StartupF.gNoofRace;
 						}
 						else
 						{
-							v.lDownloadingBarPer = 40 + 40 * v.lDownloadRacNo / StartupF.gNoofRace;
+							self_.lDownloadingBarPer = 40 + 40 * self_.lDownloadRacNo / StartupF.gNoofRace;
 						}
 					}
-					if (!(v.lDownloadingBarPer < 80))
+					if (!(self_.lDownloadingBarPer < 80))
 					{
-						v.lDownloadingBarPer = 80;
+						self_.lDownloadingBarPer = 80;
 					}
-					RunV.gGDArr = PubF.getData(v.lDownloadRacNoStr, RunV.gSep);
-					v.lDownloadRacNoStr = RunV.gGDArr[1];
+					RunV.gGDArr = PubF.getData(self_.lDownloadRacNoStr, RunV.gSep);
+					self_.lDownloadRacNoStr = RunV.gGDArr[1];
 					k = ((int)(PubF.Val(RunV.gGDArr[0])));
 					// A queued entry of 1 asks the server for more data and ends this pass.
 					// FinishDownload then skips the completion steps because k is not 0.
 					if ((k) == (1))
 					{
-						v.getDataFromServer();
+						self_.getDataFromServer();
 						return FinishDownload();
 					}
 					return YieldDefault(7);
@@ -438,22 +438,22 @@ public partial class StartupF : MonoBehaviour
 				// path that marks the download complete.
 				if ((k) == (0))
 				{
-					v.SaveStarterInfo();
+					self_.SaveStarterInfo();
 					UnityEngine.Debug.Log("Finished");
 					StartupF.gDataArrived = false;
-					v.lDownloadRacNo = 0;
+					self_.lDownloadRacNo = 0;
 					// Recording the meeting number and publish date makes them the baseline that
 					// later replies are compared against.
 					StartupF.gOldStrNo = StartupF.gStrNo;
 					StartupF.gOldStrPubDate = StartupF.gStrPubDate;
-					v.lgetAllData = false;
-					if ((v.lDownloadTipNoStr) == (string.Empty))
+					self_.lgetAllData = false;
+					if ((self_.lDownloadTipNoStr) == (string.Empty))
 					{
 						StartupF.gStartupScreen = 1;
 					}
 					else
 					{
-						v.getSystemTipFromServer();
+						self_.getSystemTipFromServer();
 					}
 				}
 				return Finish();
