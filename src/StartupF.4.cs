@@ -688,13 +688,13 @@ public partial class StartupF : MonoBehaviour
 									Debug.Log ("Clear System Tips Result=" + lRacNo.ToString () + "--" + lCount.ToString ());
 									y = 1;
 									while ( y <= 10) {
-										RaceCard.SaveResultToSysTipStr (x, lRacNo, 0, 0, 0, true);
+										RaceCard.SaveResultToSysTipStr (y, lRacNo, 0, 0, 0, true);
 										y++;
 									}
 						
 									y = 1;
 									while ( y <= 10) {
-										RaceCard.SaveResultToUserInputStr (x, lRacNo, 0, 0, 0, true);
+										RaceCard.SaveResultToUserInputStr (y, lRacNo, 0, 0, 0, true);
 										y++;
 									}
 									

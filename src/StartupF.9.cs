@@ -353,11 +353,11 @@ public partial class StartupF : MonoBehaviour
 				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Clear System Tips Result=", j.ToString()), "--"), l.ToString()));
 				for (i = 1; i <= 10; i++)
 				{
-					RaceCard.SaveResultToSysTipStr(h, j, 0, 0, 0, true);
+					RaceCard.SaveResultToSysTipStr(i, j, 0, 0, 0, true);
 				}
 				for (i = 1; i <= 10; i++)
 				{
-					RaceCard.SaveResultToUserInputStr(h, j, 0, 0, 0, true);
+					RaceCard.SaveResultToUserInputStr(i, j, 0, 0, 0, true);
 				}
 				StartupF.SaveUserInput(j);
 				self_.SaveRunnerInfo(j, m);
