@@ -605,7 +605,7 @@ public partial class MainF : MonoBehaviour
         {
             // On a bend (CheckisRound) the target is always in [-1.3, -0.3], so the head leans one
             // way.
-            if (RuntimeServices.EqualityOperator(RunF.CheckisRound(i), true))
+            if (RuntimeServices.EqualityOperator(RunF.CheckisRound(RunV.gRacRunHor[i])>0, true))
                 if ((!(gHorseHeadRandomMoveInterval[i] > 0)))
                 {
                     gHorseHeadMoveDefaultLR[i] = -0.3f - UnityEngine.Random.value;

@@ -260,7 +260,7 @@ public partial class MainF : MonoBehaviour
 
 	#region OverridenFunction
 
-	public override void StartCalRunning ()
+	public virtual void StartCalRunning ()
 	{
 		bool lTemp111 = true;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable()]
 // This object is a 'class' ~ basically a variable type, except like an object.
 // It inherets from MonoBehaviour, which automatically gives it lots of useful functions
 public partial class MainF : MonoBehaviour {
@@ -444,28 +443,28 @@ public virtual void getHorsePosition(int lHorseNo)	{
 						case 1: // IN-GO
 							y = RunV.gRacFirstDistance[1];
 							if (RunV.gRacRunHor[lHorseNo] < y) {
-								r = (y - RunV.gRacRunHor[lHorseNo])/y;
+								r = (float)((y - RunV.gRacRunHor[lHorseNo])/y);
 								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * r;
 							}
 			        			break; 
 						case 2: // OUT-GO
 							y = RunV.gRacFirstDistance[1] + 3000f;
 							if (RunV.gRacRunHor[lHorseNo] < y) {
-								r = (y - RunV.gRacRunHor[lHorseNo])/y;
+								r = (float)((y - RunV.gRacRunHor[lHorseNo])/y);
 								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * r;
 							}
 							break; 
 						case 3: // OUT-OUT-GO				
 							y = RunV.gRacFirstDistance[1] + 6000f;
 							if (RunV.gRacRunHor[lHorseNo] < y) {
-								r = (y - RunV.gRacRunHor[lHorseNo])/y;
+								r = (float)((y - RunV.gRacRunHor[lHorseNo])/y);
 								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * r;
 							}
 							break; 
 						case 4: // IN-CITE
 							y = RunV.gRacFirstDistance[1] + 9000f;
 							if (RunV.gRacRunHor[lHorseNo] < y) {
-								r = (y - RunV.gRacRunHor[lHorseNo])/y;
+								r = (float)((y - RunV.gRacRunHor[lHorseNo])/y);
 								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * r;
 							}
 							break; 

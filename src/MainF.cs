@@ -406,7 +406,7 @@ public partial class MainF : MonoBehaviour
     // Capture runs only in capture states 1 and 2.
     if((((MainF.gCapScreenStatus) == 1) || ((MainF.gCapScreenStatus) == 2)))
     {
-     this.CaptureScreenShot(RunV.gTimeElapsed);
+     MainF.CaptureScreenShot(RunV.gTimeElapsed);
     }
    }
   }
