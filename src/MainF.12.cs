@@ -144,11 +144,11 @@ public partial class MainF : MonoBehaviour {
 	/// focused in the runner boxes, else the horse in placing lCCHorSortNo (the leader). Offsets are
 	/// on the course: Adj.x and LookAtAdj.x along it (1/100 m, + ahead), Distance and LookAtAdj.z
 	/// across it (1/100 m, + towards the outside rail), Adj.y and LookAtAdj.y the height above the
-	/// track (m). Shots: 1 the stalls, from the outside and ahead, until the gate opens and the horse
-	/// has run 30 m; 2 side-on from the outside, tracking; 3 head-on from the last 400 m; 4 side-on
-	/// and close from the last 200 m; 5 once the leader is past the post, the camera stops where it
-	/// is and turns to follow. A change of shot moves the offsets over lCCSecond ms, and a cut from
-	/// no shot or from the stopped camera places them at once.
+	/// track (m). Shots: 1 the stalls, from the outside and ahead, until the horse has run 30 m; 2
+	/// side-on from the outside, tracking; 3 head-on from the last 400 m; 4 side-on and close from
+	/// the last 200 m; 5 once the leader is past the post, the camera stops where it is and turns to
+	/// follow. A change of shot moves the offsets over lCCSecond ms, and a cut from no shot or from
+	/// the stopped camera places them at once.
 	/// </summary>
 	public virtual void CalViewerCamShot()  {
 		int lHorseNo;
@@ -162,7 +162,7 @@ public partial class MainF : MonoBehaviour {
 		}
 		lCCTempHor = RunV.gRacRunActualHor[lHorseNo];
 		lCCTempVer = (float)RunV.gRacRunVer[lHorseNo];
-		if (!RunV.gGateOpen || lCCTempHor < 3000) {
+		if (lCCTempHor < 3000) {
 			lCCStatus = 1;
 			// The stalls are framed on the middle of the field.
 			lCCTempHor = 0;

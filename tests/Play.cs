@@ -14,14 +14,45 @@ public sealed class Play : IDisposable
 	public readonly StringWriter Output = new StringWriter();
 	public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 	readonly TextWriter lOldOut = Console.Out;
+	static System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object> gFirstValues;
 
 	public Play()
 	{
+		ResetGameStatics();
 		Player.Reset(PrefsFile);
 		Player.Paced = false;
-		StartupF.gStartupFirstLoad = true;
 		Example.DeclareScenes();
 		Console.SetOut(Output);
+	}
+
+	/// <summary>A new start of the program, with the PlayerPrefs that the last one saved.</summary>
+	public void Restart()
+	{
+		PlayerPrefs.Save();
+		ResetGameStatics();
+		Player.Reset(PrefsFile);
+	}
+
+	/// <summary>Gives the game's statics the values they had before the first run, as a new process would.</summary>
+	static void ResetGameStatics()
+	{
+		bool lFirst = gFirstValues == null;
+		if (lFirst) gFirstValues = new System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object>();
+		foreach (Type lType in typeof(StartupF).Assembly.GetTypes()) {
+			if (lType.ContainsGenericParameters) continue;
+			foreach (System.Reflection.FieldInfo lField in lType.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly)) {
+				if (lField.IsLiteral || lField.IsInitOnly) continue;
+				if (lFirst) gFirstValues[lField] = Copy(lField.GetValue(null));
+				else lField.SetValue(null, Copy(gFirstValues[lField]));
+			}
+		}
+	}
+
+	static object Copy(object lValue)
+	{
+		if (lValue is Array) return ((Array)lValue).Clone();
+		if (lValue is UnityScript.Lang.Array) return new UnityScript.Lang.Array();
+		return lValue;
 	}
 
 	public bool RunUntil(Func<bool> lCond, float lSeconds) { return Player.RunUntil(lCond, lSeconds); }
@@ -34,6 +65,51 @@ public sealed class Play : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(lOldOut);
+		File.WriteAllText("/tmp/lastplay.txt", Output.ToString());
 		File.Delete(PrefsFile);
+	}
+}
+
+/// <summary>
+/// The server's stand-in, run as its own program on the data file beside it, or on a copy changed by
+/// the test, and stopped at the end.
+/// </summary>
+public sealed class Server : IDisposable
+{
+	public static readonly string Root = FindRoot();
+	readonly System.Diagnostics.Process lProcess;
+	readonly string lDataCopy;
+
+	public Server(string lDataFile = "meeting.json", Action<System.Text.Json.Nodes.JsonNode> lChange = null)
+	{
+		string lData = Path.Combine(Root, "stubs", "Server", lDataFile);
+		if (lChange != null) {
+			System.Text.Json.Nodes.JsonNode lNode = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(lData));
+			lChange(lNode);
+			lDataCopy = lData = Path.Combine(Path.GetTempPath(), "data-" + Guid.NewGuid().ToString("N") + ".json");
+			File.WriteAllText(lData, lNode.ToJsonString());
+		}
+		System.Diagnostics.ProcessStartInfo lInfo = new System.Diagnostics.ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+		lInfo.ArgumentList.Add(Path.Combine(Root, "stubs", "Server", "bin", "Debug", "net10.0", "Server.dll"));
+		lInfo.ArgumentList.Add(lData);
+		lProcess = System.Diagnostics.Process.Start(lInfo);
+		string lLine = lProcess.StandardOutput.ReadLine();
+		Assert.StartsWith("Serving", lLine);
+		System.Threading.Tasks.Task.Run(() => lProcess.StandardOutput.ReadToEnd());
+	}
+
+	static string FindRoot()
+	{
+		string lDir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(lDir, "RaceSim.slnx")))
+			lDir = Path.GetDirectoryName(lDir);
+		return lDir;
+	}
+
+	public void Dispose()
+	{
+		lProcess.Kill();
+		lProcess.WaitForExit();
+		if (lDataCopy != null) File.Delete(lDataCopy);
 	}
 }

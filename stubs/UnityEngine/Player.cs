@@ -35,6 +35,9 @@ namespace UnityEngine
         static string lPendingLoad;
         static double lLastFrameAt = -1;
         static float lSceneTime;
+
+        /// <summary>Seconds since the current scene was loaded, as the scripted clicks count them.</summary>
+        public static float SceneTime { get { return lSceneTime; } }
         static float lRunTime;
         static int lFrame;
         static string lResourcesPath;
