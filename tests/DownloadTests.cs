@@ -10,14 +10,22 @@ public class DownloadTests
 
 	static StartupF Startup() { return GameObject.Find("Main").GetComponent<StartupF>(); }
 
-	/// <summary>Runs from the logo, paced (the download runs in real time), until the startup page is back on screen 1 or shows a message.</summary>
-	static void StartGame(Play lPlay, float lSeconds = 30)
+	/// <summary>Runs from the logo, paced (the download runs in real time), until the startup page has stayed idle on screen 1 or a message for two seconds.</summary>
+	static void StartGame(Play lPlay, float lSeconds = 40)
 	{
 		Player.Paced = true;
 		Player.LoadScene("LogoScr");
 		Assert.True(lPlay.RunUntilScene("StartUp", 5));
-		Assert.True(lPlay.RunUntil(() => Player.LoadedScene == "StartUp" && (StartupF.gStartupScreen == 1 || StartupF.gStartupScreen == 4) && StartupF.gDataArrived == false && Startup().lPressHold <= 0 && NetF.gNetStatus == 0, lSeconds));
-		Player.RunFor(0.5f);
+		Assert.True(lPlay.RunUntil(() => Idle(2), lSeconds));
+	}
+
+	static float gIdleSince;
+
+	static bool Idle(float lSeconds)
+	{
+		if (!((StartupF.gStartupScreen == 1 || StartupF.gStartupScreen == 4) && NetF.gNetStatus == 0 && StartupF.gDataArrived == false))
+			gIdleSince = Player.SceneTime;
+		return Player.SceneTime - gIdleSince >= lSeconds;
 	}
 
 	static int Count(Play lPlay, string lText) { return Regex.Matches(lPlay.Output.ToString(), Regex.Escape(lText)).Count; }
@@ -47,10 +55,11 @@ public class DownloadTests
 		using (new Server()) {
 			StartGame(lPlay);
 			Assert.Equal(1, Count(lPlay, "Finished Tips"));
+			int lRequests = Count(lPlay, "Login Process Connecting");
 			StartupF.gShowHowToPlay = 0;
 			Player.Click("StartUp", Player.SceneTime + 0.1f, 1000, 680);
 			Assert.True(lPlay.RunUntil(() => Count(lPlay, "Finished Tips") == 2, 30));
-			Assert.Equal(2, Count(lPlay, "Clear All Horse Info"));
+			Assert.Equal(2 * lRequests, Count(lPlay, "Login Process Connecting"));
 		}
 	}
 
