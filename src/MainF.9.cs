@@ -312,8 +312,8 @@ public partial class MainF : MonoBehaviour{
 	}
 	
 	/// <summary>
-	/// Turns a margin behind the winner into a finish time string. A margin of 9999 gives an empty
-	/// string.
+	/// Turns a margin behind the winner into a finish time string. A margin of 9999 or more (a
+	/// runner placed by the cut-off) gives an empty string.
 	/// </summary>
 	public virtual string DisplayFinishTime(long lWinDistance, long lFirstHorseTime){
 		string lFinishTime=null;
@@ -326,7 +326,7 @@ public partial class MainF : MonoBehaviour{
 		double lMinSec;
 		float lWinDis;
 		
-		if(lWinDistance==9999){
+		if(lWinDistance>=9999){
 			lFinishTime=string.Empty;
 		}else{
 			lWinDis=lWinDistance;
@@ -460,7 +460,7 @@ public partial class MainF : MonoBehaviour{
 		}else{
 			// Focus boxes respond only after the last horse has moved and until the leader is 50 m
 			// past gRacLastDistance[1].
-			if(isPress==false && !(RunV.gRacRunHor[RunV.gNoofRacingHorse]<=0) && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]]>=(RunV.gRacLastDistance[1]+5000))){
+			if(isPress==false && !(RunV.gRacRunHor[RunV.gRacRunSortHor[RunV.gNoofRacingHorse-RunV.gRacNoofScratch]]<=0) && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]]>=(RunV.gRacLastDistance[1]+5000))){
 				for(i=1; i<=RunV.gNoofRacingHorse; i++){
 					if(lButtonUp==z && PubF.isButtonUp(ButRace_box_no[i], lPressPos.x, lPressPos.y, "Race_Box_no"+i, RunV.gTimeElapsed)){
 						// Clicking the box of the horse already in focus clears the focus.
