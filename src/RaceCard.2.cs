@@ -100,7 +100,7 @@ public partial class RaceCard
 		gCurUserInputNo = 1;
 		// When no saved input is left, the screen switches back to system tips (gSelectTip = 1)
 		// before saving.
-		if (StartupF.gUserInputRace[1, RunV.gRacNo] == string.Empty)
+		if (string.IsNullOrEmpty(StartupF.gUserInputRace[1, RunV.gRacNo]))
 		{
 			gCurUserInputNo = 0;
 			gSelectTip = 1;
