@@ -11,7 +11,7 @@ public class DownloadTests
 	static StartupF Startup() { return GameObject.Find("Main").GetComponent<StartupF>(); }
 
 	/// <summary>Runs from the logo, paced (the download runs in real time), until the startup page has stayed idle on screen 1 or a message for two seconds.</summary>
-	static void StartGame(Play lPlay, float lSeconds = 40)
+	internal static void StartGame(Play lPlay, float lSeconds = 40)
 	{
 		Player.Paced = true;
 		Player.LoadScene("LogoScr");
@@ -21,7 +21,7 @@ public class DownloadTests
 
 	static float gIdleSince;
 
-	static bool Idle(float lSeconds)
+	internal static bool Idle(float lSeconds)
 	{
 		if (!((StartupF.gStartupScreen == 1 || StartupF.gStartupScreen == 4) && NetF.gNetStatus == 0 && StartupF.gDataArrived == false))
 			gIdleSince = Player.SceneTime;

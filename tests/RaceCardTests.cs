@@ -14,33 +14,18 @@ public class RaceCardTests
 {
 	static RaceCard Card() { return GameObject.Find("Main").GetComponent<RaceCard>(); }
 
-	static float gIdleSince;
-
-	/// <summary>Starts paced with how-to-play off, waits for the startup page to settle, clicks Racing Mode (or the mode at lModeY) and waits until the card takes input with its C01 check answered; then runs unpaced.</summary>
+	/// <summary>Starts with how-to-play off, as DownloadTests does, clicks Racing Mode (or the mode at lModeY) and waits until the card takes input with its C01 check answered; then runs unpaced.</summary>
 	static void ToRaceCard(Play lPlay, int lInputHints = 1, Action lBeforeRacing = null, int lModeY = 200)
 	{
 		PlayerPrefs.SetInt("Lang", 1);
 		PlayerPrefs.SetInt("ShowHowToPlay", 0);
 		PlayerPrefs.SetInt("InputHints", lInputHints);
-		Player.Paced = true;
-		Player.LoadScene("LogoScr");
-		Assert.True(lPlay.RunUntilScene("StartUp", 5));
-		Settle(lPlay);
+		DownloadTests.StartGame(lPlay);
 		if (lBeforeRacing != null) lBeforeRacing();
 		Player.Click("StartUp", Player.SceneTime + 0.1f, 600, lModeY);
 		Assert.True(lPlay.RunUntilScene("RaceCard", 3));
 		Assert.True(lPlay.RunUntil(() => Player.SceneTime > 1.1f && RaceCard.gCheckVersionStatus == 0, 10));
 		Player.Paced = false;
-	}
-
-	/// <summary>Runs until the startup page has stayed idle on screen 1 for two seconds.</summary>
-	static void Settle(Play lPlay)
-	{
-		gIdleSince = Player.SceneTime;
-		Assert.True(lPlay.RunUntil(() => {
-			if (!(StartupF.gStartupScreen == 1 && NetF.gNetStatus == 0 && StartupF.gDataArrived == false)) gIdleSince = Player.SceneTime;
-			return Player.SceneTime - gIdleSince >= 2;
-		}, 40));
 	}
 
 	/// <summary>A click on the current scene, then the time that the screen holds input back.</summary>
@@ -319,7 +304,7 @@ public class RaceCardTests
 				Player.Paced = true;
 				Click(515, 467);
 				Assert.True(lPlay.RunUntilScene("StartUp", 2));
-				Settle(lPlay);
+				Assert.True(lPlay.RunUntil(() => DownloadTests.Idle(2), 40));
 				Assert.Equal("2026/03/15", PlayerPrefs.GetString("StrPubDate", ""));
 				Assert.Equal("Golden Glory II", StartupF.gSRunHorEName[1, 1]);
 			}
