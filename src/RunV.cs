@@ -121,7 +121,7 @@ public class RunV : MonoBehaviour {
 	public static int[] gRacRunStandNo = new int[15];
 	public static float[] gRacRunStartingInterval = new float[15];
 	public static long[] gRacRunTempActTime = new long[15];
-	public static long[] gRacRunTempDiffTime = new long[15];
+	public static float[] gRacRunTempDiffTime = new float[15];
 	public static float[] gRacRunTempHor = new float[15];
 	public static int[] gRacRunTempResult = new int[15];
 	public static float[] gRacRunTempVer = new float[15];
