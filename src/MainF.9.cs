@@ -458,9 +458,9 @@ public partial class MainF : MonoBehaviour{
 				}
 			}
 		}else{
-			// Focus boxes respond only after the last horse has moved and until the leader is 50 m
-			// past gRacLastDistance[1].
-			if(isPress==false && !(RunV.gRacRunHor[RunV.gNoofRacingHorse]<=0) && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]]>=(RunV.gRacLastDistance[1]+5000))){
+			// Focus boxes respond only after the last runner in the running order has moved and until
+			// the leader is 50 m past gRacLastDistance[1].
+			if(isPress==false && !(RunV.gRacRunHor[RunV.gRacRunSortHor[RunV.gNoofRacingHorse-RunV.gRacNoofScratch]]<=0) && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]]>=(RunV.gRacLastDistance[1]+5000))){
 				for(i=1; i<=RunV.gNoofRacingHorse; i++){
 					if(lButtonUp==z && PubF.isButtonUp(ButRace_box_no[i], lPressPos.x, lPressPos.y, "Race_Box_no"+i, RunV.gTimeElapsed)){
 						// Clicking the box of the horse already in focus clears the focus.

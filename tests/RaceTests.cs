@@ -21,9 +21,9 @@ public class RaceTests
 	/// Runs from the logo until the startup page has settled, closes its how-to-play page, presses
 	/// Tutorial Mode or Racing Mode, gives the race card its clicks, and waits for the race scene.
 	/// </summary>
-	static void StartRace(Play lPlay, string lData, bool lTutorial, string lCardClicks)
+	static void StartRace(Play lPlay, string lData, bool lTutorial, string lCardClicks, System.Action<System.Text.Json.Nodes.JsonNode> lChange = null)
 	{
-		using (new Server(lData)) {
+		using (new Server(lData, lChange)) {
 			Player.Paced = true;
 			Player.LoadScene("LogoScr");
 			float lBusy = 0;
@@ -121,7 +121,8 @@ public class RaceTests
 	public void ControlsFocusAHorseSwitchSoundPauseSkipToTheLast200AndClose()
 	{
 		using (Play lPlay = new Play()) {
-			StartRace(lPlay, "meeting.json", true, Run);
+			// Race 1 with its last-numbered runner scratched: the boxes still answer once the field is away.
+			StartRace(lPlay, "meeting.json", false, HintsRun, d => d["races"][0]["runners"][11]["scratch"] = 1);
 			MainF lRace = Race();
 			Assert.True(RunUntilLeaderAt(lPlay, RunV.gRacFirstDistance[2]));
 			int lThird = RunV.gRacRunSortHor[3];
@@ -162,7 +163,7 @@ public class RaceTests
 			Player.Click(Player.LoadedScene, Player.SceneTime, 1230, 30);
 			Player.RunFor(0.1f);
 			Assert.True(lRace.lResultScreen);
-			Assert.All(Enumerable.Range(1, RunV.gNoofRacingHorse), i => Assert.True(RunV.gRacRunFinish[i] && RunV.gRacRunResult[i] > 0));
+			Assert.Equal(11, Enumerable.Range(1, 12).Count(i => RunV.gRacRunFinish[i] && RunV.gRacRunResult[i] > 0));
 		}
 	}
 }
