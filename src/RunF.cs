@@ -334,12 +334,13 @@ public class RunF : MonoBehaviour {
 		float lRate;
 		switch (RunV.gRacDistance) {
 			case 1000:
-				lRate = 0.058f;
-				if (RunV.gRacLand == 2) lRate = 0.065f;
+				lRate = 0.072f;
+				if (RunV.gRacLand == 2) lRate = 0.088f;
 				break;
 			case 1200:
 				lRate = 0.10f;
-				if (RunV.gRacLand == 3) lRate = 0.075f;
+				if (RunV.gRacLand == 2) lRate = 0.11f;
+				else if (RunV.gRacLand == 3) lRate = 0.075f;
 				break;
 			case 1400:
 				lRate = 0.113f;
@@ -348,11 +349,10 @@ public class RunF : MonoBehaviour {
 				lRate = 0.137f;
 				break;
 			case 1650:
-				lRate = 0.14f;
-				if (RunV.gRacLand == 2) lRate = 0.155f;
+				lRate = 0.155f;
 				break;
 			case 1800:
-				lRate = 0.152f;
+				lRate = 0.158f;
 				if (RunV.gRacLand == 2) lRate = 0.168f;
 				else if (RunV.gRacLand == 3) lRate = 0.155f;
 				break;
@@ -360,7 +360,7 @@ public class RunF : MonoBehaviour {
 				lRate = 0.175f;
 				break;
 			case 2200:
-				lRate = 0.207f;
+				lRate = 0.19f;
 				if (RunV.gRacLand == 2) lRate = 0.195f;
 				break;
 			default:

@@ -105,12 +105,13 @@ public class RaceTests
 			Assert.True(RunUntilLeaderAt(lPlay, RunV.gRacLastDistance[3]));
 			AssertCameraOn(Leader());
 			Assert.True(Vector3.Distance(lCamAt, RunV.gMainCamPos) > 100);
-			// The running order's boxes with the names, the minimap, the pace and the clock.
+			// The running order's boxes with the names, the minimap, the pace (at each course a normal
+			// one, as getPace grades the opening sections for the class) and the clock.
 			Assert.Contains("texture Race_box_no" + Leader() + " 86,600,64,64", Player.LastFrame);
 			Assert.Contains("label " + StartupF.gSRunHorEName[RunV.gRacNo, Leader()], Player.LastFrame);
 			Assert.Contains("texture MM_BG 0,0,1280,110", Player.LastFrame);
 			Assert.Contains(Player.LastFrame, l => l.StartsWith("texture MM_No" + Leader() + " "));
-			Assert.Contains(Player.LastFrame, l => l == "label Normal Pace" || l == "label Fast Pace" || l == "label Slow Pace");
+			Assert.Contains("label Normal Pace", Player.LastFrame);
 			Assert.Contains("label " + Race().DispRacTime(RunV.gRacTotalTime, 2), Player.LastFrame);
 			Assert.True(lPlay.RunUntil(() => Race().lResultScreen, 120));
 			Assert.All(Enumerable.Range(1, RunV.gNoofRacingHorse), i => Assert.True(RunV.gRacRunFinish[i] && RunV.gRacRunResult[i] > 0));
