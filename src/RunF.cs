@@ -425,13 +425,14 @@ public class RunF : MonoBehaviour {
 
 	/// <summary>
 	/// In the last 400 m running at speed costs top power, the more the nearer the runner goes to
-	/// its best: 10 a step at its best, 5 at 89% of it.
+	/// its best: 10 a step at its best, 5 at 89% of it. Speed alone does not spend the last of it:
+	/// a tired runner fades (ChangeMaxSpeedDependonTopPower) but does not pull up.
 	/// </summary>
 	public static void ChangeTopPowerDependonSpeed(int lHorseNo)  {
 		float lRate;
 		lRate = RunV.gRacRunCurSpeed[lHorseNo] / RunV.gRacHORMaxSpeed[lHorseNo];
 		lRate = lRate * lRate * lRate;
-		RunV.gRacRunCurTopPower[lHorseNo] = RunV.gRacRunCurTopPower[lHorseNo] - 10 * lRate * lRate;
+		if (RunV.gRacRunCurTopPower[lHorseNo] > 1) RunV.gRacRunCurTopPower[lHorseNo] = Math.Max(1, RunV.gRacRunCurTopPower[lHorseNo] - 10 * lRate * lRate);
 	}
 
 	/// <summary>

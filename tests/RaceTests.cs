@@ -82,6 +82,19 @@ public class RaceTests
 		}
 	}
 
+	[Fact]
+	public void SpeedAloneDoesNotPullUpATiredRunner()
+	{
+		using (new Play()) {
+			RunV.gRacHORMaxSpeed[1] = 1000;
+			RunV.gRacRunCurSpeed[1] = 1000;
+			RunV.gRacRunCurTopPower[1] = 15;
+			RunF.ChangeTopPowerDependonSpeed(1);
+			RunF.ChangeTopPowerDependonSpeed(1);
+			Assert.True(RunV.gRacRunCurTopPower[1] > 0);
+		}
+	}
+
 	[Theory]
 	[InlineData("meeting.json", HintsRun, 1)]
 	[InlineData("meeting.json", "RaceCard@1.5:487,276 RaceCard@3:784,37 RaceCard@4.5:730,250 RaceCard@6:487,276 RaceCard@7.5:1140,37", 3)]
