@@ -65,7 +65,6 @@ public sealed class Play : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(lOldOut);
-		File.WriteAllText("/tmp/lastplay.txt", Output.ToString());
 		File.Delete(PrefsFile);
 	}
 }
