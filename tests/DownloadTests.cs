@@ -64,6 +64,23 @@ public class DownloadTests
 	}
 
 	[Fact]
+	public void ANewMeetingClearsEachOfTheTenTipsResultsForARace()
+	{
+		using (Play lPlay = new Play()) {
+			using (new Server()) StartGame(lPlay);
+			for (int t = 1; t <= 10; t++) RaceCard.SaveResultToUserInputStr(t, 1, 1, 2, 3, false);
+			// The next meeting's race 1 has eight runners, fewer than there are tips.
+			using (new Server(lChange: d => { d["strNo"] = 513; System.Text.Json.Nodes.JsonArray r = d["races"][0]["runners"].AsArray(); while (r.Count > 8) r.RemoveAt(8); })) {
+				StartupF.gShowHowToPlay = 0;
+				Player.Click("StartUp", Player.SceneTime + 0.1f, 1000, 680);
+				Assert.True(lPlay.RunUntil(() => Count(lPlay, "Finished Tips") == 2, 30));
+			}
+			Assert.Equal(513, StartupF.gStrNo);
+			for (int t = 1; t <= 10; t++) Assert.StartsWith("/", StartupF.gUserInputRace[t, 1]);
+		}
+	}
+
+	[Fact]
 	public void UpToDateCardIsKept()
 	{
 		using (Play lPlay = new Play())
