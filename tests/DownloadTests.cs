@@ -10,31 +10,13 @@ public class DownloadTests
 
 	static StartupF Startup() { return GameObject.Find("Main").GetComponent<StartupF>(); }
 
-	/// <summary>Runs from the logo, paced (the download runs in real time), until the startup page has stayed idle on screen 1 or a message for two seconds.</summary>
-	internal static void StartGame(Play lPlay, float lSeconds = 40)
-	{
-		Player.Paced = true;
-		Player.LoadScene("LogoScr");
-		Assert.True(lPlay.RunUntilScene("StartUp", 5));
-		Assert.True(lPlay.RunUntil(() => Idle(2), lSeconds));
-	}
-
-	static float gIdleSince;
-
-	internal static bool Idle(float lSeconds)
-	{
-		if (!((StartupF.gStartupScreen == 1 || StartupF.gStartupScreen == 4) && NetF.gNetStatus == 0 && StartupF.gDataArrived == false))
-			gIdleSince = Player.SceneTime;
-		return Player.SceneTime - gIdleSince >= lSeconds;
-	}
-
-	static int Count(Play lPlay, string lText) { return Regex.Matches(lPlay.Output.ToString(), Regex.Escape(lText)).Count; }
+	static int Count(Play lPlay, string lText) { return Regex.Matches(lPlay.Output, Regex.Escape(lText)).Count; }
 
 	[Fact]
 	public void FirstStartDownloadsAllAndTheNextStartReadsItBackWithoutServer()
 	{
 		using (Play lPlay = new Play()) {
-			using (new Server()) StartGame(lPlay);
+			using (new Server()) lPlay.StartGame();
 			Assert.Contains(RaceLine, Player.LastFrame);
 			Assert.Contains("label Race card for Sha Tin, Sunday 15 March, is ready.", Player.LastFrame);
 			Assert.Equal(512, PlayerPrefs.GetInt("StrNo", 0));
@@ -42,7 +24,7 @@ public class DownloadTests
 			Assert.NotEqual("", PlayerPrefs.GetString("SRunner_2_14", ""));
 			Assert.NotEqual("", PlayerPrefs.GetString("SystemTip_3", ""));
 			lPlay.Restart();
-			StartGame(lPlay);
+			lPlay.StartGame();
 			Assert.Contains(RaceLine, Player.LastFrame);
 			Assert.Equal(14, StartupF.gSRunNo.Cast<int>().Skip(2 * 15).Take(15).Count(n => n > 0));
 		}
@@ -53,7 +35,7 @@ public class DownloadTests
 	{
 		using (Play lPlay = new Play())
 		using (new Server()) {
-			StartGame(lPlay);
+			lPlay.StartGame();
 			Assert.Equal(1, Count(lPlay, "Finished Tips"));
 			int lRequests = Count(lPlay, "Login Process Connecting");
 			StartupF.gShowHowToPlay = 0;
@@ -67,7 +49,7 @@ public class DownloadTests
 	public void ANewMeetingClearsEachOfTheTenTipsResultsForARace()
 	{
 		using (Play lPlay = new Play()) {
-			using (new Server()) StartGame(lPlay);
+			using (new Server()) lPlay.StartGame();
 			for (int t = 1; t <= 10; t++) RaceCard.SaveResultToUserInputStr(t, 1, 1, 2, 3, false);
 			// The next meeting's race 1 has eight runners, fewer than there are tips.
 			using (new Server(lChange: d => { d["strNo"] = 513; System.Text.Json.Nodes.JsonArray r = d["races"][0]["runners"].AsArray(); while (r.Count > 8) r.RemoveAt(8); })) {
@@ -85,9 +67,9 @@ public class DownloadTests
 	{
 		using (Play lPlay = new Play())
 		using (new Server()) {
-			StartGame(lPlay);
+			lPlay.StartGame();
 			lPlay.Restart();
-			StartGame(lPlay);
+			lPlay.StartGame();
 			Assert.Equal(1, Count(lPlay, "Clear All Horse Info"));
 			Assert.Contains(RaceLine, Player.LastFrame);
 		}
@@ -98,7 +80,7 @@ public class DownloadTests
 	{
 		using (Play lPlay = new Play())
 		using (new Server(lChange: d => d["minVersion"] = "4.00")) {
-			StartGame(lPlay);
+			lPlay.StartGame();
 			Assert.Equal(4, StartupF.gStartupScreen);
 			Assert.Equal(5, Startup().lMsgNo);
 			Assert.Contains(Player.LastFrame, l => l.Contains("https://syvobex.example/download"));
@@ -110,7 +92,7 @@ public class DownloadTests
 	{
 		using (Play lPlay = new Play())
 		using (new Server(lChange: d => d["serviceEnded"] = true)) {
-			StartGame(lPlay);
+			lPlay.StartGame();
 			Assert.Contains(Player.LastFrame, l => l.Contains("The service ended on 2026/07/31"));
 			StartupF.gShowHowToPlay = 0;
 			Player.Click("StartUp", Player.SceneTime + 0.1f, 600, 200);
@@ -125,7 +107,7 @@ public class DownloadTests
 	{
 		using (Play lPlay = new Play())
 		using (new Server(lChange: d => d["races"][0]["no"] = 12)) {
-			StartGame(lPlay);
+			lPlay.StartGame();
 			Assert.Equal(4, StartupF.gStartupScreen);
 			Assert.Equal(2, Startup().lMsgNo);
 			Player.Click("StartUp", Player.SceneTime + 0.1f, 975, 240);
@@ -138,7 +120,7 @@ public class DownloadTests
 	public void NoServerShowsMessage1AfterThreeTries()
 	{
 		using (Play lPlay = new Play()) {
-			StartGame(lPlay);
+			lPlay.StartGame();
 			Assert.Equal(4, StartupF.gStartupScreen);
 			Assert.Equal(1, Startup().lMsgNo);
 			Assert.Equal(3, Count(lPlay, "Trail:"));

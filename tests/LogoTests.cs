@@ -11,7 +11,7 @@ public class LogoTests
 			Player.Step();
 			Assert.Contains("texture Logo2 0,0,1280,720", Player.LastFrame);
 			Assert.True(lPlay.RunUntilScene("StartUp", 2));
-			Assert.Contains("測試文字", lPlay.Output.ToString());
+			Assert.Contains("測試文字", lPlay.Output);
 		}
 	}
 }

@@ -11,7 +11,8 @@ using Xunit;
 /// </summary>
 public sealed class Play : IDisposable
 {
-	public readonly StringWriter Output = new StringWriter();
+	readonly StringWriter lOutput = new StringWriter();
+	readonly TextWriter lSynced;
 	public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 	readonly TextWriter lOldOut = Console.Out;
 	static System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object> gFirstValues;
@@ -22,8 +23,12 @@ public sealed class Play : IDisposable
 		Player.Reset(PrefsFile);
 		Player.Paced = false;
 		Example.DeclareScenes();
-		Console.SetOut(Output);
+		lSynced = TextWriter.Synchronized(lOutput);
+		Console.SetOut(lSynced);
 	}
+
+	/// <summary>What the run printed so far (the network threads print too).</summary>
+	public string Output { get { lock (lSynced) return lOutput.ToString(); } }
 
 	/// <summary>A new start of the program, with the PlayerPrefs that the last one saved.</summary>
 	public void Restart()
@@ -53,6 +58,30 @@ public sealed class Play : IDisposable
 		if (lValue is Array) return ((Array)lValue).Clone();
 		if (lValue is UnityScript.Lang.Array) return new UnityScript.Lang.Array();
 		return lValue;
+	}
+
+	/// <summary>
+	/// Runs from the logo until the startup page has stayed idle on screen 1 or a message for two
+	/// seconds; paced by default, since the download runs in real time and NetF counts its
+	/// timeouts in frame time.
+	/// </summary>
+	public void StartGame(bool lPaced = true, float lSeconds = 40)
+	{
+		Player.Paced = lPaced;
+		Player.LoadScene("LogoScr");
+		Assert.True(RunUntilScene("StartUp", 5));
+		UntilStartupSettles(lSeconds);
+	}
+
+	/// <summary>Runs until the startup page has stayed idle on screen 1 or a message for two seconds.</summary>
+	public void UntilStartupSettles(float lSeconds)
+	{
+		float lIdleSince = Player.SceneTime;
+		Assert.True(RunUntil(() => {
+			if (!((StartupF.gStartupScreen == 1 || StartupF.gStartupScreen == 4) && NetF.gNetStatus == 0 && !StartupF.gDataArrived))
+				lIdleSince = Player.SceneTime;
+			return Player.SceneTime - lIdleSince >= 2;
+		}, lSeconds));
 	}
 
 	public bool RunUntil(Func<bool> lCond, float lSeconds) { return Player.RunUntil(lCond, lSeconds); }

@@ -14,13 +14,13 @@ public class RaceCardTests
 {
 	static RaceCard Card() { return GameObject.Find("Main").GetComponent<RaceCard>(); }
 
-	/// <summary>Starts with how-to-play off, as DownloadTests does, clicks Racing Mode (or the mode at lModeY) and waits until the card takes input with its C01 check answered; then runs unpaced.</summary>
+	/// <summary>Starts with how-to-play off, clicks Racing Mode (or the mode at lModeY) and waits until the card takes input with its C01 check answered; then runs unpaced.</summary>
 	static void ToRaceCard(Play lPlay, int lInputHints = 1, Action lBeforeRacing = null, int lModeY = 200)
 	{
 		PlayerPrefs.SetInt("Lang", 1);
 		PlayerPrefs.SetInt("ShowHowToPlay", 0);
 		PlayerPrefs.SetInt("InputHints", lInputHints);
-		DownloadTests.StartGame(lPlay);
+		lPlay.StartGame();
 		if (lBeforeRacing != null) lBeforeRacing();
 		Player.Click("StartUp", Player.SceneTime + 0.1f, 600, lModeY);
 		Assert.True(lPlay.RunUntilScene("RaceCard", 3));
@@ -304,7 +304,7 @@ public class RaceCardTests
 				Player.Paced = true;
 				Click(515, 467);
 				Assert.True(lPlay.RunUntilScene("StartUp", 2));
-				Assert.True(lPlay.RunUntil(() => DownloadTests.Idle(2), 40));
+				lPlay.UntilStartupSettles(40);
 				Assert.Equal("2026/03/15", PlayerPrefs.GetString("StrPubDate", ""));
 				Assert.Equal("Golden Glory II", StartupF.gSRunHorEName[1, 1]);
 			}
@@ -385,7 +385,7 @@ public class RaceCardTests
 			Assert.Equal(5, RaceCard.gRaceCardScreen);
 			Click(810, 467);
 			Assert.True(lPlay.RunUntilScene("PlayGroun_HK_HappyValley", 2));
-			Assert.Contains("Start Run Finished", lPlay.Output.ToString());
+			Assert.Contains("Start Run Finished", lPlay.Output);
 		}
 	}
 }

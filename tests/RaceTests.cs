@@ -24,13 +24,7 @@ public class RaceTests
 	static void StartRace(Play lPlay, string lData, bool lTutorial, string lCardClicks, System.Action<System.Text.Json.Nodes.JsonNode> lChange = null)
 	{
 		using (new Server(lData, lChange)) {
-			Player.Paced = true;
-			Player.LoadScene("LogoScr");
-			float lBusy = 0;
-			Assert.True(lPlay.RunUntil(() => {
-				if (StartupF.gStartupScreen != 1 || NetF.gNetStatus != 0 || StartupF.gDataArrived) lBusy = Player.SceneTime;
-				return Player.SceneTime - lBusy >= 2;
-			}, 40));
+			lPlay.StartGame();
 			Player.Click("StartUp", Player.SceneTime, 1250, 30);
 			Player.Click("StartUp", Player.SceneTime + 1.2f, lTutorial ? 400 : 600, lTutorial ? 450 : 200);
 			Player.Clicks(lCardClicks);

@@ -19,13 +19,7 @@ public class ResultTests
 	/// </summary>
 	static void ToRaceCard(Play lPlay)
 	{
-		float lSince = 0;
-		Player.Paced = true;
-		Player.LoadScene("LogoScr");
-		Assert.True(lPlay.RunUntil(() => {
-			if (!(Player.LoadedScene == "StartUp" && StartupF.gStartupScreen == 1 && NetF.gNetStatus == 0 && !StartupF.gDataArrived)) lSince = Player.SceneTime;
-			return Player.SceneTime - lSince > 2;
-		}, 45));
+		lPlay.StartGame(true, 45);
 		Click(0.1f, 1240, 30);
 		Click(1.5f, 600, 200);
 		Assert.True(lPlay.RunUntilScene("RaceCard", 10));

@@ -5,20 +5,10 @@ using Xunit;
 /// <summary>The startup page's settings, how to play, the two modes and quit, clicked as a player does.</summary>
 public class StartupTests
 {
-	static float gIdleSince;
-
 	/// <summary>Runs from the logo, paced while the race card downloads (unless asked not to), until the page has stayed idle for two seconds; later frames run unpaced.</summary>
 	static void StartGame(Play lPlay, bool lPaced = true)
 	{
-		Player.Paced = lPaced;
-		Player.LoadScene("LogoScr");
-		Assert.True(lPlay.RunUntilScene("StartUp", 5));
-		gIdleSince = 0;
-		Assert.True(lPlay.RunUntil(() => {
-			if (!((StartupF.gStartupScreen == 1 || StartupF.gStartupScreen == 4) && NetF.gNetStatus == 0 && !StartupF.gDataArrived))
-				gIdleSince = Player.SceneTime;
-			return Player.SceneTime - gIdleSince >= 2;
-		}, 60));
+		lPlay.StartGame(lPaced, 60);
 		Player.Paced = false;
 	}
 
