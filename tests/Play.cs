@@ -84,6 +84,13 @@ public sealed class Play : IDisposable
 		}, lSeconds));
 	}
 
+	/// <summary>A click in the current scene, then lWait seconds for it to take effect and for the screen's hold to pass.</summary>
+	public static void Click(float x, float y, float lWait)
+	{
+		Player.Click(Player.LoadedScene, Player.SceneTime + 0.05f, x, y);
+		Player.RunFor(lWait);
+	}
+
 	public bool RunUntil(Func<bool> lCond, float lSeconds) { return Player.RunUntil(lCond, lSeconds); }
 
 	public bool RunUntilScene(string lScene, float lSeconds)

@@ -28,12 +28,7 @@ public class RaceCardTests
 		Player.Paced = false;
 	}
 
-	/// <summary>A click on the current scene, then the time that the screen holds input back.</summary>
-	static void Click(int x, int y)
-	{
-		Player.Click(Player.LoadedScene, Player.SceneTime + 0.02f, x, y);
-		Player.RunFor(1.1f);
-	}
+	static void Click(int x, int y) { Play.Click(x, y, 1.1f); }
 
 	static int Ability(int lRunner) { return StartupF.gSRunAbility[RunV.gRacNo, lRunner]; }
 

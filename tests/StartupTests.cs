@@ -12,12 +12,7 @@ public class StartupTests
 		Player.Paced = false;
 	}
 
-	/// <summary>A click in the current scene, then time for it to take effect and for the screen's hold to pass.</summary>
-	static void Click(float x, float y, float lWait = 1.2f)
-	{
-		Player.Click(Player.LoadedScene, Player.SceneTime + 0.05f, x, y);
-		Player.RunFor(lWait);
-	}
+	static void Click(float x, float y, float lWait = 1.2f) { Play.Click(x, y, lWait); }
 
 	static void CloseHowToPlay() { Click(1240, 30); }
 
