@@ -249,19 +249,17 @@ public class DrawF : MonoBehaviour {
         
         // 字型大小
         if(lCHT) {      // 有中文就放大
+            GUI.skin = PubF.MainSkin[2];
 	        // lPubScroll is always true, so the font size scales with lFont.y only while
 	        // gScrollStart is set.
 	        if(gScrollStart == lPubScroll)
 	        	GUI.skin.label.fontSize = (int)(26 * lFont.y);   // 挑對的 font set
 	        else        	
 	        	GUI.skin.label.fontSize = 26;   // 挑對的 font set
-            // The font size is set on the skin in use before GUI.skin is switched to
-            // PubF.MainSkin[1].
-            GUI.skin = PubF.MainSkin[1];
             GUI.skin.label.alignment = TextAnchor.MiddleCenter;
         } else {        // ENG
+            GUI.skin = PubF.MainSkin[2];
         	GUI.skin.label.fontSize = 26;   // 挑對的 font set
-            GUI.skin = PubF.MainSkin[1];
             GUI.skin.label.alignment = TextAnchor.MiddleCenter;
         }
         
@@ -352,9 +350,7 @@ public class DrawF : MonoBehaviour {
 					DrawSimpleTexture((Texture)PubF.TexENG[b], System.Convert.ToInt32(lXEnd[lRowEachCount]), System.Convert.ToInt32(lY1[lRowEachCount]), lFontWidth, lFontHeight);
                     lXEnd[lRowEachCount]  = PubF.ObjVal(lXEnd[lRowEachCount]) + (lFontWidth + lFontSpace);	// 文字左始位置+自身寬
                 } else {
-                    // This check uses lFontWidth from the last Latin glyph, or 0, while the pen
-                    // then advances by lFontWidthE.
-                    if(PubF.ObjVal(lXEnd[lRowEachCount]) + lFontWidth > lLeft + lWidth) break;           // 超過 lWidth 停止
+                    if(PubF.ObjVal(lXEnd[lRowEachCount]) + lFontWidthE > lLeft + lWidth) break;           // 超過 lWidth 停止
 	                
 	                if(gScrollStart == lPubScroll)
                     	GUI.Label(new Rect(System.Convert.ToSingle(lXEnd[lRowEachCount]), (float)PubF.ObjVal(lY2[lRowEachCount]), lFontWidthE, lEndRowY1), PubF.Mid(lTextEach,i,1));

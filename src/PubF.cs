@@ -737,7 +737,7 @@ public class PubF : MonoBehaviour
     public static void DrawText(string lText, int lLeft, int lTop, int lWidth, int lHeight, float lWidthRatio, float lHeightRatio, Color lColor, Color lDefaultColor, int lAlignment)
     {
         GUI.color = lColor;
-        GUI.skin = MainSkin[1];
+        GUI.skin = MainSkin[2];
         GUI.skin.label.fontSize = 23;
         GUI.skin.label.alignment = (TextAnchor)lAlignment;
         GUI.matrix = Matrix4x4.Scale(new Vector3(ALeft(lWidthRatio), ATop(lHeightRatio), 1f));
@@ -826,13 +826,18 @@ public class PubF : MonoBehaviour
 
     public static void SaveTextureToFile(Texture2D lTex, string lPath)
     {
-        // FileMode.Create truncates an existing file. An exception while writing skips the closes
-        // and leaves the stream open.
+        // FileMode.Create truncates an existing file. The closes run even when writing fails.
         FileStream lStream = new FileStream(lPath, FileMode.Create);
         BinaryWriter lWriter = new BinaryWriter(lStream);
-        lWriter.Write(lTex.EncodeToPNG());
-        lWriter.Close();
-        lStream.Close();
+        try
+        {
+            lWriter.Write(lTex.EncodeToPNG());
+        }
+        finally
+        {
+            lWriter.Close();
+            lStream.Close();
+        }
     }
 
     public static string DateToStr(DateTime lDate)

@@ -173,10 +173,10 @@ public partial class StartupF : MonoBehaviour
  		Init_Button();
 		
 
-		// Skins are indexed by RunV.gLang (1 and 2), so slot 0 is never filled here. OnGUI reads
-		// MainSkin[RunV.gLang], so the language must stay within 1 to 2.
-		PubF.MainSkin[1] = (GUISkin)Resources.Load("ChiSkin");
-		PubF.MainSkin[2] = (GUISkin)Resources.Load("EngSkin");
+		// Skins are indexed by RunV.gLang (1 English, 2 Chinese), so slot 0 is never filled here.
+		// OnGUI reads MainSkin[RunV.gLang], so the language must stay within 1 to 2.
+		PubF.MainSkin[1] = (GUISkin)Resources.Load("EngSkin");
+		PubF.MainSkin[2] = (GUISkin)Resources.Load("ChiSkin");
 	
 
 	}

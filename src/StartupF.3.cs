@@ -114,7 +114,7 @@ public partial class StartupF : MonoBehaviour
     /// <summary>
     /// Counts down lStartup_OK_lightInterval by the elapsed time, showing the confirm highlight
     /// meanwhile. When the count reaches zero or below, it applies the pending settings in the same
-    /// way as the settings-screen OK. Unlike that path, it does not reload the language textures.
+    /// way as the settings-screen OK.
     /// </summary>
     public virtual void DrawButtonShine() // 游標指示燈
     {
@@ -127,7 +127,11 @@ public partial class StartupF : MonoBehaviour
             GUI.DrawTexture(PubF.ARect(742, 455, TexStartup_OK_light.width, TexStartup_OK_light.height), TexStartup_OK_light, ScaleMode.StretchToFill, true, 0f);
             if (lStartup_OK_lightInterval <= 0)
             {
-                RunV.gLang = lNewLang;
+                if (RunV.gLang != lNewLang)
+                {
+                    RunV.gLang = lNewLang;
+                    ReloadTextureDependLang();
+                }
                 SoundF.gStopSound = lNewStopSound;
                 gHDSD = lNewHDSD;
                 gRandomJockey = lNewRandomJockey;
@@ -249,8 +253,8 @@ public partial class StartupF : MonoBehaviour
                         isPress = true;
                     }
 
-            // The tutorial-mode branch does not check gShowHowToPlay, so it can fire or highlight
-            // while the how-to-play overlay is up.
+            // The tutorial-mode branch does not check gShowHowToPlay: how to play's first step leads
+            // the player through it to the practice race card, with the overlay still up.
             if (isPress == false)
                 if ((lButtonUp == btrue) &&
                     PubF.isButtonUp(ButTutorialMode, lPressPos.x, lPressPos.y, "TutorialMode", RunV.gTimeElapsed))

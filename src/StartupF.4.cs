@@ -102,7 +102,7 @@ public partial class StartupF : MonoBehaviour
 			lConnectionTrial ++;
 			Debug.Log ("Trail:" + lConnectionTrial.ToString());
 			if (lConnectionTrial < 3) {
-				NetF.NetConnect (gDefaultIPAddress, lPortNo, lLastSendData,6);
+				NetF.NetConnect (NetF.gNetIP, lPortNo, lLastSendData,6);
 				gDataArrived = true;
 			} else {
 				if (NetF.gNetError == 3 || NetF.gNetError == 31) {

@@ -31,7 +31,7 @@ public partial class StartupF : MonoBehaviour
 		gSRacMinPoint[0] = 0;
 		gSRacMaxPoint[0] = 0;
 		gSRacDate[0] = System.DateTime.Now.Year.ToString() + "/" + System.DateTime.Now.Month.ToString() + "/" + System.DateTime.Now.Day.ToString();
-		gSRacTime[0] = System.DateTime.Now.Hour.ToString() + System.DateTime.Now.Minute.ToString();
+		gSRacTime[0] = System.DateTime.Now.Hour.ToString("00") + System.DateTime.Now.Minute.ToString("00");
 
 		// Defaults shared by all eight runners, set before the per-mode names so that the later
 		// blocks only need to override.
@@ -558,7 +558,7 @@ public partial class StartupF : MonoBehaviour
                 // then silently dropped.
                 if ((gNoofSelectJockey < gSelectJockeyCode.Length - 1) && 
                     (gSRunJockeyCode[iCount, iCount2] != string.Empty) &&
-                    (PubF.inStr(xRating, Convert.ToString (gSRunJockeyCode[iCount, iCount2] + RunV.gSep)) == -1)) 
+                    (PubF.inStr(RunV.gSep + xRating, Convert.ToString (RunV.gSep + gSRunJockeyCode[iCount, iCount2] + RunV.gSep)) == -1)) 
                 {
                     gNoofSelectJockey = gNoofSelectJockey + 1;
                     gSelectJockeyCode[gNoofSelectJockey] = gSRunJockeyCode[iCount, iCount2];
@@ -572,8 +572,9 @@ public partial class StartupF : MonoBehaviour
                     gSelectJockeyRM3[gNoofSelectJockey] = gSRunJockeyRM3[iCount, iCount2];
                     gSelectJockeyRM4[gNoofSelectJockey] = gSRunJockeyRM4[iCount, iCount2];
 
-                    // Appending the separator along with the code lets the search above match
-                    // whole entries rather than any substring of the running list.
+                    // Appending the separator along with the code, and searching with a separator on
+                    // both sides, lets the search above match whole entries rather than any
+                    // substring of the running list.
                     xRating = xRating + gSRunJockeyCode[iCount, iCount2] + RunV.gSep;
                 }
             }//For iCount2 = 1 To 14

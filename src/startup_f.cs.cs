@@ -313,7 +313,8 @@ public partial class StartupF : MonoBehaviour {
 		int i;
 
 		for (i = 1; i < gFriendLoginID.Length; i++) {
-			// Slots with an empty login ID are skipped, so no key is written for them.
+			// Slots with an empty login ID write no record, and any record stored for them before is
+			// removed.
 			if (gFriendLoginID[i] != string.Empty) {
 				lStr = string.Empty;
 				lStr = lStr + gFriendLoginID[i] + RunV.gSep;
@@ -336,6 +337,8 @@ public partial class StartupF : MonoBehaviour {
 
 				PlayerPrefs.SetString("FriendTip_" + i.ToString(), lStr);
 			}
+			else
+				PlayerPrefs.DeleteKey("FriendTip_" + i.ToString());
 		}
 
 		PlayerPrefs.SetString("FriendLoginEmail", gFriendLoginEmail);

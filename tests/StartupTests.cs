@@ -34,6 +34,7 @@ public class StartupTests
 			Click(1050, 500);	// Confirm
 			Assert.Equal(1, StartupF.gStartupScreen);
 			Assert.True(Drawn("select_mode_CHI"));
+			Assert.Equal("ChiSkin", PubF.MainSkin[RunV.gLang].name);
 			Assert.Contains("label 賽事：15/3/2026, 星期日, 沙田 (草地及全天候跑道)", Player.LastFrame);
 			Assert.Equal(new[] { 2, 1, 1, 1 }, new[] { "Lang", "StopSound", "HDSD", "RandomJockey" }.Select(k => PlayerPrefs.GetInt(k, -1)));
 			lPlay.Restart();
@@ -230,6 +231,25 @@ public class StartupTests
 			Assert.Equal(100, StartupF.gSRunStarting[0, 1]);
 			Click(200, 600);	// Classic
 			Assert.Equal(new[] { 1, 3, 100, 80 }, new[] { StartupF.gSelectCase, StartupF.gSRunRunningMethod[0, 3], StartupF.gSRunCondition[0, 1], StartupF.gSRunStarting[0, 1] });
+		}
+	}
+
+	[Fact]
+	public void AFriendDroppedFromTheSavedListIsNotReadBackOnTheNextStart()
+	{
+		using (Play lPlay = new Play()) {
+			Player.LoadScene("StartUp");
+			Player.Step();
+			StartupF.gFriendStatus = 3;
+			StartupF.gFriendLoginID[1] = "me@example.com";
+			StartupF.gFriendLoginID[2] = "friend@example.com";
+			StartupF.SaveFriendTips();
+			StartupF.gFriendLoginID[2] = string.Empty;
+			StartupF.SaveFriendTips();
+			lPlay.Restart();
+			Player.LoadScene("StartUp");
+			Player.Step();
+			Assert.Equal(new[] { 3, 1 }, new[] { StartupF.gFriendStatus, StartupF.gFriendCount });
 		}
 	}
 
