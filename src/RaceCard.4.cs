@@ -355,12 +355,17 @@ public partial class RaceCard : MonoBehaviour
 		Textag_1_mud = null;
 		Textag_2_grass = null;
 		Textag_2_mud = null;
-		// TexRacNo_tag's length bounds Textips_tagNo as well, so Textips_tagNo must be at least as
-		// long as TexRacNo_tag or this indexes past its end.
 		for (num = 1; num < TexRacNo_tag.Length; num++)
 		{
 			TexRacNo_tag[num] = null;
+		}
+		for (num = 1; num < Textips_tagNo.Length; num++)
+		{
 			Textips_tagNo[num] = null;
+		}
+		for (num = 1; num < Textips_tag.Length; num++)
+		{
+			Textips_tag[num] = null;
 		}
 		TexS_ZOOM = null;
 		TexL_ZOOM = null;

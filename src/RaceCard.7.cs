@@ -248,7 +248,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButBack, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((1195),(3),Texundo_light .width, Texundo_light.height), Texundo_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((1195),(3),TexRaceCard_back_light .width, TexRaceCard_back_light.height), TexRaceCard_back_light, ScaleMode .StretchToFill, (true), (float)(0));
 					StartupF.DrawTagMouseOver ((int)(ButBack .xMin), (int)(ButBack .yMin), ("Back"), ("返回"));
 					isPress = true  ;
 				}
@@ -1238,7 +1238,7 @@ public partial class RaceCard : MonoBehaviour {
 										gDisplayErrMsg = true  ;
 										lMsgNo = 10  ;
 									}
-									else if (PubF.Len ((StartupF.gFriendLoginEmail)) > 20 ) {
+									else if (PubF.Len ((StartupF.gFriendLoginEmail)) > 50 ) {
 										gDisplayErrMsg = true  ;
 										lMsgNo = 11  ;
 									}

@@ -46,10 +46,10 @@ public partial class RaceCard : MonoBehaviour
 			Debug.Log("Trail:" + lConnectionTrial.ToString());
 			
 			// At most three attempts are made in all. Retries resend the stored request to the
-			// default address, not to gIPAddress2.
+			// address it was last sent to.
 			if(lConnectionTrial < 3)
 			{
-				NetF.NetConnect(StartupF.gDefaultIPAddress,lPortNo,lLastSendData,6); 
+				NetF.NetConnect(NetF.gNetIP,lPortNo,lLastSendData,6); 
 				lDataArrived = true;
 					
 			}
@@ -310,6 +310,13 @@ public partial class RaceCard : MonoBehaviour
 						break;
 					}	
 				}
+				// A record of an ID that no known user holds is passed over, all 13 fields of it.
+				if(j == StartupF.gFBID.Length)
+					for(lNumber = 1; lNumber <= 13; lNumber++)
+					{
+						RunV.gGDArr = PubF.getData(lData,RunV.gSep);
+						lData = RunV.gGDArr[1];		
+					}
 			}
 		
 			// Prefs are saved only if at least one record matched a known ID.

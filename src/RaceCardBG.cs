@@ -181,7 +181,7 @@ public partial class RaceCard:MonoBehaviour
 			lRace+="/";
 		}
 		StartupF.gUserInputRace[1,RunV.gRacNo]=lRace;
-		StartupF.gUserInputUpdateTime[1,RunV.gRacNo]=System.DateTime.Now.ToString("dd/MM hh:mm");
+		StartupF.gUserInputUpdateTime[1,RunV.gRacNo]=System.DateTime.Now.ToString("dd/MM HH:mm");
 		lSaveButton=true;
 		// Once a tip is saved, undo history no longer applies to it.
 		ClearUndoList();
