@@ -24,7 +24,7 @@ public partial class MainF : MonoBehaviour
 		for (; i <= RunV.gNoofRacingHorse; i++)
 		{
 			gRunHorse[i] = GameObject.Find("RaceHorse" + i.ToString());
-			// Each runner is parked at z = -30 and turned 90 degrees about y from identity.
+			// Each runner and rider is parked at z = -30 and turned 90 degrees about y from identity.
 			// Positions for the race are set elsewhere.
 			gRunHorse[i].transform.position = new Vector3(0, 0, -30);
 			gRunHorse[i].transform.rotation = Quaternion.identity;
@@ -35,6 +35,7 @@ public partial class MainF : MonoBehaviour
 			gRunHorseAnimator[i] = (Animator)gRunHorse[i].GetComponent("Animator");
 			gRunJockey[i] = GameObject.Find("Ridder" + i.ToString());
 			gRunJockey[i].transform.position = new Vector3(0, 0, -30);
+			gRunJockey[i].transform.rotation = Quaternion.identity;
 			num2 = gRunJockey[i].transform.eulerAngles.y + 90;
 			eulerAngles2 = gRunJockey[i].transform.eulerAngles;
 			eulerAngles2.y = num2;

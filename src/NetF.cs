@@ -47,16 +47,16 @@ public class NetF : MonoBehaviour {
 		}
 		if (gThreadNo >= 0 && gThreadNo < gThread.Length) {
 			gThread[gThreadNo] = new System.Threading.Thread(NetTCPConnect);
-			gThread[gThreadNo].Start();
+			gThread[gThreadNo].Start(gThreadNo);
 		}
 	}
 
-	public static void NetTCPConnect() {
+	public static void NetTCPConnect(object lThreadNo) {
 		int a = default(int);
 		try {
-			// Remembers which slot this thread was, so a failure after a newer request has begun
-			// does not close that newer connection.
-			a = gThreadNo;
+			// Remembers which slot this thread was started in, so a failure after a newer request
+			// has begun does not close that newer connection.
+			a = (int)lThreadNo;
 			gNetSocket = new System.Net.Sockets.TcpClient(gNetIP, gNetPort);
 			if (gNetSocket.Connected) {
 				gNetStatus = 2;
