@@ -248,8 +248,8 @@ public class DrawF : MonoBehaviour {
             lTextArea = lFontHeight;                                          //  text area
         
         // 字型大小
+        GUI.skin = PubF.MainSkin[2];
         if(lCHT) {      // 有中文就放大
-            GUI.skin = PubF.MainSkin[2];
 	        // lPubScroll is always true, so the font size scales with lFont.y only while
 	        // gScrollStart is set.
 	        if(gScrollStart == lPubScroll)
@@ -258,7 +258,6 @@ public class DrawF : MonoBehaviour {
 	        	GUI.skin.label.fontSize = 26;   // 挑對的 font set
             GUI.skin.label.alignment = TextAnchor.MiddleCenter;
         } else {        // ENG
-            GUI.skin = PubF.MainSkin[2];
         	GUI.skin.label.fontSize = 26;   // 挑對的 font set
             GUI.skin.label.alignment = TextAnchor.MiddleCenter;
         }
