@@ -21,7 +21,6 @@ public class NetF : MonoBehaviour {
 	public static System.Threading.Thread[] gThread = new System.Threading.Thread[10];
 	public static int gThreadNo;
 
-	// ------------------------------- Pubf
 	public static void NetConnect(string lIPAddress, int lPort, string lSendMsg, float lTimeout) {
 		int i = 0;
 		gNetFinish = false;
@@ -32,7 +31,7 @@ public class NetF : MonoBehaviour {
 		gNetTimeout = lTimeout;
 		gNetError = 0;
 		gNetReceiveStr = string.Empty;
-		gNetTimeInterval = (float)0;
+		gNetTimeInterval = 0;
 		gThreadNo = -1;
 		for (i = 0; i < gThread.Length; i++) {
 			if (gThread[i] == null) {
@@ -52,11 +51,11 @@ public class NetF : MonoBehaviour {
 	}
 
 	public static void NetTCPConnect(object lThreadNo) {
-		int a = default(int);
+		int lSlot = default(int);
 		try {
 			// Remembers which slot this thread was started in, so a failure after a newer request
 			// has begun does not close that newer connection.
-			a = (int)lThreadNo;
+			lSlot = (int)lThreadNo;
 			gNetSocket = new System.Net.Sockets.TcpClient(gNetIP, gNetPort);
 			if (gNetSocket.Connected) {
 				gNetStatus = 2;
@@ -67,12 +66,12 @@ public class NetF : MonoBehaviour {
 			}
 		} catch (Exception) {
 			UnityEngine.Debug.Log("Error 2");
-			if (a == gThreadNo) {
-				UnityEngine.Debug.Log("Connection Error=" + a);
+			if (lSlot == gThreadNo) {
+				UnityEngine.Debug.Log("Connection Error=" + lSlot);
 				gNetError = 1;
 				NetClose();
 			} else {
-				UnityEngine.Debug.Log("Connection Err2=" + a);
+				UnityEngine.Debug.Log("Connection Err2=" + lSlot);
 			}
 		}
 	}
@@ -90,7 +89,6 @@ public class NetF : MonoBehaviour {
 		gNetFinish = true;
 		gNetStatus = 0;
 	}
-	// ------------------------------- Pubf
 
 	public virtual void Update()  {
 		if (gNetStatus > 0) {
@@ -114,7 +112,7 @@ public class NetF : MonoBehaviour {
 							gNetStream.ReadTimeout = 5000;
 							// The timer restarts here, so the timeout covers connecting and
 							// receiving separately.
-							gNetTimeInterval = (float)0;
+							gNetTimeInterval = 0;
 							byte[] data = System.Text.Encoding.ASCII.GetBytes(gNetSendMsg);
 							gNetStream.Write(data, 0, data.Length);
 							gNetStatus = 3;
@@ -148,7 +146,7 @@ public class NetF : MonoBehaviour {
 			// Reads until the end marker RunV.gInd appears in the reply or the connection is
 			// closed; the loop spins while no data is waiting.
 			while (PubF.inStr(gNetReceiveStr, RunV.gInd) <= 0 && !gNetFinish) {   // End of receive
-				if (gNetSocket.Connected == true) {
+				if (gNetSocket.Connected) {
 					if (gNetStream.DataAvailable) {
 						lEnd = gNetStream.Read(data, 0, data.Length);
 						lString = string.Empty;
