@@ -40,15 +40,12 @@ public class DrawF : MonoBehaviour {
 	/// </summary>
 	public static void DrawSimpleTexture(Texture lTexture, int lLeft, int lTop, int lWidth, int lHeight, float lTimeElapsed, int lShrinkSpeed) {
 
-		bool lPubScroll;
-		lPubScroll = true;
-		
 		if (lTexture != null) {
 			if (lShrinkSpeed == 0)
 			{
-				// lPubScroll is always true, so the raw rect is used while gScrollStart is set and
-				// PubF.ARect adjusts the rect otherwise.
-				if (gScrollStart == lPubScroll) {
+				// The raw rect is used while gScrollStart is set and PubF.ARect adjusts the rect
+				// otherwise.
+				if (gScrollStart) {
 					GUI.DrawTexture(new Rect(lLeft, lTop, lWidth, lHeight), lTexture);
 				} else {
 					GUI.DrawTexture(PubF.ARect(lLeft, lTop, lWidth, lHeight), lTexture);
@@ -80,23 +77,21 @@ public class DrawF : MonoBehaviour {
 	/// fontHeight*(N+1) + N*row gap.
 	/// </summary>
 	public static int DrawText(string lText, int lLeft, int lTop, int lWidth, int lHeight, Vector3 lFont, Color lColor, Color lDefaultColor, int lAlignment, bool lWrap, int lShrinkSpeed) {
-		bool lPubScroll;
         int lFontHeight;                // 字實際高度
-        int lFontWidthE;                // 中文 字寬
+        int lFontWidthCHT;              // 中文 字寬
 		int i;
 		int lFontWidth;
-        int lFontWidthC;                // 空白 字寬
+        int lFontWidthSpace;            // 空白 字寬
         int lFontSpace;                 // 字間距
         int lEndRowY1, lEndRowYInterval;// 最後一列字 y 間 背景 y
         int lTextArea;                  // 文字區高度
         string lTextEach;
-        Array lRowCount, lXEnd, lY1, lY2, lRowWidth;
+        Array lRowText, lXEnd, lY1, lY2, lRowWidth;
         int lRows, lRowEachCount, lTextShrinkNo;
         bool lCHT;
-	    int b;
+	    int lCharCode;
 	    float lScaleX, lScaleY;
 	    
-	    lPubScroll = true;
 	    lFontWidth = 0;
 	    lCHT = false;
 	    // Sizes are tuned for lFont 2.5; for example lFont.y 5 doubles the 64-pixel glyph height
@@ -105,7 +100,7 @@ public class DrawF : MonoBehaviour {
 	    lScaleY = lFont.y / 2.5f;
 	    
         // 每 row 參數記錄
-        lRowCount = new Array(); lRowCount.push("");    // Row 文字
+        lRowText = new Array(); lRowText.push("");    // Row 文字
         lXEnd = new Array(); lXEnd.push(0);
         lY1 = new Array(); lY1.push(0);                 // 文字區 y
         lY2 = new Array(); lY2.push(0);                 // 背景區 y
@@ -113,8 +108,8 @@ public class DrawF : MonoBehaviour {
 
 		lFontHeight  = (int)(64 * lScaleY);
 	    
-        lFontWidthE  = (int)(60 * lScaleX);
-        lFontWidthC  = (int)(20 * lScaleX);    // 空白
+        lFontWidthCHT  = (int)(60 * lScaleX);
+        lFontWidthSpace  = (int)(20 * lScaleX);    // 空白
         lFontSpace   = (int)(8  * lScaleX);    // 字距
         lEndRowY1    = lFontHeight + 20;       // 文字區
         lEndRowYInterval = (int)(20 * lScaleY); // row y 間 背景 y
@@ -180,7 +175,7 @@ public class DrawF : MonoBehaviour {
             // no width.
             if(PubF.Mid(lText,i,1) == PubF.Chr(13)) {
                 if(lWrap == true) {         // 有換行
-                    lRowCount.push("");     // 第 x 列開始時先清掉
+                    lRowText.push("");     // 第 x 列開始時先清掉
                     lXEnd.push(0);
                     lY1.push(0);
                     lY2.push(0);            // 區別 文字 和 背景
@@ -189,33 +184,33 @@ public class DrawF : MonoBehaviour {
                     
                 }
             } else {
-				b = PubF.Asc(PubF.Mid(lText,i,1));
+				lCharCode = PubF.Asc(PubF.Mid(lText,i,1));
                 // A colour marker and the character after it are kept in the row text but add no
                 // width.
                 if(PubF.Mid(lText,i,1) == PubF.gRGB) {               // RGB code， 不會顯示
-                    lRowCount[lRows] = lRowCount[lRows] + PubF.Mid(lText,i,1);
+                    lRowText[lRows] = lRowText[lRows] + PubF.Mid(lText,i,1);
                     i++;                                // 再加序號，讀下一字
                     if(i <= lText.Length) 
-                        lRowCount[lRows] = lRowCount[lRows] + PubF.Mid(lText,i,1);
-                } else if( b == 32) {      // Chr(32)空白
+                        lRowText[lRows] = lRowText[lRows] + PubF.Mid(lText,i,1);
+                } else if( lCharCode == 32) {      // Chr(32)空白
                     // Wrapping happens before the character that would overflow, so a row holding
                     // one over-wide glyph still gets that glyph.
-                    if(lWrap == true && PubF.ObjVal(lRowWidth[lRows]) + lFontWidthC > lWidth) { // 超過 lWidth 換行
-                        lRowCount.push("");     // 第 1 列開始時先清掉 Row count
+                    if(lWrap == true && PubF.ObjVal(lRowWidth[lRows]) + lFontWidthSpace > lWidth) { // 超過 lWidth 換行
+                        lRowText.push("");     // 第 1 列開始時先清掉 Row text
                         lXEnd.push(0);
                         lY1.push(0);
                         lY2.push(0);            // 區別 文字 和 背景
                         lRowWidth.push(0);
                         lRows += 1;
                     }
-                    lRowWidth[lRows]  = PubF.ObjVal(lRowWidth[lRows]) + lFontWidthC;
-                    lRowCount[lRows] = lRowCount[lRows] + PubF.Mid(lText,i,1);
-                } else if(b >= 1 && b <= 126 && PubF.TexENGWidth[b] > 0) {     // 合法代碼,而且 ENG 字型有此字
-                    lFontWidth = (int)(PubF.TexENGWidth[b] * lScaleX);
+                    lRowWidth[lRows]  = PubF.ObjVal(lRowWidth[lRows]) + lFontWidthSpace;
+                    lRowText[lRows] = lRowText[lRows] + PubF.Mid(lText,i,1);
+                } else if(lCharCode >= 1 && lCharCode <= 126 && PubF.TexENGWidth[lCharCode] > 0) {     // 合法代碼,而且 ENG 字型有此字
+                    lFontWidth = (int)(PubF.TexENGWidth[lCharCode] * lScaleX);
 					// Clamped to 1 so a glyph shrunk by a small scale still advances the pen.
 					if (lFontWidth < 1) lFontWidth = 1;
                     if(lWrap == true && PubF.ObjVal(lRowWidth[lRows]) + lFontWidth + lFontSpace > lWidth) { // 超過 lWidth 換行
-                        lRowCount.push("");     // 第 x 列開始時先清掉 Row count
+                        lRowText.push("");     // 第 x 列開始時先清掉 Row text
                         lXEnd.push(0);
                         lY1.push(0);
                         lY2.push(0);            // 區別 文字 和 背景
@@ -223,20 +218,20 @@ public class DrawF : MonoBehaviour {
                         lRows += 1;
                     }
                     lRowWidth[lRows]  = PubF.ObjVal(lRowWidth[lRows]) + lFontWidth + lFontSpace;
-                    lRowCount[lRows] = lRowCount[lRows] + PubF.Mid(lText,i,1);   // Row characters
+                    lRowText[lRows] = lRowText[lRows] + PubF.Mid(lText,i,1);   // Row characters
  	            } else { 
                     // Any wide glyph switches the label font setup below.
                     lCHT = true;
-                    if(lWrap == true && PubF.ObjVal(lRowWidth[lRows]) + lFontWidthE + lFontSpace > lWidth) { // 超過 lWidth 換行
-                        lRowCount.push("");     // 第 x 列開始時先清掉 Row count
+                    if(lWrap == true && PubF.ObjVal(lRowWidth[lRows]) + lFontWidthCHT + lFontSpace > lWidth) { // 超過 lWidth 換行
+                        lRowText.push("");     // 第 x 列開始時先清掉 Row text
                         lXEnd.push(0);
                         lY1.push(0);
                         lY2.push(0);            // 區別 文字 和 背景
                         lRowWidth.push(0);
                         lRows += 1;
                     }
-                    lRowWidth[lRows]  = PubF.ObjVal(lRowWidth[lRows]) + lFontWidthE + lFontSpace;
-                    lRowCount[lRows] = lRowCount[lRows] + PubF.Mid(lText,i,1);
+                    lRowWidth[lRows]  = PubF.ObjVal(lRowWidth[lRows]) + lFontWidthCHT + lFontSpace;
+                    lRowText[lRows] = lRowText[lRows] + PubF.Mid(lText,i,1);
                 }
             }            
             i++;
@@ -250,9 +245,8 @@ public class DrawF : MonoBehaviour {
         // 字型大小
         GUI.skin = PubF.MainSkin[2];
         if(lCHT) {      // 有中文就放大
-	        // lPubScroll is always true, so the font size scales with lFont.y only while
-	        // gScrollStart is set.
-	        if(gScrollStart == lPubScroll)
+	        // The font size scales with lFont.y only while gScrollStart is set.
+	        if(gScrollStart)
 	        	GUI.skin.label.fontSize = (int)(26 * lFont.y);   // 挑對的 font set
 	        else        	
 	        	GUI.skin.label.fontSize = 26;   // 挑對的 font set
@@ -263,7 +257,7 @@ public class DrawF : MonoBehaviour {
         }
         
         // 設置顯示位置 : lRows 側錄文字共幾列
-        for(lRowEachCount=0; lRowEachCount < lRowCount.length; lRowEachCount++) {
+        for(lRowEachCount=0; lRowEachCount < lRowText.length; lRowEachCount++) {
             // 第 x 個字位置
             switch(lAlignment) {
                 case 0: case 3: case 6:
@@ -308,10 +302,10 @@ public class DrawF : MonoBehaviour {
         }   
         
         // 讀出 Buffer 值
-        for (lRowEachCount=0; lRowEachCount < lRowCount.length; lRowEachCount++) {
-            lTextEach = (string)lRowCount[lRowEachCount];        
+        for (lRowEachCount=0; lRowEachCount < lRowText.length; lRowEachCount++) {
+            lTextEach = (string)lRowText[lRowEachCount];        
             for (i=1; i<=lTextEach.Length; i++) {
-                b = PubF.Asc(PubF.Mid(lTextEach,i,1));
+                lCharCode = PubF.Asc(PubF.Mid(lTextEach,i,1));
                 if(PubF.Mid(lTextEach,i,1) == PubF.gRGB) {           // RGB code， 不會顯示
                 	// The colour is read from the character after the marker; digits 1 to 8 pick a
                 	// fixed colour and any other character restores lColor.
@@ -338,32 +332,32 @@ public class DrawF : MonoBehaviour {
                         // 讀進 RGB 後就跳過 i = i+1
                         i=i+1;
                     }
-                } else if( b == 32) {      // Chr(32)空白
-                    lXEnd[lRowEachCount]  = PubF.ObjVal(lXEnd[lRowEachCount]) + lFontWidthC;	            // 文字左始位置+空白寬
-                } else if(b >= 1 && b <= 126 && PubF.TexENGWidth[b] > 0) {     // 合法代碼,而且 ENG 字型有此字
-                    lFontWidth = (int)(PubF.TexENGWidth[b] * lScaleX);
+                } else if( lCharCode == 32) {      // Chr(32)空白
+                    lXEnd[lRowEachCount]  = PubF.ObjVal(lXEnd[lRowEachCount]) + lFontWidthSpace;	            // 文字左始位置+空白寬
+                } else if(lCharCode >= 1 && lCharCode <= 126 && PubF.TexENGWidth[lCharCode] > 0) {     // 合法代碼,而且 ENG 字型有此字
+                    lFontWidth = (int)(PubF.TexENGWidth[lCharCode] * lScaleX);
 					if (lFontWidth < 1) lFontWidth = 1;
                     // Drawing stops at the right edge and drops the rest of the row, even when
                     // wrapping is off.
                     if(PubF.ObjVal(lXEnd[lRowEachCount]) + lFontWidth > lLeft + lWidth) break;           // 超過 lWidth 停止
-					DrawSimpleTexture((Texture)PubF.TexENG[b], System.Convert.ToInt32(lXEnd[lRowEachCount]), System.Convert.ToInt32(lY1[lRowEachCount]), lFontWidth, lFontHeight);
+					DrawSimpleTexture(PubF.TexENG[lCharCode], System.Convert.ToInt32(lXEnd[lRowEachCount]), System.Convert.ToInt32(lY1[lRowEachCount]), lFontWidth, lFontHeight);
                     lXEnd[lRowEachCount]  = PubF.ObjVal(lXEnd[lRowEachCount]) + (lFontWidth + lFontSpace);	// 文字左始位置+自身寬
                 } else {
-                    if(PubF.ObjVal(lXEnd[lRowEachCount]) + lFontWidthE > lLeft + lWidth) break;           // 超過 lWidth 停止
+                    if(PubF.ObjVal(lXEnd[lRowEachCount]) + lFontWidthCHT > lLeft + lWidth) break;           // 超過 lWidth 停止
 	                
-	                if(gScrollStart == lPubScroll)
-                    	GUI.Label(new Rect(System.Convert.ToSingle(lXEnd[lRowEachCount]), (float)PubF.ObjVal(lY2[lRowEachCount]), lFontWidthE, lEndRowY1), PubF.Mid(lTextEach,i,1));
+	                if(gScrollStart)
+                    	GUI.Label(new Rect(System.Convert.ToSingle(lXEnd[lRowEachCount]), (float)PubF.ObjVal(lY2[lRowEachCount]), lFontWidthCHT, lEndRowY1), PubF.Mid(lTextEach,i,1));
                     else {
                     	// Drawn under a scale matrix, so the coordinates are divided by lFont and
                     	// the matrix is reset straight after.
                     	GUI.matrix = Matrix4x4.Scale(new Vector3(PubF.AWidth(lFont.x), PubF.AHeight(lFont.y), 1));
 						GUI.Label(new Rect((float)(PubF.ObjVal(lXEnd[lRowEachCount])/lFont.x+PubF.AWidth_Rev(PubF.gScreenRect.x/lFont.x)), 
 							(float)(PubF.ObjVal(lY2[lRowEachCount])/lFont.y), 
-							lFontWidthE/lFont.x, lEndRowY1/lFont.y), PubF.Mid(lTextEach,i,1));
+							lFontWidthCHT/lFont.x, lEndRowY1/lFont.y), PubF.Mid(lTextEach,i,1));
                        	GUI.matrix = Matrix4x4.Scale(new Vector3(1,1,1));	// default 
                     }
 
-                    lXEnd[lRowEachCount]  = PubF.ObjVal(lXEnd[lRowEachCount]) + (lFontWidthE + lFontSpace);	// 文字左始位置+自身寬
+                    lXEnd[lRowEachCount]  = PubF.ObjVal(lXEnd[lRowEachCount]) + (lFontWidthCHT + lFontSpace);	// 文字左始位置+自身寬
                 }
 			}
         }
