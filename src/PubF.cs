@@ -72,10 +72,9 @@ public class PubF : MonoBehaviour
 
     public static void PlatformSetup()
     {
-        int sleepTimeout = 0;
         Input.multiTouchEnabled = false;
         gIOSDevice = false;
-        Screen.sleepTimeout = sleepTimeout;
+        Screen.sleepTimeout = 0;
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
             gIOSDevice = true;
@@ -227,17 +226,17 @@ public class PubF : MonoBehaviour
     {
         long value;
         value = 0L;
-        long lMin;
-        lMin = 0L;
         long lSec;
         lSec = 0L;
+        long lCentiSec;
+        lCentiSec = 0L;
         int lMS;
         lMS = 0;
         value = (long)(double.Parse(Mid(lTime, 1, 2)) * 60000);
-        lMin = (long)(double.Parse(Mid(lTime, 4, 2)) * 1000);
-        lSec = (int)(double.Parse(Mid(lTime, 7, 2)) * 10);
+        lSec = (long)(double.Parse(Mid(lTime, 4, 2)) * 1000);
+        lCentiSec = (int)(double.Parse(Mid(lTime, 7, 2)) * 10);
         lMS = (int)double.Parse(Mid(lTime, 10, 1));
-        value = value + lMin + lSec + lMS;
+        value = value + lSec + lCentiSec + lMS;
         return value;
     }
 
@@ -248,9 +247,9 @@ public class PubF : MonoBehaviour
     /// </summary>
     public static Vector3 MovePointBetweenVector(Vector3 lFirstVec, Vector3 lSecondVec, long lDistance)
     {
-        float value;
-        value = Vector3.Distance(lFirstVec, lSecondVec);
-        return new Vector3(((lSecondVec.x - lFirstVec.x) * (value - lDistance) / value) + lFirstVec.x, ((lSecondVec.y - lFirstVec.y) * (value - lDistance) / value) + lFirstVec.y, ((lSecondVec.z - lFirstVec.z) * (value - lDistance) / value) + lFirstVec.z);
+        float lVecDistance;
+        lVecDistance = Vector3.Distance(lFirstVec, lSecondVec);
+        return new Vector3(((lSecondVec.x - lFirstVec.x) * (lVecDistance - lDistance) / lVecDistance) + lFirstVec.x, ((lSecondVec.y - lFirstVec.y) * (lVecDistance - lDistance) / lVecDistance) + lFirstVec.y, ((lSecondVec.z - lFirstVec.z) * (lVecDistance - lDistance) / lVecDistance) + lFirstVec.z);
     }
 
     public static string Right(string lStr, int lPos)
@@ -468,16 +467,16 @@ public class PubF : MonoBehaviour
     /// </summary>
     public static Texture2D CombineTex(Texture2D lTex1, Texture2D lTex2, int lLeft, int lBottom)
     {
-        int X;
-        X = 0;
-        int i;
-        i = 0;
+        int lSrcNo;
+        lSrcNo = 0;
+        int lDstNo;
+        lDstNo = 0;
         int Y;
         Y = 0;
         int j;
         j = 0;
-        float a;
-        a = 0f;
+        float lInvAlpha;
+        lInvAlpha = 0f;
         Color[] lColor1 = lTex1.GetPixels();
         Color[] lColor2 = lTex2.GetPixels();
         if (lColor1.Length >= lColor2.Length)
@@ -486,17 +485,17 @@ public class PubF : MonoBehaviour
             {
                 for (Y = 0; Y < lTex2.width; Y++)
                 {
-                    X = Y + j * lTex2.width;
-                    i = Y + lLeft + ((j + lBottom) * lTex1.width);
-                    if (lColor2[X].a == 1)
-                        lColor1[i] = lColor2[X];
-                    else if (lColor2[X].a > 0f)
+                    lSrcNo = Y + j * lTex2.width;
+                    lDstNo = Y + lLeft + ((j + lBottom) * lTex1.width);
+                    if (lColor2[lSrcNo].a == 1)
+                        lColor1[lDstNo] = lColor2[lSrcNo];
+                    else if (lColor2[lSrcNo].a > 0f)
                     {
-                        a = 1f - lColor2[X].a;
-                        lColor1[i].r = (lColor1[i].r * a) + (lColor2[X].r * lColor2[X].a);
-                        lColor1[i].g = (lColor1[i].g * a) + (lColor2[X].g * lColor2[X].a);
-                        lColor1[i].b = (lColor1[i].b * a) + (lColor2[X].b * lColor2[X].a);
-                        lColor1[i].a = 1f;
+                        lInvAlpha = 1f - lColor2[lSrcNo].a;
+                        lColor1[lDstNo].r = (lColor1[lDstNo].r * lInvAlpha) + (lColor2[lSrcNo].r * lColor2[lSrcNo].a);
+                        lColor1[lDstNo].g = (lColor1[lDstNo].g * lInvAlpha) + (lColor2[lSrcNo].g * lColor2[lSrcNo].a);
+                        lColor1[lDstNo].b = (lColor1[lDstNo].b * lInvAlpha) + (lColor2[lSrcNo].b * lColor2[lSrcNo].a);
+                        lColor1[lDstNo].a = 1f;
                     }
                 }
             }
@@ -882,12 +881,12 @@ public class PubF : MonoBehaviour
     /// </summary>
     public static float AWidth_Rev(float lValue)
     {
-        return (Screen.width != gWidth) ? lValue * ((float)gWidth * 1f) / (float)Screen.width : lValue;
+        return (Screen.width != gWidth) ? lValue * gWidth / Screen.width : lValue;
     }
 
     public static float AHeight_Rev(float lValue)
     {
-        return (Screen.height != gHeight) ? lValue * ((float)gHeight * 1f) / (float)Screen.height : lValue;
+        return (Screen.height != gHeight) ? lValue * gHeight / Screen.height : lValue;
     }
 
     public static double ObjVal(object lArrayObject)
