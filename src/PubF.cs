@@ -358,28 +358,27 @@ public class PubF : MonoBehaviour
         float lMultiply;
         lMultiply = 0f;
         value = lValue;
-        int lDigitCount = lDigit;
-        if (lDigitCount == 0)
+        if (lDigit == 0)
         {
             lMultiply = 1f;
         }
-        else if (lDigitCount == 1)
+        else if (lDigit == 1)
         {
             lMultiply = 10f;
         }
-        else if (lDigitCount == 2)
+        else if (lDigit == 2)
         {
             lMultiply = 100f;
         }
-        else if (lDigitCount == 3)
+        else if (lDigit == 3)
         {
             lMultiply = 1000f;
         }
-        else if (lDigitCount == 4)
+        else if (lDigit == 4)
         {
             lMultiply = 10000f;
         }
-        else if (lDigitCount == 5)
+        else if (lDigit == 5)
         {
             lMultiply = 100000f;
         }
