@@ -9,8 +9,8 @@ public partial class MainF : MonoBehaviour {
 /// </summary>
 public virtual void getHorsePosition(int lHorseNo)	{
 		
-			float a;
-			float b, g, r, w, x, y;
+			float lFrontMove;
+			float lSideMove, lSpeedLimit, lHoldRatio, lOldMaxSpeed, lAvgSpeed, lHoldDistance;
 			int z;
 
 			// Only the 2000 to 2399 distances test two turn zones. Other non-1000 distances test
@@ -70,17 +70,17 @@ public virtual void getHorsePosition(int lHorseNo)	{
 					else if (lAction == "1") {
 						// lTempAction : 本次与上次的action结合 避免重复动作
 						lTempAction = RunV.gRacUserActionPrev[lHorseNo] + RunV.gRacUserAction[lHorseNo] as string;
-						// g is set 80 below the current max speed up to gRacRunDistance[4] and 50
+						// lSpeedLimit is set 80 below the current max speed up to gRacRunDistance[4] and 50
 						// below it after that.
-						if (RunV.gRacRunHor[lHorseNo] <= RunV.gRacRunDistance[4]) g = RunV.gRacRunCurMaxSpeed[lHorseNo] - 80;
-						else g = RunV.gRacRunCurMaxSpeed[lHorseNo] - 50;
+						if (RunV.gRacRunHor[lHorseNo] <= RunV.gRacRunDistance[4]) lSpeedLimit = RunV.gRacRunCurMaxSpeed[lHorseNo] - 80;
+						else lSpeedLimit = RunV.gRacRunCurMaxSpeed[lHorseNo] - 50;
 						// From gRacRunDistance[4] on, every whip is treated as the doubled one,
 						// whatever came before.
 						if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRunDistance[4]) {
 							RunV.gRacRunImageNo[lHorseNo] = 3;
 							// Random Support Begin
-							if (StartupF.gRandomJockey == 0 || StartupF.gMode == 2) RunF.AddSpeed(lHorseNo, 20, g);
-							else RunF.AddSpeed(lHorseNo, 19+PubF.Int(Random.value*4), g);
+							if (StartupF.gRandomJockey == 0 || StartupF.gMode == 2) RunF.AddSpeed(lHorseNo, 20, lSpeedLimit);
+							else RunF.AddSpeed(lHorseNo, 19+PubF.Int(Random.value*4), lSpeedLimit);
 							// Random Support End
 							RunF.ReduceTopPower(lHorseNo,3);
 							// Prev is set to "11" so the next press is seen as a repeat.
@@ -89,8 +89,8 @@ public virtual void getHorsePosition(int lHorseNo)	{
 							if (PubF.Right(lTempAction,2) == "11") {
 								RunV.gRacRunImageNo[lHorseNo] = 3;
 								// Random Support Begin
-								if (StartupF.gRandomJockey == 0 || StartupF.gMode == 2) RunF.AddSpeed(lHorseNo, 20, g);
-								else RunF.AddSpeed(lHorseNo, 19+PubF.Int(Random.value*4), g);
+								if (StartupF.gRandomJockey == 0 || StartupF.gMode == 2) RunF.AddSpeed(lHorseNo, 20, lSpeedLimit);
+								else RunF.AddSpeed(lHorseNo, 19+PubF.Int(Random.value*4), lSpeedLimit);
 								// Random Support End
 								RunF.ReduceTopPower(lHorseNo,3);
 								RunV.gRacUserActionPrev[lHorseNo] = "11";
@@ -99,14 +99,14 @@ public virtual void getHorsePosition(int lHorseNo)	{
 								RunV.gRacRunImageNo[lHorseNo] = 2;
 								if (RunV.gRacRunHor[lHorseNo] < RunV.gRacFirstDistance[1]) {
 									// Random Support Begin
-									if (StartupF.gRandomJockey == 0 || StartupF.gMode == 2) RunF.AddSpeed(lHorseNo, 20, g);
-									else RunF.AddSpeed(lHorseNo, 19+PubF.Int(Random.value*4), g);
+									if (StartupF.gRandomJockey == 0 || StartupF.gMode == 2) RunF.AddSpeed(lHorseNo, 20, lSpeedLimit);
+									else RunF.AddSpeed(lHorseNo, 19+PubF.Int(Random.value*4), lSpeedLimit);
 									// Random Support End
 									RunF.ReduceTopPower(lHorseNo,3);
 								} else {
 									// Random Support Begin
-									if (StartupF.gRandomJockey == 0 || StartupF.gMode == 2) RunF.AddSpeed(lHorseNo, 5, g);
-									else RunF.AddSpeed(lHorseNo, 4+PubF.Int(Random.value*3), g);
+									if (StartupF.gRandomJockey == 0 || StartupF.gMode == 2) RunF.AddSpeed(lHorseNo, 5, lSpeedLimit);
+									else RunF.AddSpeed(lHorseNo, 4+PubF.Int(Random.value*3), lSpeedLimit);
 									// Random Support End
 									RunF.ReduceTopPower(lHorseNo,1);
 								}
@@ -127,18 +127,18 @@ public virtual void getHorsePosition(int lHorseNo)	{
 								RunV.gRacUserLeftImageCount[lHorseNo] = 5;
 								RunV.gRacUserImagePrev[lHorseNo] = 6;
 							}
-							if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRoundDistance[4]) b = 100;
+							if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRoundDistance[4]) lSideMove = 100;
 							else if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacControlLFStart && RunV.gRacRunHor[lHorseNo] <= RunV.gRacControlLFEnd) {
-								b = 30;
-								// 根据当前所处跑道编号 跑道越靠里b越大
-								b = b + PubF.Int((100 - RunV.gRacHORTurnRound[lHorseNo])/2f);
+								lSideMove = 30;
+								// 根据当前所处跑道编号 跑道越靠里lSideMove越大
+								lSideMove = lSideMove + PubF.Int((100 - RunV.gRacHORTurnRound[lHorseNo])/2f);
 								// 根据当前总速度, 设置减速度
-								if (RunV.gRacRunCurSpeed[lHorseNo] > RunV.gRacRunCurMaxSpeed[lHorseNo] - 50) b = b + 60;
-								else if (RunV.gRacRunCurSpeed[lHorseNo] > RunV.gRacRunCurMaxSpeed[lHorseNo] - 100) b = b + 50;
-								else b = b + 40;
+								if (RunV.gRacRunCurSpeed[lHorseNo] > RunV.gRacRunCurMaxSpeed[lHorseNo] - 50) lSideMove = lSideMove + 60;
+								else if (RunV.gRacRunCurSpeed[lHorseNo] > RunV.gRacRunCurMaxSpeed[lHorseNo] - 100) lSideMove = lSideMove + 50;
+								else lSideMove = lSideMove + 40;
 								RunF.ReduceTopPower(lHorseNo,1);
 							}
-							else b = 80;
+							else lSideMove = 80;
 							RunV.gRacUserActionPrev[lHorseNo] = string.Empty;
 						}
 						else {
@@ -148,21 +148,21 @@ public virtual void getHorsePosition(int lHorseNo)	{
 								RunV.gRacUserLeftImageCount[lHorseNo] = 3;
 								RunV.gRacUserImagePrev[lHorseNo] = 5;
 							}
-							if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRoundDistance[4]) b = 80;
+							if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRoundDistance[4]) lSideMove = 80;
 							else if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacControlLFStart && RunV.gRacRunHor[lHorseNo] <= RunV.gRacControlLFEnd) {
-								b = 60;
-								b = b + PubF.Int((100 - RunV.gRacHORTurnRound[lHorseNo])/2f);
+								lSideMove = 60;
+								lSideMove = lSideMove + PubF.Int((100 - RunV.gRacHORTurnRound[lHorseNo])/2f);
 								RunF.ReduceTopPower(lHorseNo,0.5f);
 							}
-							else b = 40;
+							else lSideMove = 40;
 							RunV.gRacUserActionPrev[lHorseNo] = string.Empty;
 						}
-						RunV.gRacRunRemindLeft[lHorseNo] = RunV.gRacRunRemindLeft[lHorseNo] + b;
-						// The part of b that CheckLeftHorse does not return is grouped into bands
+						RunV.gRacRunRemindLeft[lHorseNo] = RunV.gRacRunRemindLeft[lHorseNo] + lSideMove;
+						// The part of lSideMove that CheckLeftHorse does not return is grouped into bands
 						// 0, 2, 4 and 6. A value on a boundary such as 20 or 40 takes the lower
 						// band, because the earlier test matches first. Anything under 10,
 						// including negatives, gives 0.
-						RunV.gRacRunLeftBoom[lHorseNo] = (int)(b - RunF.CheckLeftHorse(lHorseNo,b));
+						RunV.gRacRunLeftBoom[lHorseNo] = (int)(lSideMove - RunF.CheckLeftHorse(lHorseNo,lSideMove));
 						if (RunV.gRacRunLeftBoom[lHorseNo] >= 10  && RunV.gRacRunLeftBoom[lHorseNo] <= 20) RunV.gRacRunLeftBoom[lHorseNo] = 2;
 						else if (RunV.gRacRunLeftBoom[lHorseNo] >= 20 && RunV.gRacRunLeftBoom[lHorseNo] <= 40) RunV.gRacRunLeftBoom[lHorseNo] = 4;
 						else if (RunV.gRacRunLeftBoom[lHorseNo] >= 40 && RunV.gRacRunLeftBoom[lHorseNo] <= 60) RunV.gRacRunLeftBoom[lHorseNo] = 6;
@@ -179,12 +179,12 @@ public virtual void getHorsePosition(int lHorseNo)	{
 								RunV.gRacUserLeftImageCount[lHorseNo] = 5;
 								RunV.gRacUserImagePrev[lHorseNo] = 8;
 							}
-							if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRoundDistance[4]) b = 100;
+							if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRoundDistance[4]) lSideMove = 100;
 							else if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacControlLFStart && RunV.gRacRunHor[lHorseNo] <= RunV.gRacControlLFEnd) {
-								b = 40;
+								lSideMove = 40;
 								RunF.ReduceTopPower(lHorseNo,1);
 							}
-							else b = 80;
+							else lSideMove = 80;
 							RunV.gRacUserActionPrev[lHorseNo] = string.Empty;
 						}
 						else {
@@ -194,16 +194,16 @@ public virtual void getHorsePosition(int lHorseNo)	{
 								RunV.gRacUserLeftImageCount[lHorseNo] = 3;
 								RunV.gRacUserImagePrev[lHorseNo] = 7;
 							}
-							if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRoundDistance[4]) b = 80;
+							if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRoundDistance[4]) lSideMove = 80;
 							else if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacControlLFStart && RunV.gRacRunHor[lHorseNo] <= RunV.gRacControlLFEnd) {
-								b = 20;
+								lSideMove = 20;
 								RunF.ReduceTopPower(lHorseNo,0.5f);
 							}
-							else b = 40;
+							else lSideMove = 40;
 							RunV.gRacUserActionPrev[lHorseNo] = string.Empty;
 						}
-						RunV.gRacRunRemindRight[lHorseNo] = RunV.gRacRunRemindRight[lHorseNo] + b;
-						RunV.gRacRunRightBoom[lHorseNo] = (int)(b - RunF.CheckRightHorse(lHorseNo,b));
+						RunV.gRacRunRemindRight[lHorseNo] = RunV.gRacRunRemindRight[lHorseNo] + lSideMove;
+						RunV.gRacRunRightBoom[lHorseNo] = (int)(lSideMove - RunF.CheckRightHorse(lHorseNo,lSideMove));
 						if (RunV.gRacRunRightBoom[lHorseNo] >= 10  && RunV.gRacRunRightBoom[lHorseNo] <= 20) RunV.gRacRunRightBoom[lHorseNo] = 2;
 						else if (RunV.gRacRunRightBoom[lHorseNo] >= 20 && RunV.gRacRunRightBoom[lHorseNo] <= 40) RunV.gRacRunRightBoom[lHorseNo] = 4;
 						else if (RunV.gRacRunRightBoom[lHorseNo] >= 40 && RunV.gRacRunRightBoom[lHorseNo] <= 60) RunV.gRacRunRightBoom[lHorseNo] = 6;
@@ -299,9 +299,9 @@ public virtual void getHorsePosition(int lHorseNo)	{
 					RunV.gRacUserActionClick[lHorseNo] += RunV.gRacUserActionPrev[lHorseNo] as string;
 					RunV.gRacUserActionClick[lHorseNo] = PubF.Right(RunV.gRacUserActionClick[lHorseNo],3);
 					
-					string a0 = PubF.Left(RunV.gRacUserAction[lHorseNo],1);
+					string lUserAction = PubF.Left(RunV.gRacUserAction[lHorseNo],1);
 					// The field is evened out only on steps with no user action.
-					if (a0 == string.Empty) {
+					if (lUserAction == string.Empty) {
 						// If the leader is 300 or more ahead of third, the top three lose 0.2
 						// adjustment per step (floored at -10) and drain more top power.
 						// Otherwise, the next check is for a lead of 200 over second.
@@ -356,9 +356,9 @@ public virtual void getHorsePosition(int lHorseNo)	{
 				// 马出界判定 - 对结果判定有影响
 				RunF.BallOut(lHorseNo);
 				
-				// w keeps the max speed from before the power updates and clamping, so the current
+				// lOldMaxSpeed keeps the max speed from before the power updates and clamping, so the current
 				// speed can be moved by the same amount afterwards.
-				w = RunV.gRacRunCurMaxSpeed[lHorseNo];
+				lOldMaxSpeed = RunV.gRacRunCurMaxSpeed[lHorseNo];
 				if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacRunDistance[4]) RunF.ChangeTopPowerDependonSpeed(lHorseNo);					
 				// 根据当前最高电平T重新赋值 当前最高速度 (如果未加速到最高 则最大速度也低)
 				RunF.ChangeMaxSpeedDependonTopPower(lHorseNo);
@@ -367,17 +367,17 @@ public virtual void getHorsePosition(int lHorseNo)	{
 				
 				// The value passed to the average is never under max-30. From gRacLastDistance[4]
 				// on, it is always max-30.
-				if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacLastDistance[4]) x = RunV.gRacRunCurMaxSpeed[lHorseNo] - 30;
-				else if (RunV.gRacRunCurSpeed[lHorseNo] <= RunV.gRacRunCurMaxSpeed[lHorseNo] - 30) x = RunV.gRacRunCurMaxSpeed[lHorseNo] - 30;
-				else x = RunV.gRacRunCurSpeed[lHorseNo];
+				if (RunV.gRacRunHor[lHorseNo] >= RunV.gRacLastDistance[4]) lAvgSpeed = RunV.gRacRunCurMaxSpeed[lHorseNo] - 30;
+				else if (RunV.gRacRunCurSpeed[lHorseNo] <= RunV.gRacRunCurMaxSpeed[lHorseNo] - 30) lAvgSpeed = RunV.gRacRunCurMaxSpeed[lHorseNo] - 30;
+				else lAvgSpeed = RunV.gRacRunCurSpeed[lHorseNo];
 				
-				CalHorseRunAvgSpeed(lHorseNo,x);
+				CalHorseRunAvgSpeed(lHorseNo,lAvgSpeed);
 				
 				// Keeps the current max between HORMaxSpeed-500 and HORMaxSpeed.
 				if (RunV.gRacRunCurMaxSpeed[lHorseNo] > RunV.gRacHORMaxSpeed[lHorseNo]) RunV.gRacRunCurMaxSpeed[lHorseNo] = RunV.gRacHORMaxSpeed[lHorseNo];
 				else if(RunV.gRacRunCurMaxSpeed[lHorseNo] <= RunV.gRacHORMaxSpeed[lHorseNo]-500) RunV.gRacRunCurMaxSpeed[lHorseNo] = RunV.gRacHORMaxSpeed[lHorseNo]- 500;
 
-				if (w != RunV.gRacRunCurMaxSpeed[lHorseNo]) RunF.ReduceSpeed(lHorseNo,w- RunV.gRacRunCurMaxSpeed[lHorseNo], 0);
+				if (lOldMaxSpeed != RunV.gRacRunCurMaxSpeed[lHorseNo]) RunF.ReduceSpeed(lHorseNo,lOldMaxSpeed- RunV.gRacRunCurMaxSpeed[lHorseNo], 0);
 				
 				RunV.gRacRunRemindSpeed[lHorseNo] = RunV.gRacRunCurSpeed[lHorseNo];
 				
@@ -434,38 +434,38 @@ public virtual void getHorsePosition(int lHorseNo)	{
 					RunV.gRacRunRemindFrontNext[lHorseNo] = 0;
 				}
 
-				// The start is held back by running style. r goes from 1 at position 0 down to 0
-				// at y, which blends the speed toward HORMaxSpeed-500. For example, with y=10000,
-				// position 2500, speed 1200 and max 1500: r=0.75 and speed = 1200-(1200-1000)*0.75
-				// = 1050. Later styles use a larger y, so they are held back for longer.
+				// The start is held back by running style. lHoldRatio goes from 1 at position 0 down to 0
+				// at lHoldDistance, which blends the speed toward HORMaxSpeed-500. For example, with lHoldDistance=10000,
+				// position 2500, speed 1200 and max 1500: lHoldRatio=0.75 and speed = 1200-(1200-1000)*0.75
+				// = 1050. Later styles use a larger lHoldDistance, so they are held back for longer.
 				if (RunV.gRacRunHor[lHorseNo] <= RunV.gRacRunDistance[1]) {
 					switch(RunV.gRacHORRunningMethod[lHorseNo]){
 						case 1: // IN-GO
-							y = RunV.gRacFirstDistance[1];
-							if (RunV.gRacRunHor[lHorseNo] < y) {
-								r = (float)((y - RunV.gRacRunHor[lHorseNo])/y);
-								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * r;
+							lHoldDistance = RunV.gRacFirstDistance[1];
+							if (RunV.gRacRunHor[lHorseNo] < lHoldDistance) {
+								lHoldRatio = (float)((lHoldDistance - RunV.gRacRunHor[lHorseNo])/lHoldDistance);
+								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * lHoldRatio;
 							}
 			        			break; 
 						case 2: // OUT-GO
-							y = RunV.gRacFirstDistance[1] + 3000f;
-							if (RunV.gRacRunHor[lHorseNo] < y) {
-								r = (float)((y - RunV.gRacRunHor[lHorseNo])/y);
-								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * r;
+							lHoldDistance = RunV.gRacFirstDistance[1] + 3000f;
+							if (RunV.gRacRunHor[lHorseNo] < lHoldDistance) {
+								lHoldRatio = (float)((lHoldDistance - RunV.gRacRunHor[lHorseNo])/lHoldDistance);
+								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * lHoldRatio;
 							}
 							break; 
 						case 3: // OUT-OUT-GO				
-							y = RunV.gRacFirstDistance[1] + 6000f;
-							if (RunV.gRacRunHor[lHorseNo] < y) {
-								r = (float)((y - RunV.gRacRunHor[lHorseNo])/y);
-								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * r;
+							lHoldDistance = RunV.gRacFirstDistance[1] + 6000f;
+							if (RunV.gRacRunHor[lHorseNo] < lHoldDistance) {
+								lHoldRatio = (float)((lHoldDistance - RunV.gRacRunHor[lHorseNo])/lHoldDistance);
+								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * lHoldRatio;
 							}
 							break; 
 						case 4: // IN-CITE
-							y = RunV.gRacFirstDistance[1] + 9000f;
-							if (RunV.gRacRunHor[lHorseNo] < y) {
-								r = (float)((y - RunV.gRacRunHor[lHorseNo])/y);
-								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * r;
+							lHoldDistance = RunV.gRacFirstDistance[1] + 9000f;
+							if (RunV.gRacRunHor[lHorseNo] < lHoldDistance) {
+								lHoldRatio = (float)((lHoldDistance - RunV.gRacRunHor[lHorseNo])/lHoldDistance);
+								RunV.gRacRunRemindSpeed[lHorseNo]=RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacRunRemindSpeed[lHorseNo] - (RunV.gRacHORMaxSpeed[lHorseNo] - 500)) * lHoldRatio;
 							}
 							break; 
 					}
@@ -528,33 +528,33 @@ public virtual void getHorsePosition(int lHorseNo)	{
 
 			// Left and right never move in the same tick. Right waits until left is used up.
 			if (RunV.gRacRunRemindLeft[lHorseNo] > 0) {
-				b = RunV.gRacRunRemindLeftFlag[lHorseNo];
+				lSideMove = RunV.gRacRunRemindLeftFlag[lHorseNo];
 				if (RunV.gRacRunRemindLeftMod[lHorseNo] > 0) {
-					b = b + 1;
+					lSideMove = lSideMove + 1;
 					RunV.gRacRunRemindLeftMod[lHorseNo] = RunV.gRacRunRemindLeftMod[lHorseNo] - 1;
 				}
-				RunV.gRacRunRemindLeft[lHorseNo] = RunV.gRacRunRemindLeft[lHorseNo] - b;
-				if (b > 0) RunF.HorseLeftMove(lHorseNo,b, false);
+				RunV.gRacRunRemindLeft[lHorseNo] = RunV.gRacRunRemindLeft[lHorseNo] - lSideMove;
+				if (lSideMove > 0) RunF.HorseLeftMove(lHorseNo,lSideMove, false);
 			}
 			else if (RunV.gRacRunRemindRight[lHorseNo] > 0) {
-				b = RunV.gRacRunRemindRightFlag[lHorseNo];
+				lSideMove = RunV.gRacRunRemindRightFlag[lHorseNo];
 				if (RunV.gRacRunRemindRightMod[lHorseNo] > 0) {
-					b = b + 1;
+					lSideMove = lSideMove + 1;
 					RunV.gRacRunRemindRightMod[lHorseNo] = RunV.gRacRunRemindRightMod[lHorseNo] - 1;
 				}
-				RunV.gRacRunRemindRight[lHorseNo] = RunV.gRacRunRemindRight[lHorseNo] - b;
-				if (b > 0) RunF.HorseRightMove(lHorseNo,b, false);
+				RunV.gRacRunRemindRight[lHorseNo] = RunV.gRacRunRemindRight[lHorseNo] - lSideMove;
+				if (lSideMove > 0) RunF.HorseRightMove(lHorseNo,lSideMove, false);
 			}
-			a = RunV.gRacRunRemindSpeedFlag[lHorseNo];
+			lFrontMove = RunV.gRacRunRemindSpeedFlag[lHorseNo];
 			if (RunV.gRacRunRemindSpeedMod[lHorseNo] > 0) {
-				a = a + 1;
+				lFrontMove = lFrontMove + 1;
 				RunV.gRacRunRemindSpeedMod[lHorseNo] = RunV.gRacRunRemindSpeedMod[lHorseNo] - 1;
 			}
-			RunV.gRacRunRemindSpeed[lHorseNo] = RunV.gRacRunRemindSpeed[lHorseNo] - a;
+			RunV.gRacRunRemindSpeed[lHorseNo] = RunV.gRacRunRemindSpeed[lHorseNo] - lFrontMove;
 			// CalFrontMove runs only on the last tick of a step.
-			if (RunV.gRacRunRemindCount[lHorseNo] == 1) RunF.CalFrontMove(lHorseNo,a,lisRound);
-			// a为每次最后移动的像素
-			RunF.HorseFrontMove(lHorseNo,a);
+			if (RunV.gRacRunRemindCount[lHorseNo] == 1) RunF.CalFrontMove(lHorseNo,lFrontMove,lisRound);
+			// lFrontMove为每次最后移动的像素
+			RunF.HorseFrontMove(lHorseNo,lFrontMove);
 			RunV.gRacRunRemindCount[lHorseNo] = RunV.gRacRunRemindCount[lHorseNo] - 1;
 			// The head offsets are reset on every tick.
 			gHorseHeadMoveLeftRight[lHorseNo] = 0;
