@@ -12,8 +12,6 @@ public partial class MainF : MonoBehaviour
 	/// </summary>
 	public virtual void ChangeAnimationAction(int lHorseNo)
 	{
-		bool lv = true;
-
 		// Starting-gate phase. It runs until gRacRunActionStarting is set, and every call in this
 		// phase returns before any running logic below.
 		if (!RunV.gRacRunActionStarting[lHorseNo])
@@ -23,7 +21,7 @@ public partial class MainF : MonoBehaviour
 				// Once the gate delay drops under 30, both models snap to the ready pose
 				// (zero-length CrossFade on layer 0). Setting gRacRunActionStarting makes this a
 				// one-time switch, so later calls skip the whole gate phase.
-				if (lGateDelateOK == lv && RunV.gRacRunGateDelate[lHorseNo] < 30)
+				if (lGateDelateOK && RunV.gRacRunGateDelate[lHorseNo] < 30)
 				{
 					gRunHorseAnimator[lHorseNo].CrossFade("HorseReady", 0, 0);
 
@@ -39,7 +37,7 @@ public partial class MainF : MonoBehaviour
 				{
 					// Idle variations are picked only while horse action 9 and jockey action 13
 					// are the current states. Otherwise the pair is forced back to 9/13.
-					if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[9]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[13]) == lv)
+					if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[9]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[13]))
 					{
 						// A new variation is picked only after the accumulated interval passes a
 						// random threshold of 50 to 99, in the units of gTimeElapsed. The interval
@@ -51,9 +49,9 @@ public partial class MainF : MonoBehaviour
 							RunV.gRacRunRandomInterval[lHorseNo] = PubF.Int(UnityEngine.Random.value * 50) + 50;
 
 							// Picks 1 to 4; each value maps to one horse/jockey action pair below.
-							float lv2 = PubF.Int(UnityEngine.Random.value * 4) + 1;
+							float lIdlePick = PubF.Int(UnityEngine.Random.value * 4) + 1;
 
-							if (lv2 == 1)
+							if (lIdlePick == 1)
 							{
 								RunV.gRacRunHorseActionNo[lHorseNo] = 10;
 
@@ -61,7 +59,7 @@ public partial class MainF : MonoBehaviour
 							}
 							else
 							{
-								if (lv2 == 2)
+								if (lIdlePick == 2)
 								{
 									RunV.gRacRunHorseActionNo[lHorseNo] = 9;
 
@@ -69,7 +67,7 @@ public partial class MainF : MonoBehaviour
 								}
 								else
 								{
-									if (lv2 == 3)
+									if (lIdlePick == 3)
 									{
 										RunV.gRacRunHorseActionNo[lHorseNo] = 9;
 
@@ -77,7 +75,7 @@ public partial class MainF : MonoBehaviour
 									}
 									else
 									{
-										if (lv2 == 4)
+										if (lIdlePick == 4)
 										{
 											RunV.gRacRunHorseActionNo[lHorseNo] = 11;
 
@@ -121,7 +119,7 @@ public partial class MainF : MonoBehaviour
 				{
 					// The gate phase checks only the horse Animator when moving between statuses;
 					// the jockey is not checked here.
-					if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[RunV.gRacRunHorseLastActionNo[lHorseNo]]) == lv)
+					if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[RunV.gRacRunHorseLastActionNo[lHorseNo]]))
 					{
 						RunV.gRacRunActionStatus[lHorseNo] = 2;
 					}
@@ -130,7 +128,7 @@ public partial class MainF : MonoBehaviour
 				{
 					if (RunV.gRacRunActionStatus[lHorseNo] == 2)
 					{
-						if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[9]) == lv)
+						if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[9]))
 						{
 							RunV.gRacRunActionStatus[lHorseNo] = 0;
 						}
@@ -206,7 +204,7 @@ public partial class MainF : MonoBehaviour
 								}
 								else
 								{
-									if (RunV.gRacRunImageNo[lHorseNo] == 9 || RunV.gRacRunImageNo[lHorseNo] == 10 || RunV.gRacRunImageNo[lHorseNo] == 11 || RunV.gRacRunImageNo[lHorseNo] == 12 || RunV.gRacRunActionLast400[lHorseNo] == lv)
+									if (RunV.gRacRunImageNo[lHorseNo] == 9 || RunV.gRacRunImageNo[lHorseNo] == 10 || RunV.gRacRunImageNo[lHorseNo] == 11 || RunV.gRacRunImageNo[lHorseNo] == 12 || RunV.gRacRunActionLast400[lHorseNo])
 									{
 									}
 									else
@@ -227,7 +225,7 @@ public partial class MainF : MonoBehaviour
 		// the stretch flag is already set, or when the state machine is idle.
 		if (RunV.gRacRunHor[lHorseNo] > RunV.gRacRunDistance[4])
 		{
-			if (RunV.gRacRunActionLast400[lHorseNo] == lv || RunV.gRacRunActionStatus[lHorseNo] == 0)
+			if (RunV.gRacRunActionLast400[lHorseNo] || RunV.gRacRunActionStatus[lHorseNo] == 0)
 			{
 				// Entered once per horse: the flag is set here and never cleared in this method.
 				// Status is reset to 0 so the normal cycle does not hold the old action.
@@ -247,7 +245,7 @@ public partial class MainF : MonoBehaviour
 
 					// If the base action 1 is still playing, CrossFade jumps straight to action 8
 					// instead of waiting for the Animator transition.
-					if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[1]) == lv || CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[1]) == lv)
+					if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[1]) || CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[1]))
 					{
 						gRunHorseAnimator[lHorseNo].CrossFade(RunV.gRunHorseAction[8], 0, 0);
 
@@ -259,7 +257,7 @@ public partial class MainF : MonoBehaviour
 				// is. The horse stays on action 8 throughout.
 				if (RunV.gRacRunHor[lHorseNo] > RunV.gRacLastDistance[2])
 				{
-					if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[8]) == lv)
+					if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[8]))
 					{
 						RunV.gRacRunHorseActionNo[lHorseNo] = 8;
 
@@ -267,7 +265,7 @@ public partial class MainF : MonoBehaviour
 					}
 					else
 					{
-						if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[12]) == lv)
+						if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[12]))
 						{
 							RunV.gRacRunHorseActionNo[lHorseNo] = 8;
 
@@ -285,7 +283,7 @@ public partial class MainF : MonoBehaviour
 				{
 					if (RunV.gRacRunHor[lHorseNo] > RunV.gRacLastDistance[3])
 					{
-						if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[8]) == lv)
+						if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[8]))
 						{
 							RunV.gRacRunHorseActionNo[lHorseNo] = 8;
 
@@ -330,7 +328,7 @@ public partial class MainF : MonoBehaviour
 		{
 			if (RunV.gRacRunActionStatus[lHorseNo] == 1)
 			{
-				if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[RunV.gRacRunHorseLastActionNo[lHorseNo]]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[RunV.gRacRunJockeyLastActionNo[lHorseNo]]) == lv)
+				if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[RunV.gRacRunHorseLastActionNo[lHorseNo]]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[RunV.gRacRunJockeyLastActionNo[lHorseNo]]))
 				{
 					RunV.gRacRunActionStatus[lHorseNo] = 2;
 				}
@@ -342,7 +340,7 @@ public partial class MainF : MonoBehaviour
 					// After the run action 8 plays from base action 1, parameter 81 is set on both
 					// Animators. Last action goes back to 1 and status back to 1, so the cycle
 					// waits for action 1 to play again.
-					if (RunV.gRacRunHorseActionNo[lHorseNo] == 1 && CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[8]) == lv)
+					if (RunV.gRacRunHorseActionNo[lHorseNo] == 1 && CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[8]))
 					{
 						gRunHorseAnimator[lHorseNo].SetInteger("HorseAction", 81);
 						gRunJockeyAnimator[lHorseNo].SetInteger("JockeyAction", 81);
@@ -353,7 +351,7 @@ public partial class MainF : MonoBehaviour
 					}
 					else
 					{
-						if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[1]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[1]) == lv)
+						if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[1]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[1]))
 						{
 							RunV.gRacRunActionStatus[lHorseNo] = 0;
 						}
@@ -366,13 +364,13 @@ public partial class MainF : MonoBehaviour
 		// on both models, so the next call can push new numbers.
 		if (RunV.gRacRunHor[lHorseNo] > RunV.gRacRunDistance[4])
 		{
-			if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[8]) == lv)
+			if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[8]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[8]))
 			{
 				RunV.gRacRunActionStatus[lHorseNo] = 0;
 			}
 			else
 			{
-				if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[1]) == lv && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[1]) == lv)
+				if (CheckAnimationisPlay(gRunHorseAnimator[lHorseNo], RunV.gRunHorseAction[1]) && CheckAnimationisPlay(gRunJockeyAnimator[lHorseNo], RunV.gRunJockeyAction[1]))
 				{
 					RunV.gRacRunActionStatus[lHorseNo] = 0;
 				}
@@ -390,25 +388,23 @@ public partial class MainF : MonoBehaviour
 	/// </summary>
 	public virtual bool CheckHorseAnimationIsPlay(int lHorseNo)
 	{
-		bool lv = true;
+		bool lPlaying;
 
-		bool lv2;
+		int lActionNo;
 
-		int lv3;
+		lPlaying = false;
 
-		lv2 = false;
-
-		for (lv3 = 1; lv3 <= 11; lv3++)
+		for (lActionNo = 1; lActionNo <= 11; lActionNo++)
 		{
-			if (gRunHorse[lHorseNo].GetComponent<Animation>().IsPlaying(RunV.gRunHorseAction[lv3]) == lv)
+			if (gRunHorse[lHorseNo].GetComponent<Animation>().IsPlaying(RunV.gRunHorseAction[lActionNo]))
 			{
-				lv2 = true;
+				lPlaying = true;
 
 				break;
 			}
 		}
 
-		return lv2;
+		return lPlaying;
 	}
 
 	/// <summary>
@@ -417,28 +413,28 @@ public partial class MainF : MonoBehaviour
 	/// </summary>
 	public virtual void ChangeAnimationSpeed(int lHorseNo)
 	{
-		float lv = 0;
+		float lSpeed = 0;
 
 		if (lHorseNo == RunV.gRacUserControlHorse)
 		{
 			if (RunV.gRacMode >= 1)
 			{
-				lv = 1.15f;
+				lSpeed = 1.15f;
 			}
 			else
 			{
-				lv = 1.2f;
+				lSpeed = 1.2f;
 			}
 		}
 		else
 		{
 			if (RunV.gRacStatus >= 5 && RunV.gRacStatus <= 7)
 			{
-				lv = 1;
+				lSpeed = 1;
 			}
 			else
 			{
-				// With a current speed of 0 or below, lv stays 0 and the Animators are frozen.
+				// With a current speed of 0 or below, lSpeed stays 0 and the Animators are frozen.
 				if (RunV.gRacRunCurSpeed[lHorseNo] > 0)
 				{
 					if (RunV.gRacRunHor[lHorseNo] < RunV.gRacRunDistance[4])
@@ -446,17 +442,17 @@ public partial class MainF : MonoBehaviour
 						// Scales playback by the gap to the fastest horse, clamped to 1.10 to
 						// 1.25. For example, fastest 60 and this horse 45 gives 1.25 - (15/30)*0.2
 						// = 1.15, and a gap of 30 or more hits the 1.10 floor.
-						lv = 1.25f - ((RunV.gRacRunCurSpeed[RunV.gRacRunTheFastestHorseNo] - RunV.gRacRunCurSpeed[lHorseNo]) / 30f) * 0.2f;
+						lSpeed = 1.25f - ((RunV.gRacRunCurSpeed[RunV.gRacRunTheFastestHorseNo] - RunV.gRacRunCurSpeed[lHorseNo]) / 30f) * 0.2f;
 
-						if (lv > 1.25f)
+						if (lSpeed > 1.25f)
 						{
-							lv = 1.25f;
+							lSpeed = 1.25f;
 						}
 						else
 						{
-							if (lv < 1.10f)
+							if (lSpeed < 1.10f)
 							{
-								lv = 1.10f;
+								lSpeed = 1.10f;
 							}
 						}
 					}
@@ -464,17 +460,17 @@ public partial class MainF : MonoBehaviour
 					{
 						// Past gRacRunDistance[4], the range is 1.1 to 1.3 and the gap is scaled
 						// by 80. For example, a gap of 40 gives 1.3 - 0.5*0.3 = 1.15.
-						lv = 1.3f - ((RunV.gRacRunCurSpeed[RunV.gRacRunTheFastestHorseNo] - RunV.gRacRunCurSpeed[lHorseNo]) / 80f) * 0.3f;
+						lSpeed = 1.3f - ((RunV.gRacRunCurSpeed[RunV.gRacRunTheFastestHorseNo] - RunV.gRacRunCurSpeed[lHorseNo]) / 80f) * 0.3f;
 
-						if (lv > 1.3f)
+						if (lSpeed > 1.3f)
 						{
-							lv = 1.3f;
+							lSpeed = 1.3f;
 						}
 						else
 						{
-							if (lv < 1.1f)
+							if (lSpeed < 1.1f)
 							{
-								lv = 1.1f;
+								lSpeed = 1.1f;
 							}
 						}
 					}
@@ -485,12 +481,12 @@ public partial class MainF : MonoBehaviour
 		// Speed is applied only once an action number above 0 has been assigned.
 		if (RunV.gRacRunHorseActionNo[lHorseNo] > 0)
 		{
-			gRunHorseAnimator[lHorseNo].speed = lv;
+			gRunHorseAnimator[lHorseNo].speed = lSpeed;
 		}
 
 		if (RunV.gRacRunJockeyActionNo[lHorseNo] > 0)
 		{
-			gRunJockeyAnimator[lHorseNo].speed = lv;
+			gRunJockeyAnimator[lHorseNo].speed = lSpeed;
 		}
 	}
 
@@ -500,16 +496,14 @@ public partial class MainF : MonoBehaviour
 	/// </summary>
 	public static bool CheckAnimationisPlay(Animator lAnimator, string lCurAnimationStr)
 	{
-		bool lv = true;
-
-		return (lAnimator.GetCurrentAnimatorStateInfo(0).IsName(lCurAnimationStr) != lv ? 0 : 1) != 0;
+		return lAnimator.GetCurrentAnimatorStateInfo(0).IsName(lCurAnimationStr);
 	}
 
 	public virtual void SetCamfocusVector(Vector3 lVec, float lAngle, float lDiffDistance, float lY)
 	{
-		Vector3 lv;
+		Vector3 lCamPos;
 
-		lv = default(Vector3);
+		lCamPos = default(Vector3);
 
 		// Eases the camera offset toward lRunCamMove at 150 per 1000 units of gTimeElapsed; for
 		// example, an elapsed 20 moves it by 3. The clamp stops it from overshooting and
@@ -537,20 +531,20 @@ public partial class MainF : MonoBehaviour
 		}
 		// Places the camera lDiffDistance behind the point along heading lAngle in degrees, in
 		// track coordinates.
-		lv.x = lVec.x - (lDiffDistance * Mathf.Sin((lAngle - 180) / 180F * RunV.gPI));
+		lCamPos.x = lVec.x - (lDiffDistance * Mathf.Sin((lAngle - 180) / 180F * RunV.gPI));
 		
-		lv.z = lVec.z - (lDiffDistance * Mathf.Cos((lAngle - 180) / 180F * RunV.gPI));
+		lCamPos.z = lVec.z - (lDiffDistance * Mathf.Cos((lAngle - 180) / 180F * RunV.gPI));
 		
 		if (lControlHorseCamNo == 1)
 		{
 			// Converts track coordinates to scene coordinates by dividing by 100, with scene x
 			// taken from track z and scene z from minus track x. SetGatePos uses the same mapping
 			// for non-2 land types.
-			RunV.gMainCamPos.x = lv.z / 100;
+			RunV.gMainCamPos.x = lCamPos.z / 100;
 
 			RunV.gMainCamPos.y = (300 + lY) / 100;
 
-			RunV.gMainCamPos.z = (lv.x * -1) / 100;
+			RunV.gMainCamPos.z = (lCamPos.x * -1) / 100;
 
 			RunV.gMainCamRot.x = 10;
 
@@ -562,11 +556,11 @@ public partial class MainF : MonoBehaviour
 		}
 		else 
 		{
-			RunV.gMainCamPos.x = lv.z / 100;
+			RunV.gMainCamPos.x = lCamPos.z / 100;
 
 			RunV.gMainCamPos.y = (220 + lY) / 100;
 
-			RunV.gMainCamPos.z = (lv.x * -1) / 100;
+			RunV.gMainCamPos.z = (lCamPos.x * -1) / 100;
 
 			RunV.gMainCamRot.x = 14;
 
