@@ -258,17 +258,15 @@ public partial class MainF : MonoBehaviour
 	}
 	
 
-	#region OverridenFunction
 
 	public virtual void StartCalRunning ()
 	{
-		bool lTemp111 = true;
 
 
 		int lNo=0, lNo1=0, lNo2=0, lTemp=0, lResult=0;
-		float lHor=0, lTemp2=0;
-		long lTemp1;
-		bool boo111;
+		float lHor=0, lMargin=0;
+		long lOverTime;
+		bool lDeadHeat;
 
 		
 
@@ -336,11 +334,11 @@ public partial class MainF : MonoBehaviour
 								// off the tick's time. A zero or backward step gives 0 and avoids
 								// dividing by zero.
 								if (!(RunV.gRacRunHor [lNo] - RunV.gRacRunTempHor [lNo] <= 0))
-									lTemp1 = (long)PubF.Int ((object)((RunV.gRacRunHor [lNo] - RunV.gRacDistance * 100) / (RunV.gRacRunHor [lNo] - RunV.gRacRunTempHor [lNo]) * RunV.gRacTimeFlag));
+									lOverTime = (long)PubF.Int ((object)((RunV.gRacRunHor [lNo] - RunV.gRacDistance * 100) / (RunV.gRacRunHor [lNo] - RunV.gRacRunTempHor [lNo]) * RunV.gRacTimeFlag));
 								else
-									lTemp1 = 0;
-								RunV.gRacRunTempDiffTime [lNo] = lTemp1;
-								RunV.gRacRunTempActTime [lNo] = RunV.gRacRunTime [lNo] - lTemp1;
+									lOverTime = 0;
+								RunV.gRacRunTempDiffTime [lNo] = lOverTime;
+								RunV.gRacRunTempActTime [lNo] = RunV.gRacRunTime [lNo] - lOverTime;
 								
 							}
 							
@@ -375,11 +373,11 @@ public partial class MainF : MonoBehaviour
 						
 						// Another runner crossing this tick with the identical interpolated time
 						// is a dead heat, so the margin is 0.
-						boo111 = false;
+						lDeadHeat = false;
 						for (lNo2=1;lNo2<=lTemp;lNo2++)
 							if (lNo1 != lNo2) {
 								if (RunV.gRacRunTempResult [lNo2] > 0 && RunV.gRacRunTempActTime [RunV.gRacRunTempResult [lNo2]] == RunV.gRacRunTempActTime [lNo]) {
-									boo111 = true;
+									lDeadHeat = true;
 									break;
 								}
 							}
@@ -391,9 +389,9 @@ public partial class MainF : MonoBehaviour
 						// runners, each rewound to the moment this runner crossed. Runners that
 						// cross this tick but are not yet placed still count as unfinished. A
 						// runner already past the line at that moment gives 1.
-						lTemp2 = -110;
-						if (boo111 == lTemp111)
-							lTemp2 = 0;
+						lMargin = -110;
+						if (lDeadHeat)
+							lMargin = 0;
 						else
 							for (lNo2=1;lNo2<=RunV.gNoofRacingHorse;lNo2++) {
 								if (lNo != lNo2) {
@@ -401,10 +399,10 @@ public partial class MainF : MonoBehaviour
 										lHor = (float)(RunV.gRacRunHor [lNo2] - PubF.Int ((object)(RunV.gRacRunTempDiffTime [lNo] / RunV.gRacTimeFlag * (RunV.gRacRunHor [lNo2] - RunV.gRacRunTempHor [lNo2]))));
 										
 										if (lHor < RunV.gRacDistance * 100) {
-											if (lTemp2 == -110 || lTemp2 > RunV.gRacDistance * 100 - lHor)
-												lTemp2 = RunV.gRacDistance * 100 - lHor;
+											if (lMargin == -110 || lMargin > RunV.gRacDistance * 100 - lHor)
+												lMargin = RunV.gRacDistance * 100 - lHor;
 										} else
-											lTemp2 = 1; 
+											lMargin = 1; 
 									}
 								}
 							}
@@ -420,8 +418,8 @@ public partial class MainF : MonoBehaviour
 
 						RunV.gRacRunFinish [lNo] = true;
 						
-						if (lTemp2 != -110)
-							RunV.gRacRunWinDistance [lNo] = (long)lTemp2;
+						if (lMargin != -110)
+							RunV.gRacRunWinDistance [lNo] = (long)lMargin;
 
 						
 						
@@ -532,5 +530,4 @@ public partial class MainF : MonoBehaviour
 			RunV.gRacStatus = 9;
 		}
 	}
-	#endregion
 }
