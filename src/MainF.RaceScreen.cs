@@ -10,7 +10,7 @@ public partial class MainF : MonoBehaviour
 	/// </summary>
 	public virtual string DispRacTime(long lTime, int lRoundUp)
 	{
-		double toHorse;
+		double toMin;
 		double toSec;
 		double toMilSec;
 		
@@ -26,14 +26,14 @@ public partial class MainF : MonoBehaviour
 		else
 		{
 			lTime = (long) PubF.Round(lTime, 0);
-			toHorse = PubF.Int(lTime / 1000L / 60L);
-			strMinCal = toHorse.ToString();
+			toMin = PubF.Int(lTime / 1000L / 60L);
+			strMinCal = toMin.ToString();
 			toSec = PubF.Int(lTime / 1000L) % 60L;
 			strSecCal = toSec.ToString();
 			toMilSec = PubF.Val(PubF.Right(PubF.CStr(lTime), 3));
 			// The "000" prefix pads small remainders, so 5 ms becomes "005".
 			strMilSecCal = PubF.Right((("000" + toMilSec.ToString())), 3);
-			if (toHorse > 0)
+			if (toMin > 0)
 			{
 				// Seconds are padded to two digits only when minutes are shown.
 				strSecCal = PubF.Right((("0" + strSecCal.ToString())), 2);
@@ -270,24 +270,21 @@ public partial class MainF : MonoBehaviour
 
 	public virtual void ShatinScr_RenderAll()
 	{
-		bool renderAllendif = true;
-		
 		int cnt;
 		
 		lGetOnlineValue = true;
 		CalHorsePos();
 		if (!lProgramClose)
 		{
-			int z;
-			if (renderAllendif == lGetOnlineValue)
+			int land;
+			if (lGetOnlineValue)
 			{
 				if (lRunViewerFocusHorse == 0)
 				{
 					// With no focus horse, the pointer is parked far below the track so it is not
 					// visible.
-					int runViewerFocusHorse = -1000;
 					var pointerPos = lHorsePointer.transform.position;
-					pointerPos.y = runViewerFocusHorse;
+					pointerPos.y = -1000;
 					lHorsePointer.transform.position = pointerPos;
 				}
 				for (cnt = 1; cnt <= RunV.gNoofRacingHorse; ++cnt)
@@ -371,50 +368,50 @@ public partial class MainF : MonoBehaviour
 			// than 1, 2 or 3 never hides the gate.
 			if (!lGateHide)
 			{
-				z = RunV.gRacLand;
-				if (z == 1)
+				land = RunV.gRacLand;
+				if (land == 1)
 				{
 					// For distances 2000 to 2400 inclusive, the gate goes once the gate is open
 					// and the leader, gRacRunSortHor[1], has passed 60000 short of
 					// gRacLastDistance[10]. Other distances use gRacLastDistance[4] instead.
 					if (!(RunV.gRacDistance < 2000) && !(RunV.gRacDistance > 2400))
 					{
-						if (RunV.gGateOpen == renderAllendif && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <=
+						if (RunV.gGateOpen && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <=
 						                                         RunV.gRacLastDistance[10] - 60000))
 							lGateHide = true;
 					}
-					else if (RunV.gGateOpen == renderAllendif &&
+					else if (RunV.gGateOpen &&
 					         !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <= RunV.gRacLastDistance[4]))
 						lGateHide = true;
 				}
-				else if (z == 2)
+				else if (land == 2)
 				{
 					// Land 2 uses the range 1650 to 2400 and an offset of 20000. Land 3 uses 1650
 					// to 2000 and 60000.
 					if (!(RunV.gRacDistance < 1650) && !(RunV.gRacDistance > 2400))
 					{
-						if (RunV.gGateOpen == renderAllendif && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <=
+						if (RunV.gGateOpen && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <=
 						                                         RunV.gRacLastDistance[10] - 20000))
 							lGateHide = true;
 					}
-					else if (RunV.gGateOpen == renderAllendif &&
+					else if (RunV.gGateOpen &&
 					         !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <= RunV.gRacLastDistance[4]))
 						lGateHide = true;
 				}
-				else if (z == 3)
+				else if (land == 3)
 				{
 					if (!(RunV.gRacDistance < 1650) && !(RunV.gRacDistance > 2000))
 					{
-						if (RunV.gGateOpen == renderAllendif && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <=
+						if (RunV.gGateOpen && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <=
 						                                         RunV.gRacLastDistance[10] - 60000))
 							lGateHide = true;
 					}
-					else if (RunV.gGateOpen == renderAllendif &&
+					else if (RunV.gGateOpen &&
 					         !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]] <= RunV.gRacLastDistance[4]))
 						lGateHide = true;
 				}
 
-				if (lGateHide == renderAllendif)
+				if (lGateHide)
 					Destroy(gGateObject);
 			}
 		}
