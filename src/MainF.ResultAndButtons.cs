@@ -3,8 +3,6 @@ using System;
 
 public partial class MainF : MonoBehaviour{
 	
-	#region RacingResult_Start
-	
 	public virtual void RacingResult_Start(){
 		if(RunV.gRacTime[3]>0 && (int)RunV.gRacTime[4]==0){
 			// Only the first sectional slot still zero is filled: the earlier slot is set and the
@@ -32,8 +30,6 @@ public partial class MainF : MonoBehaviour{
 		}
 	}
 	
-	#endregion
-	
 	public virtual void Draw_HorseShadow(int lHorseNo){
 	}
 	
@@ -46,15 +42,13 @@ public partial class MainF : MonoBehaviour{
 	/// distance*100 marks the finish.
 	/// </summary>
 	public virtual void Draw_MiniMap(){
-		bool z=true;
-		
 		// The guard indexes gRacRunSortHor by the field size, so that slot must hold a valid horse
 		// number.
 		if(RunV.gRacStatus==8 && !(RunV.gRacRunHor[RunV.gRacRunSortHor[RunV.gNoofRacingHorse]]>=RunV.gRacDistance*100)){
 			int i;
 			int j;
 			float lX=0;
-			bool z2=false;
+			bool lFinishView=false;
 			float lMaxDis;
 			float lX2;
 			float lNo;
@@ -63,7 +57,7 @@ public partial class MainF : MonoBehaviour{
 			float lPosX1=0;
 			float lPosY1=0;
 			
-			z2=false;
+			lFinishView=false;
 
 			// The map window follows the leader. It never starts below 9800, so early in the race
 			// the view stays fixed.
@@ -73,10 +67,10 @@ public partial class MainF : MonoBehaviour{
 				lMaxDis=(long)9800;
 			}else if(lMaxDis>=((RunV.gRacDistance-20)*100)){
 				lMaxDis=((RunV.gRacDistance+10)*100);
-				z2=true;
+				lFinishView=true;
 			}
 			
-			if(z2==z){
+			if(lFinishView){
 				lX=(float)((RunV.gRacRunHor[RunV.gRacRunSortHor[1]]-(lMaxDis-PubF.gWidth*10))*2);
 			}else{
 				lX=(float)((RunV.gRacRunHor[RunV.gRacRunSortHor[1]]-(lMaxDis-(long)9800))*2);
@@ -97,7 +91,7 @@ public partial class MainF : MonoBehaviour{
 			while(i<=RunV.gRacDistance){
 				lNo=RunV.gRacDistance-i;
 				if(lNo>=0){
-					if(z2==z){
+					if(lFinishView){
 						lX=(lNo*100-(lMaxDis-PubF.gWidth*10))*2;
 					}else{
 						lX=(lNo*100-(lMaxDis-(long)9800))*2;
@@ -117,7 +111,7 @@ public partial class MainF : MonoBehaviour{
 			j=1;
 			while(j<=RunV.gNoofRacingHorse){
 				if(StartupF.gSRunScratch[RunV.gRacNo,j]==0){
-					if(z2==z){
+					if(lFinishView){
 						lX=(float)((RunV.gRacRunHor[j]-(lMaxDis-PubF.gWidth*10))*2);
 					}else{
 						lX=(float)((RunV.gRacRunHor[j]-(lMaxDis-(long)9800))*2);
@@ -359,14 +353,11 @@ public partial class MainF : MonoBehaviour{
 		return lFinishTime;
 	}
 	
-	#region MouseUp
-	
 	/// <summary>
 	/// Handles buttons for one GUI event. isPress makes sure at most one button acts or shows a
 	/// hover highlight per call, and the checks run in priority order.
 	/// </summary>
 	public virtual void MouseUp(){
-		bool z=true;
 		int i;		
 		Event e=Event.current;
 		
@@ -392,8 +383,8 @@ public partial class MainF : MonoBehaviour{
 
 		if(lShareStatus>0){
 			
-		}else if(RaceCard.gDisplayErrMsg==z){
-			if(isPress==false && lButtonUp==z && PubF.isButtonUp(ButMessageQuit, lPressPos.x, lPressPos.y, "ButMessageQuit", RunV.gTimeElapsed)){
+		}else if(RaceCard.gDisplayErrMsg){
+			if(isPress==false && lButtonUp && PubF.isButtonUp(ButMessageQuit, lPressPos.x, lPressPos.y, "ButMessageQuit", RunV.gTimeElapsed)){
 				// lPressHold set to 1000 blocks result-screen input until it runs down, so one
 				// release cannot trigger two buttons.
 				lPressHold=1000;
@@ -401,11 +392,11 @@ public partial class MainF : MonoBehaviour{
 				SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false);
 				isPress=true;
 			}
-		}else if(lResultScreen==z && !(lPressHold>0)){
+		}else if(lResultScreen && !(lPressHold>0)){
 			if(isPress==false){
 				// During the tutorial, closing the results is allowed only at steps 5 and 11.
 				if(StartupF.gShowHowToPlay==0 || (StartupF.gShowHowToPlay==1 && (StartupF.gHowToPlayStep==5 || StartupF.gHowToPlayStep==11))){
-					if(lButtonUp==z && PubF.isButtonUp(ButCloseResult, lPressPos.x, lPressPos.y, "ButCloseResult", RunV.gTimeElapsed)){
+					if(lButtonUp && PubF.isButtonUp(ButCloseResult, lPressPos.x, lPressPos.y, "ButCloseResult", RunV.gTimeElapsed)){
 						SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false);
 						
 						if(RaceCard.gSelectTip==1){
@@ -435,13 +426,13 @@ public partial class MainF : MonoBehaviour{
 				
 				if(isPress==false && RunV.gRacNo==0 && StartupF.gShowHowToPlay==1){
 					if(StartupF.gHowToPlayStep==4 || StartupF.gHowToPlayStep==11){
-						if(StartupF.gHowToPlayStep==4 && lButtonUp==z && PubF.isButtonUp(ButHowToPlayNext, lPressPos.x, lPressPos.y, "ButHowToPlayNext", RunV.gTimeElapsed)){
+						if(StartupF.gHowToPlayStep==4 && lButtonUp && PubF.isButtonUp(ButHowToPlayNext, lPressPos.x, lPressPos.y, "ButHowToPlayNext", RunV.gTimeElapsed)){
 							StartupF.gHowToPlayStep=5;
 							SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false);
 							isPress=true;
 						}
 						
-						if(lButtonUp==z && PubF.isButtonUp(ButHowToPlayClose, lPressPos.x, lPressPos.y, "ButHowToPlayClose", RunV.gTimeElapsed)){
+						if(lButtonUp && PubF.isButtonUp(ButHowToPlayClose, lPressPos.x, lPressPos.y, "ButHowToPlayClose", RunV.gTimeElapsed)){
 							StartupF.ClearHowToPlayTexture();
 							StartupF.gShowHowToPlay=0;
 							SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false);
@@ -450,7 +441,7 @@ public partial class MainF : MonoBehaviour{
 					}
 				}
 				
-				if(isPress==false && RunV.gRacNo==0 && StartupF.gShowHowToPlay==1 && StartupF.gHowToPlayStep==5 && lButtonUp==z && PubF.isButtonUp(ButHowToPlayClose, lPressPos.x, lPressPos.y, "ButHowToPlayClose", RunV.gTimeElapsed)){
+				if(isPress==false && RunV.gRacNo==0 && StartupF.gShowHowToPlay==1 && StartupF.gHowToPlayStep==5 && lButtonUp && PubF.isButtonUp(ButHowToPlayClose, lPressPos.x, lPressPos.y, "ButHowToPlayClose", RunV.gTimeElapsed)){
 					StartupF.ClearHowToPlayTexture();
 					StartupF.gShowHowToPlay=0;
 					SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false);
@@ -462,7 +453,7 @@ public partial class MainF : MonoBehaviour{
 			// the leader is 50 m past gRacLastDistance[1].
 			if(isPress==false && !(RunV.gRacRunHor[RunV.gRacRunSortHor[RunV.gNoofRacingHorse-RunV.gRacNoofScratch]]<=0) && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]]>=(RunV.gRacLastDistance[1]+5000))){
 				for(i=1; i<=RunV.gNoofRacingHorse; i++){
-					if(lButtonUp==z && PubF.isButtonUp(ButRace_box_no[i], lPressPos.x, lPressPos.y, "Race_Box_no"+i, RunV.gTimeElapsed)){
+					if(lButtonUp && PubF.isButtonUp(ButRace_box_no[i], lPressPos.x, lPressPos.y, "Race_Box_no"+i, RunV.gTimeElapsed)){
 						// Clicking the box of the horse already in focus clears the focus.
 						if(lRunViewerFocusHorse==RunV.gRacRunSortHor[i]){
 							lRunViewerFocusHorse=0;
@@ -484,7 +475,7 @@ public partial class MainF : MonoBehaviour{
 			}
 			
 			if(isPress==false){
-				if(lButtonUp==z && PubF.isButtonUp(ButSoundOnOff, lPressPos.x, lPressPos.y, "ButSoundOnOff", RunV.gTimeElapsed)){
+				if(lButtonUp && PubF.isButtonUp(ButSoundOnOff, lPressPos.x, lPressPos.y, "ButSoundOnOff", RunV.gTimeElapsed)){
 					if(SoundF.gStopSound==0){
 						SoundF.gStopSound=1;
 						SoundF.StopAllSound();
@@ -501,7 +492,7 @@ public partial class MainF : MonoBehaviour{
 			}
 			
 			if(isPress==false){
-				if(lButtonUp==z && PubF.isButtonUp(ButPauseOnOff, lPressPos.x, lPressPos.y, "ButPauseOnOff", RunV.gTimeElapsed)){
+				if(lButtonUp && PubF.isButtonUp(ButPauseOnOff, lPressPos.x, lPressPos.y, "ButPauseOnOff", RunV.gTimeElapsed)){
 					if(!lProgramPause){
 						lProgramPause=true;
 						for(i=1; i<=RunV.gNoofRacingHorse; i++){
@@ -532,7 +523,7 @@ public partial class MainF : MonoBehaviour{
 			// The last-200 m button can be used only once, and only before the leader reaches
 			// gRacLastDistance[2].
 			if(isPress==false && lLast200==false && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]]<=0) && !(RunV.gRacRunHor[RunV.gRacRunSortHor[1]]>=RunV.gRacLastDistance[2])){
-				if(lButtonUp==z && PubF.isButtonUp(ButLast200, lPressPos.x, lPressPos.y, "ButLast200", RunV.gTimeElapsed)){
+				if(lButtonUp && PubF.isButtonUp(ButLast200, lPressPos.x, lPressPos.y, "ButLast200", RunV.gTimeElapsed)){
 					lLast200=true;
 					SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false);
 					lPressHold=1000;
@@ -544,7 +535,7 @@ public partial class MainF : MonoBehaviour{
 			}
 
 			if(isPress==false){
-				if(lButtonUp==z && PubF.isButtonUp(ButCloseOnOff, lPressPos.x, lPressPos.y, "ButCloseOnOff", RunV.gTimeElapsed)){
+				if(lButtonUp && PubF.isButtonUp(ButCloseOnOff, lPressPos.x, lPressPos.y, "ButCloseOnOff", RunV.gTimeElapsed)){
 					// Close also clears pause, so the close sequence is not left frozen.
 					lProgramPause=false;
 					lProgramClose=true;
@@ -563,10 +554,9 @@ public partial class MainF : MonoBehaviour{
 			StartupF.PopMenuMouseOverInterval=0;
 		}
 	}
-	#endregion
 	
-	public virtual void DrawRaceBoxMouseOver(int x){
-		GUI.DrawTexture(new Rect(ButRace_box_no[x].xMin,ButRace_box_no[x].yMin,PubF.AWidth(TexRace_box_light.width),PubF.AHeight(TexRace_box_light.height)),TexRace_box_light,ScaleMode.StretchToFill,true,0);
+	public virtual void DrawRaceBoxMouseOver(int lBoxNo){
+		GUI.DrawTexture(new Rect(ButRace_box_no[lBoxNo].xMin,ButRace_box_no[lBoxNo].yMin,PubF.AWidth(TexRace_box_light.width),PubF.AHeight(TexRace_box_light.height)),TexRace_box_light,ScaleMode.StretchToFill,true,0);
 	}
 	
 }
