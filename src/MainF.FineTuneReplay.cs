@@ -470,9 +470,9 @@ public partial class MainF : MonoBehaviour {
 			// Classes "1" to "4" play 0.4 louder, 0.8 during the run.
 			if (RunV.gRacRunHor[lLastPeopleSoundHorNo] <= RunV.gRacDistance * 100) {
 				lRunningSoundVolume = 0.4f;
-				string bb = StartupF.gSRacClass[RunV.gRacNo];
+				string lClass = StartupF.gSRacClass[RunV.gRacNo];
 				// Exact match without ToUpper, unlike RALLELIA_FineTune_Class.
-				if (bb == "1" || bb == "2" || bb == "3" || bb == "4") {
+				if (lClass == "1" || lClass == "2" || lClass == "3" || lClass == "4") {
 					SoundF.SoundPlay(1, SoundF.AudRunningBG, lRunningSoundVolume + 0.4f, true);
 				} else {
 					SoundF.SoundPlay(1, SoundF.AudRunningBG, lRunningSoundVolume, true);
@@ -481,8 +481,8 @@ public partial class MainF : MonoBehaviour {
 				lRunningSoundVolume -= 0.4f * RunV.gTimeElapsed * 0.001f;
 				// Once the volume falls below 0, no more play calls are made.
 				if (lRunningSoundVolume >= 0) {
-					string aa = StartupF.gSRacClass[RunV.gRacNo];
-					if (aa == "1" || aa == "2" || aa == "3" || aa == "4") {
+					string lClass = StartupF.gSRacClass[RunV.gRacNo];
+					if (lClass == "1" || lClass == "2" || lClass == "3" || lClass == "4") {
 						SoundF.SoundPlay(1, SoundF.AudRunningBG, lRunningSoundVolume + 0.4f, true);
 					} else {
 						SoundF.SoundPlay(1, SoundF.AudRunningBG, lRunningSoundVolume, true);
