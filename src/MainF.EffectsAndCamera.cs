@@ -71,15 +71,13 @@ public partial class MainF : MonoBehaviour {
 		// A horse not yet running has both effects pushed down to Y -1000 while keeping X and Z.
 		if (RunV.gRacRunHor[lHorseNo] <= 0) {
 			if (gRunningGrass_Particle[lHorseNo] != null) {
-				int a = -1000;
 				Vector3 pos = gRunningGrass_Particle[lHorseNo].transform.position;
-				pos.y = a;
+				pos.y = -1000;
 				gRunningGrass_Particle[lHorseNo].transform.position = pos;
 			}
 			if (gRunningMuddy_Particle[lHorseNo] != null) {
-				int b = -1000;
 				Vector3 pos2 = gRunningMuddy_Particle[lHorseNo].transform.position;
-				pos2.y = b;
+				pos2.y = -1000;
 				gRunningMuddy_Particle[lHorseNo].transform.position = pos2;
 			}
 		} else {
