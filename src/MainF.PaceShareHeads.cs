@@ -413,8 +413,6 @@ public partial class MainF : MonoBehaviour
     /// </summary>
     public virtual void DataArrived()
     {
-        Boolean lProcessing;
-        lProcessing = true;
         if (NetF.gNetError > 0)
         {
             lConnectionTrial ++;
@@ -440,7 +438,7 @@ public partial class MainF : MonoBehaviour
                 lMsgNo = 1;
             }
         }
-        else if ((NetF.gNetStatus == 0 && NetF.gNetFinish == lProcessing && PubF.inStr(NetF.gNetReceiveStr, RunV.gInd) > 0)
+        else if ((NetF.gNetStatus == 0 && NetF.gNetFinish && PubF.inStr(NetF.gNetReceiveStr, RunV.gInd) > 0)
             )
         {
             TCPSocketProcess();
@@ -605,7 +603,7 @@ public partial class MainF : MonoBehaviour
         {
             // On a bend (CheckisRound) the target is always in [-1.3, -0.3], so the head leans one
             // way.
-            if (RuntimeServices.EqualityOperator(RunF.CheckisRound(RunV.gRacRunHor[i])>0, true))
+            if (RunF.CheckisRound(RunV.gRacRunHor[i]) > 0)
                 if ((!(gHorseHeadRandomMoveInterval[i] > 0)))
                 {
                     gHorseHeadMoveDefaultLR[i] = -0.3f - UnityEngine.Random.value;
