@@ -283,8 +283,6 @@ public partial class MainF : MonoBehaviour
 	/// </summary>
 	public virtual Color getJockeyColor2(int lColor, bool lRev)
 	{
-		bool value;
-		value = true;
 		Color result;
 		result = default(Color);
 		switch (lColor)
@@ -317,7 +315,7 @@ public partial class MainF : MonoBehaviour
 			result = new Color(1, 1, 1, 0.9f);
 			break;
 		}
-		if (lRev.Equals(value))
+		if (lRev)
 		{
 			result.r = 1 - result.r;
 			result.g = 1 - result.g;
