@@ -355,7 +355,6 @@ public partial class MainF : MonoBehaviour
  }
  public virtual void Update()
  {
-  bool trueValue = true;
   // Frame time is kept in milliseconds, and every timer in this class counts down or up in those
   // units.
   RunV.gTimeElapsed = Time.deltaTime * 1000f;
@@ -367,7 +366,7 @@ public partial class MainF : MonoBehaviour
   }
   // Scene setup runs on the first Update rather than in Start, so Start's resets are already in
   // place. Rendering begins on the following frame.
-  if((RunV.gFirstLoad) == trueValue)
+  if(RunV.gFirstLoad)
   {
    RunV.gFirstLoad = false;
    // Land type 2 uses its own lugger, tree, lamp and land set and skips ShatinScr_Init. Every
@@ -413,10 +412,10 @@ public partial class MainF : MonoBehaviour
  }
  public virtual void Init_Button()
  {
-  int ButDefLeft;
-  ButDefLeft = default( int);
-  int ButDefWidth;
-  ButDefWidth = default( int);
+  int lBoxGap;
+  lBoxGap = default( int);
+  int lFirstBoxLeft;
+  lFirstBoxLeft = default( int);
   int no;
   no = default( int);
   this.ButSoundOnOff = new Rect(PubF.ALeft(25), PubF.ATop(10), PubF.AWidth(75), PubF.AHeight(52));
@@ -442,8 +441,8 @@ public partial class MainF : MonoBehaviour
   // Spreads the boxes evenly, with equal gaps, including at both edges. With gWidth at 1280 and 8
   // boxes: (1280 - 512) / 9 = 85, so the first box starts at 86 and each next box is 149 further
   // right.
-  ButDefLeft = (PubF.gWidth - (showno * 64)) / (showno + 1);
-  ButDefWidth = ButDefLeft + 1;
+  lBoxGap = (PubF.gWidth - (showno * 64)) / (showno + 1);
+  lFirstBoxLeft = lBoxGap + 1;
   // Every box is first parked off screen, so slots beyond showno can never be hit by a tap.
   for(no = 1;no < this.ButRace_box_no.Length;no++)
   {
@@ -451,19 +450,18 @@ public partial class MainF : MonoBehaviour
   }
   for(no = 1;no <= showno;no++)
   {
-   this.ButRace_box_no[no] = new Rect(PubF.ALeft(ButDefWidth + ((no - 1) * (ButDefLeft + 64))), PubF.ATop(600), PubF.AWidth(64), PubF.AHeight(64));
+   this.ButRace_box_no[no] = new Rect(PubF.ALeft(lFirstBoxLeft + ((no - 1) * (lBoxGap + 64))), PubF.ATop(600), PubF.AWidth(64), PubF.AHeight(64));
   }
  }
  public virtual void OnGUI()
  {
-  bool trueValue = true;
   int no;
   no = default( int);
   // The skin depends on the language and is set on every OnGUI call.
   GUI.skin = PubF.MainSkin[RunV.gLang];
   // The result screen and the race screen are drawn exclusively. The race buttons and boxes do not
   // exist while the result is shown.
-  if((this.lResultScreen) == trueValue)
+  if(this.lResultScreen)
   {
    this.Draw_RacingResult();
    this.DisplayRacingResult();
@@ -477,7 +475,7 @@ public partial class MainF : MonoBehaviour
    }
    // Message numbers 1, 2, 5 and 6 all show the same connection-problem text. Only 3 (shared) and
    // 4 (not logged in) differ.
-   if((RaceCard.gDisplayErrMsg) == trueValue)
+   if(RaceCard.gDisplayErrMsg)
    {
     int msgNo = (this.lMsgNo);
     if(msgNo == 1)
@@ -520,7 +518,7 @@ public partial class MainF : MonoBehaviour
      }
     }
    }
-   if((this.lBackLoading) == trueValue)
+   if(this.lBackLoading)
    {
     StartupF.DrawLoadingBar();
     // OnGUI runs several times per frame. This flag makes LoadLevel get called only once while the
