@@ -145,57 +145,57 @@ public partial class MainF : MonoBehaviour
 
 	public virtual Texture2D CombineTexNew(Texture2D lTex1, Texture2D lTex2, int lLeft, int lTop)
 	{
-		int index;
-		index = default(int);
-		int index2;
-		index2 = default(int);
-		int num;
-		num = default(int);
-		int num2;
-		num2 = default(int);
-		float num3;
-		num3 = default(float);
+		int overIndex;
+		overIndex = default(int);
+		int baseIndex;
+		baseIndex = default(int);
+		int x;
+		x = default(int);
+		int y;
+		y = default(int);
+		float baseWeight;
+		baseWeight = default(float);
 		if (lTex1 != null && lTex2 != null)
 		{
 			// CombineTexNew treats lTop as measured from the top edge while texture rows are
-			// stored bottom-up, so the overlay's first row lands at num4. Example: a 256-high
-			// base, a 64-high overlay and lTop 54 give num4 = 256 - (54 + 64) = 138.
-			int num4 = lTex1.height - (lTop + lTex2.height);
-			Color[] pixels = lTex1.GetPixels();
-			Color[] pixels2 = lTex2.GetPixels();
+			// stored bottom-up, so the overlay's first row lands at baseRow. Example: a 256-high
+			// base, a 64-high overlay and lTop 54 give baseRow = 256 - (54 + 64) = 138.
+			int baseRow = lTex1.height - (lTop + lTex2.height);
+			Color[] basePixels = lTex1.GetPixels();
+			Color[] overPixels = lTex2.GetPixels();
 			// Only the total pixel counts are compared here. An overlay placed too far right or
 			// down still indexes past the row end or the array, so callers must keep lLeft + width
 			// and lTop + height inside the base.
-			if (pixels.Length >= pixels2.Length)
+			if (basePixels.Length >= overPixels.Length)
 			{
-				num2 = 0;
-				for (; num2 < lTex2.height; num2++)
+				y = 0;
+				for (; y < lTex2.height; y++)
 				{
-					num = 0;
-					for (; num < lTex2.width; num++)
+					x = 0;
+					for (; x < lTex2.width; x++)
 					{
-						index = num + num2 * lTex2.width;
-						index2 = num + lLeft + (num2 + num4) * lTex1.width;
+						overIndex = x + y * lTex2.width;
+						baseIndex = x + lLeft + (y + baseRow) * lTex1.width;
 						// A fully opaque overlay pixel replaces the base pixel outright, and a
 						// fully transparent one leaves it untouched. Anything in between is
 						// blended as base * (1 - a) + overlay * a.
-						if (pixels2[index].a == 1)
+						if (overPixels[overIndex].a == 1)
 						{
-							pixels[index2] = pixels2[index];
+							basePixels[baseIndex] = overPixels[overIndex];
 							continue;
 						}
-						if (pixels2[index].a <= 0)
+						if (overPixels[overIndex].a <= 0)
 							continue;
-						num3 = 1 - pixels2[index].a;
-						pixels[index2].r = pixels[index2].r * num3 + pixels2[index].r * pixels2[index].a;
-						pixels[index2].g = pixels[index2].g * num3 + pixels2[index].g * pixels2[index].a;
-						pixels[index2].b = pixels[index2].b * num3 + pixels2[index].b * pixels2[index].a;
+						baseWeight = 1 - overPixels[overIndex].a;
+						basePixels[baseIndex].r = basePixels[baseIndex].r * baseWeight + overPixels[overIndex].r * overPixels[overIndex].a;
+						basePixels[baseIndex].g = basePixels[baseIndex].g * baseWeight + overPixels[overIndex].g * overPixels[overIndex].a;
+						basePixels[baseIndex].b = basePixels[baseIndex].b * baseWeight + overPixels[overIndex].b * overPixels[overIndex].a;
 						// After a partial blend the result is marked opaque, so a later layer sees
 						// it as solid base colour.
-						pixels[index2].a = 1;
+						basePixels[baseIndex].a = 1;
 					}
 				}
-				lTex1.SetPixels(pixels);
+				lTex1.SetPixels(basePixels);
 				lTex1.Apply();
 			}
 		}
