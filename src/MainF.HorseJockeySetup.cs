@@ -209,67 +209,67 @@ public partial class MainF : MonoBehaviour
 	/// </summary>
 	public virtual void Prepare_HorseTexture(int lHorseNo)
 	{
-		Texture2D texture2D;
-		texture2D = null;
-		Texture2D texture2D3;
-		texture2D3 = null;
-		Texture2D texture2D4;
-		texture2D4 = null;
-		texture2D = (Texture2D)Resources.Load("iR_HPHorseBody" + RunV.gRacHORHR[lHorseNo].ToString());
-		TexHorse[lHorseNo] = new Texture2D(texture2D.width, texture2D.height, TextureFormat.RGBA32, false);
-		TexHorse[lHorseNo] = PubF.CopyTex(TexHorse[lHorseNo], texture2D);
+		Texture2D coatTex;
+		coatTex = null;
+		Texture2D saddleTex;
+		saddleTex = null;
+		Texture2D layerTex;
+		layerTex = null;
+		coatTex = (Texture2D)Resources.Load("iR_HPHorseBody" + RunV.gRacHORHR[lHorseNo].ToString());
+		TexHorse[lHorseNo] = new Texture2D(coatTex.width, coatTex.height, TextureFormat.RGBA32, false);
+		TexHorse[lHorseNo] = PubF.CopyTex(TexHorse[lHorseNo], coatTex);
 		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], (Texture2D)Resources.Load("HorseBodyA_256"), 0, 54);
 		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], (Texture2D)Resources.Load("HorseBodyB_256"), 147, 202);
-		texture2D3 = (Texture2D)Resources.Load("RacingObj_A_256");
-		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], texture2D3, 100, 17);
+		saddleTex = (Texture2D)Resources.Load("RacingObj_A_256");
+		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], saddleTex, 100, 17);
 		// The number texture name pads the runner number to two digits, so runner 3 loads
 		// "RacingObj_B03_256".
-		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], Init_Texture(texture2D3, "RacingObj_B" + PubF.Right("0" + lHorseNo.ToString(), 2) + "_256", 25), 130, 54);
+		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], Init_Texture(saddleTex, "RacingObj_B" + PubF.Right("0" + lHorseNo.ToString(), 2) + "_256", 25), 130, 54);
 		int color;
 		// This picks a colour from 1 to 8. The same colour is used for the "Ea" and "Fa" pieces,
 		// so both match on one horse.
 		color = (int)(PubF.Int(UnityEngine.Random.value * 8) + 1);
-		texture2D4 = (Texture2D)Resources.Load("RacingObj_Ea01_256");
-		texture2D4 = PubF.TexAddcolor(texture2D4, getJockeyColor2(color));
-		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], texture2D4, 0, 0);
-		Resources.UnloadAsset(texture2D4);
-		texture2D4 = null;
-		texture2D4 = (Texture2D)Resources.Load("RacingObj_Eb01_256");
-		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], texture2D4, 0, 0);
-		Resources.UnloadAsset(texture2D4);
-		texture2D4 = null;
-		texture2D4 = (Texture2D)Resources.Load("RacingObj_Fa01_256");
-		texture2D4 = PubF.TexAddcolor(texture2D4, getJockeyColor2(color));
-		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], texture2D4, 109, 165);
-		Resources.UnloadAsset(texture2D4);
-		texture2D4 = null;
-		texture2D4 = (Texture2D)Resources.Load("RacingObj_Fb01_256");
-		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], texture2D4, 109, 165);
-		Resources.UnloadAsset(texture2D4);
-		texture2D4 = null;
-		texture2D4 = (Texture2D)Resources.Load("RacingObj_Ga01_256");
+		layerTex = (Texture2D)Resources.Load("RacingObj_Ea01_256");
+		layerTex = PubF.TexAddcolor(layerTex, getJockeyColor2(color));
+		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], layerTex, 0, 0);
+		Resources.UnloadAsset(layerTex);
+		layerTex = null;
+		layerTex = (Texture2D)Resources.Load("RacingObj_Eb01_256");
+		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], layerTex, 0, 0);
+		Resources.UnloadAsset(layerTex);
+		layerTex = null;
+		layerTex = (Texture2D)Resources.Load("RacingObj_Fa01_256");
+		layerTex = PubF.TexAddcolor(layerTex, getJockeyColor2(color));
+		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], layerTex, 109, 165);
+		Resources.UnloadAsset(layerTex);
+		layerTex = null;
+		layerTex = (Texture2D)Resources.Load("RacingObj_Fb01_256");
+		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], layerTex, 109, 165);
+		Resources.UnloadAsset(layerTex);
+		layerTex = null;
+		layerTex = (Texture2D)Resources.Load("RacingObj_Ga01_256");
 		// The "Ga" piece always uses colour 2, whatever colour was drawn above.
-		texture2D4 = PubF.TexAddcolor(texture2D4, getJockeyColor2(2));
-		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], texture2D4, 116, 23);
-		Resources.UnloadAsset(texture2D4);
-		texture2D4 = null;
-		texture2D4 = (Texture2D)Resources.Load("RacingObj_Gb01_256");
-		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], texture2D4, 116, 23);
-		Resources.UnloadAsset(texture2D4);
-		texture2D4 = null;
-		int num2;
+		layerTex = PubF.TexAddcolor(layerTex, getJockeyColor2(2));
+		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], layerTex, 116, 23);
+		Resources.UnloadAsset(layerTex);
+		layerTex = null;
+		layerTex = (Texture2D)Resources.Load("RacingObj_Gb01_256");
+		TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], layerTex, 116, 23);
+		Resources.UnloadAsset(layerTex);
+		layerTex = null;
+		int bodyMark;
 		// This picks a body mark from 1 to 5. The range check does not change the result.
-		num2 = (int)(PubF.Int(UnityEngine.Random.value * 5) + 1);
-		if (num2 >= 1 && num2 <= 5)
+		bodyMark = (int)(PubF.Int(UnityEngine.Random.value * 5) + 1);
+		if (bodyMark >= 1 && bodyMark <= 5)
 		{
-			texture2D4 = (Texture2D)Resources.Load("texture_body_" + num2.ToString() + "_256");
-			TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], texture2D4, 98, 21);
-			Resources.UnloadAsset(texture2D4);
-			texture2D4 = null;
+			layerTex = (Texture2D)Resources.Load("texture_body_" + bodyMark.ToString() + "_256");
+			TexHorse[lHorseNo] = CombineTexNew(TexHorse[lHorseNo], layerTex, 98, 21);
+			Resources.UnloadAsset(layerTex);
+			layerTex = null;
 		}
 		TexHorseHair[lHorseNo] = (Texture2D)Resources.Load("HorseHair" + RunV.gRacHORHair[lHorseNo].ToString());
-		texture2D = null;
-		texture2D3 = null;
+		coatTex = null;
+		saddleTex = null;
 	}
 
 	public virtual Color getJockeyColor2(int lColor)
