@@ -15,12 +15,12 @@ public partial class MainF : MonoBehaviour
 	{
 		int i;
 		i = 1;
-		float num;
-		Vector3 eulerAngles;
-		float num2;
-		Vector3 eulerAngles2;
-		float num3;
-		Vector3 eulerAngles3;
+		float horseYaw;
+		Vector3 horseAngles;
+		float jockeyYaw;
+		Vector3 jockeyAngles;
+		float pointerYaw;
+		Vector3 pointerAngles;
 		for (; i <= RunV.gNoofRacingHorse; i++)
 		{
 			gRunHorse[i] = GameObject.Find("RaceHorse" + i.ToString());
@@ -28,18 +28,18 @@ public partial class MainF : MonoBehaviour
 			// Positions for the race are set elsewhere.
 			gRunHorse[i].transform.position = new Vector3(0, 0, -30);
 			gRunHorse[i].transform.rotation = Quaternion.identity;
-			num = gRunHorse[i].transform.eulerAngles.y + 90;
-			eulerAngles = gRunHorse[i].transform.eulerAngles;
-			eulerAngles.y = num;
-			gRunHorse[i].transform.eulerAngles = eulerAngles;
+			horseYaw = gRunHorse[i].transform.eulerAngles.y + 90;
+			horseAngles = gRunHorse[i].transform.eulerAngles;
+			horseAngles.y = horseYaw;
+			gRunHorse[i].transform.eulerAngles = horseAngles;
 			gRunHorseAnimator[i] = (Animator)gRunHorse[i].GetComponent("Animator");
 			gRunJockey[i] = GameObject.Find("Ridder" + i.ToString());
 			gRunJockey[i].transform.position = new Vector3(0, 0, -30);
 			gRunJockey[i].transform.rotation = Quaternion.identity;
-			num2 = gRunJockey[i].transform.eulerAngles.y + 90;
-			eulerAngles2 = gRunJockey[i].transform.eulerAngles;
-			eulerAngles2.y = num2;
-			gRunJockey[i].transform.eulerAngles = eulerAngles2;
+			jockeyYaw = gRunJockey[i].transform.eulerAngles.y + 90;
+			jockeyAngles = gRunJockey[i].transform.eulerAngles;
+			jockeyAngles.y = jockeyYaw;
+			gRunJockey[i].transform.eulerAngles = jockeyAngles;
 			gRunJockeyAnimator[i] = (Animator)gRunJockey[i].GetComponent("Animator");
 		}
 		// The horse and jockey tables are indexed from 1 and are not parallel after index 8. Horse
@@ -137,10 +137,10 @@ public partial class MainF : MonoBehaviour
 		}
 		lHorsePointer = GameObject.Find("Hr_Pointer_obj");
 		lHorsePointer.transform.rotation = Quaternion.identity;
-		num3 = lHorsePointer.transform.eulerAngles.y + 90;
-		eulerAngles3 = lHorsePointer.transform.eulerAngles;
-		eulerAngles3.y = num3;
-		lHorsePointer.transform.eulerAngles = eulerAngles3;
+		pointerYaw = lHorsePointer.transform.eulerAngles.y + 90;
+		pointerAngles = lHorsePointer.transform.eulerAngles;
+		pointerAngles.y = pointerYaw;
+		lHorsePointer.transform.eulerAngles = pointerAngles;
 	}
 
 	public virtual Texture2D CombineTexNew(Texture2D lTex1, Texture2D lTex2, int lLeft, int lTop)
