@@ -18,8 +18,8 @@ public partial class MainF : MonoBehaviour  {
 		float  lHor;
 		float  lVer = 0;
 		int  lCount;
-		float  lTransitVer;
-		float  lTransitHor;
+		float  lSweep;
+		float  lAngle;
 
 		bool  lOnStraightA = false;
 		float  lStraightAStart = 0;
@@ -193,43 +193,43 @@ public partial class MainF : MonoBehaviour  {
 			// angle is then placed on a circle round the bend origin. Halfway along RoundA gives a
 			// sweep of 14, an angle of 175 and a heading of 174.852. The heading grows with the
 			// sweep, so it stays on the tangent.
-			lTransitVer = ( lHor - lRoundAStart ) / RunV.gRunHVRoundA_Length * 28;
-			lTransitHor = 161 + lTransitVer;
-			lNewPos.x = RunV.gRunHVRoundA_Origin.x - RunV.gRunHVRoundA_Radius * Mathf.Sin ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewPos.z = RunV.gRunHVRoundA_Origin.z - RunV.gRunHVRoundA_Radius * Mathf.Cos ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewRot.y = 160.852f + lTransitVer;
+			lSweep = ( lHor - lRoundAStart ) / RunV.gRunHVRoundA_Length * 28;
+			lAngle = 161 + lSweep;
+			lNewPos.x = RunV.gRunHVRoundA_Origin.x - RunV.gRunHVRoundA_Radius * Mathf.Sin ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewPos.z = RunV.gRunHVRoundA_Origin.z - RunV.gRunHVRoundA_Radius * Mathf.Cos ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewRot.y = 160.852f + lSweep;
 		} else if ( lOnRoundB == lTrue ) {
-			lTransitVer = ( lHor - lRoundBStart ) / RunV.gRunHVRoundB_Length * 47;
-			lTransitHor = 187 + lTransitVer;
-			lNewPos.x = RunV.gRunHVRoundB_Origin.x - RunV.gRunHVRoundB_Radius * Mathf.Sin ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewPos.z = RunV.gRunHVRoundB_Origin.z - RunV.gRunHVRoundB_Radius * Mathf.Cos ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewRot.y = 188.852f + lTransitVer;
+			lSweep = ( lHor - lRoundBStart ) / RunV.gRunHVRoundB_Length * 47;
+			lAngle = 187 + lSweep;
+			lNewPos.x = RunV.gRunHVRoundB_Origin.x - RunV.gRunHVRoundB_Radius * Mathf.Sin ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewPos.z = RunV.gRunHVRoundB_Origin.z - RunV.gRunHVRoundB_Radius * Mathf.Cos ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewRot.y = 188.852f + lSweep;
 		} else if ( lOnRoundC == lTrue ) {
-			lTransitVer = ( lHor - lRoundCStart ) / RunV.gRunHVRoundC_Length * 56;
-			lTransitHor = 236 + lTransitVer;
-			lNewPos.x = RunV.gRunHVRoundC_Origin.x - RunV.gRunHVRoundC_Radius * Mathf.Sin ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewPos.z = RunV.gRunHVRoundC_Origin.z - RunV.gRunHVRoundC_Radius * Mathf.Cos ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewRot.y = 235.852f + lTransitVer;
+			lSweep = ( lHor - lRoundCStart ) / RunV.gRunHVRoundC_Length * 56;
+			lAngle = 236 + lSweep;
+			lNewPos.x = RunV.gRunHVRoundC_Origin.x - RunV.gRunHVRoundC_Radius * Mathf.Sin ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewPos.z = RunV.gRunHVRoundC_Origin.z - RunV.gRunHVRoundC_Radius * Mathf.Cos ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewRot.y = 235.852f + lSweep;
 		} else if ( lOnRoundD == lTrue ) {
-			lTransitVer = ( lHor - lRoundDStart ) / RunV.gRunHVRoundD_Length * 26;
-			lTransitHor = 292 + lTransitVer;
-			lNewPos.x = RunV.gRunHVRoundD_Origin.x - RunV.gRunHVRoundD_Radius * Mathf.Sin ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewPos.z = RunV.gRunHVRoundD_Origin.z - RunV.gRunHVRoundD_Radius * Mathf.Cos ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewRot.y = 293.834f + lTransitVer;
+			lSweep = ( lHor - lRoundDStart ) / RunV.gRunHVRoundD_Length * 26;
+			lAngle = 292 + lSweep;
+			lNewPos.x = RunV.gRunHVRoundD_Origin.x - RunV.gRunHVRoundD_Radius * Mathf.Sin ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewPos.z = RunV.gRunHVRoundD_Origin.z - RunV.gRunHVRoundD_Radius * Mathf.Cos ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewRot.y = 293.834f + lSweep;
 		} else if ( lOnRoundE == lTrue ) {
-			lTransitVer = ( lHor - lRoundEStart ) / RunV.gRunHVRoundE_Length * 39;
-			lTransitHor = 321 + lTransitVer;
-			lNewPos.x = RunV.gRunHVRoundE_Origin.x - RunV.gRunHVRoundE_Radius * Mathf.Sin ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewPos.z = RunV.gRunHVRoundE_Origin.z - RunV.gRunHVRoundE_Radius * Mathf.Cos ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewRot.y = 319.834f + lTransitVer;
+			lSweep = ( lHor - lRoundEStart ) / RunV.gRunHVRoundE_Length * 39;
+			lAngle = 321 + lSweep;
+			lNewPos.x = RunV.gRunHVRoundE_Origin.x - RunV.gRunHVRoundE_Radius * Mathf.Sin ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewPos.z = RunV.gRunHVRoundE_Origin.z - RunV.gRunHVRoundE_Radius * Mathf.Cos ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewRot.y = 319.834f + lSweep;
 		} else if ( lOnRoundF == lTrue ) {
-			lTransitVer = ( lHor - lRoundFStart ) / RunV.gRunHVRoundF_Length * 160;
-			lTransitHor = 2 + lTransitVer;
-			lNewPos.x = RunV.gRunHVRoundF_Origin.x - RunV.gRunHVRoundF_Radius * Mathf.Sin ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
-			lNewPos.z = RunV.gRunHVRoundF_Origin.z - RunV.gRunHVRoundF_Radius * Mathf.Cos ( ( lTransitHor + 90 ) / 180f * RunV.gPI );
+			lSweep = ( lHor - lRoundFStart ) / RunV.gRunHVRoundF_Length * 160;
+			lAngle = 2 + lSweep;
+			lNewPos.x = RunV.gRunHVRoundF_Origin.x - RunV.gRunHVRoundF_Radius * Mathf.Sin ( ( lAngle + 90 ) / 180f * RunV.gPI );
+			lNewPos.z = RunV.gRunHVRoundF_Origin.z - RunV.gRunHVRoundF_Radius * Mathf.Cos ( ( lAngle + 90 ) / 180f * RunV.gPI );
 			// RoundF's heading starts from StraightD's angle and turns through 160 degrees across
 			// the bend.
-			lNewRot.y = RunV.gRunHVStraightD_Angle + lTransitVer;
+			lNewRot.y = RunV.gRunHVStraightD_Angle + lSweep;
 		} 
 		// Height depends only on distance run, not on lane.
 		lNewPos.y = RunF.CalHVActualUpDown ( lHor );
