@@ -330,14 +330,14 @@ public partial class MainF : MonoBehaviour
 	/// </summary>
 	public static Texture2D Init_Texture(Texture2D lTexture, string lTexFile, int lColour)
 	{
-		Texture2D texture2D;
-		texture2D = null;
-		texture2D = (Texture2D)Resources.Load(lTexFile);
-		lTexture = new Texture2D(texture2D.width, texture2D.height, TextureFormat.RGBA32, false);
-		PubF.CopyTex(lTexture, texture2D);
+		Texture2D loadedTex;
+		loadedTex = null;
+		loadedTex = (Texture2D)Resources.Load(lTexFile);
+		lTexture = new Texture2D(loadedTex.width, loadedTex.height, TextureFormat.RGBA32, false);
+		PubF.CopyTex(lTexture, loadedTex);
 		lTexture = PubF.TexAddcolor(lTexture, new Color(1, 1, 1, 1));
-		Resources.UnloadAsset(texture2D);
-		texture2D = null;
+		Resources.UnloadAsset(loadedTex);
+		loadedTex = null;
 		return lTexture;
 	}
 
