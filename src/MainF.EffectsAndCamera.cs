@@ -19,9 +19,9 @@ public partial class MainF : MonoBehaviour {
 				// Land type 3 gets smaller prints, 0.3 to 0.7 wide, against 0.5 to 1.2 otherwise;
 				// Y stays 1.
 				if (RunV.gRacLand == 3) {
-					ObjFootPrint[lFootPrintNo].transform.localScale = new Vector3(0.3f + UnityEngine.Random.value * 0.4f, (float)1, 0.3f + UnityEngine.Random.value * 0.4f);
+					ObjFootPrint[lFootPrintNo].transform.localScale = new Vector3(0.3f + UnityEngine.Random.value * 0.4f, 1, 0.3f + UnityEngine.Random.value * 0.4f);
 				} else {
-					ObjFootPrint[lFootPrintNo].transform.localScale = new Vector3(0.5f + UnityEngine.Random.value * 0.7f, (float)1, 0.5f + UnityEngine.Random.value * 0.7f);
+					ObjFootPrint[lFootPrintNo].transform.localScale = new Vector3(0.5f + UnityEngine.Random.value * 0.7f, 1, 0.5f + UnityEngine.Random.value * 0.7f);
 				}
 				// Prints come from a shared pool reused round-robin, so the oldest print moves
 				// once all are placed.
@@ -45,12 +45,12 @@ public partial class MainF : MonoBehaviour {
 			if (gRunningGrass_Particle[a] != null) {
 				gRunningGrass_ParticleSize[a] = GameObject.Find("Grass_PS1" + a);
 				// Parked far below the track until the horse starts running.
-				gRunningGrass_Particle[a].transform.position = new Vector3((float)0, (float)-1000, (float)0);
+				gRunningGrass_Particle[a].transform.position = new Vector3(0, -1000, 0);
 			}
 			if (gRunningMuddy_Particle[a] != null) {
 				// The muddy size object is looked up under the same name as the grass one.
 				gRunningMuddy_ParticleSize[a] = GameObject.Find("Grass_PS1" + a);
-				gRunningMuddy_Particle[a].transform.position = new Vector3((float)0, (float)-1000, (float)0);
+				gRunningMuddy_Particle[a].transform.position = new Vector3(0, -1000, 0);
 			}
 			// Only one effect per horse stays active: muddy on land type 3, grass otherwise.
 			if (RunV.gRacLand == 3) {
@@ -62,8 +62,8 @@ public partial class MainF : MonoBehaviour {
 					gRunningMuddy_Particle[a].SetActive(false);
 				}
 			}
-			gRunning_ParticleInterval[a] = (float)0;
-			gRunning_ParticleIntervalCur[a] = (float)0;
+			gRunning_ParticleInterval[a] = 0;
+			gRunning_ParticleIntervalCur[a] = 0;
 		}
 	}
 
@@ -95,7 +95,7 @@ public partial class MainF : MonoBehaviour {
 			// Rescales the particles at random intervals of 500 to 1999 time units, adding elapsed
 			// time in between.
 			if (gRunning_ParticleIntervalCur[lHorseNo] > gRunning_ParticleInterval[lHorseNo]) {
-				gRunning_ParticleIntervalCur[lHorseNo] = (float)0;
+				gRunning_ParticleIntervalCur[lHorseNo] = 0;
 				gRunning_ParticleInterval[lHorseNo] = PubF.Int(UnityEngine.Random.value * 1500) + 500;
 				if (gRunningGrass_ParticleSize[lHorseNo] != null) {
 					gRunningGrass_ParticleSize[lHorseNo].transform.localScale = new Vector3(0.8f + UnityEngine.Random.value * 0.9f, 0.8f + UnityEngine.Random.value * 0.9f, 0.8f + UnityEngine.Random.value * 0.9f);
