@@ -38,7 +38,6 @@ public partial class RaceCard : MonoBehaviour
 	public virtual void DataArrived()
 	{
 		bool loopStatus = true;
-		string lS01;
 		
 		if(NetF.gNetError > 0)
 		{
@@ -69,12 +68,6 @@ public partial class RaceCard : MonoBehaviour
 	
 	public virtual void TCPSocketProcess()
 	{
-		double lVal;
-		int lNoCnt;
-		int i;
-		string tempSno = "";
-		long lSno;
-		
 		string lRecvFunc;
 		
 		if(PubF.inStr(NetF.gNetReceiveStr,RunV.gInd) > 0)
@@ -138,8 +131,6 @@ public partial class RaceCard : MonoBehaviour
 		int j;
 		long lSno;
 		string pFBID = "";
-		string pGDServerID = "";
-		int lFindSt=0;
 		double lNumber;
 
 		RunV.gGDArr = PubF.getData(lData,RunV.gSep);
@@ -215,9 +206,6 @@ public partial class RaceCard : MonoBehaviour
 		int i;
 		int j;
 		long lSno;
-		string pFBID = "";
-		string pGDServerID = "";
-		int lFindSt=0;
 		int lNumber;
 
 		bool SaveNow = false;
@@ -335,15 +323,6 @@ public partial class RaceCard : MonoBehaviour
 	
 	public virtual void TCPResult_FriendRegister(string lData)
 	{
-		int lNoCnt;
-		int i;
-		int j;
-		long lSno;
-		string pFBID = "";
-		string pGDServerID = "";
-		int lFindSt=0;
-		bool SaveNow = false;
-		
 		int ErrCode;
 
 		RunV.gGDArr = PubF.getData(lData,RunV.gSep);
@@ -390,10 +369,6 @@ public partial class RaceCard : MonoBehaviour
 	{
 		int lNoCnt;
 		int i;
-		int j;
-		long lSno;
-		int lFindSt=0;
-		bool SaveNow = false;
 		int ErrCode;
 
 		RunV.gGDArr = PubF.getData(lData,RunV.gSep);
@@ -579,13 +554,8 @@ public partial class RaceCard : MonoBehaviour
 	
 	public virtual void TCPResult_FriendAdd(string lData)
 	{
-		int lNoCnt;
 		int i;
-		int j;
-		long lSno;
 		int Errcode;
-
-		bool SaveNow = false;
 
 		RunV.gGDArr = PubF.getData(lData,RunV.gSep);
 		lData = RunV.gGDArr[1];		

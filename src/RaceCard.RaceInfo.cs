@@ -459,8 +459,6 @@ public partial class RaceCard
 		
 		string lDate = null;
 		string lInfo = null;
-		string lHandicap = null;
-		string lControl = null;
 		string lLessWeight = null;
 		
 		// Race 0 is shown even when gStrNo is 0.

@@ -38,7 +38,6 @@ public partial class RaceCard:MonoBehaviour
 	virtual public void DrawTips()
 	{
 		int i=0;
-		int j=0;
 		GUI.color=Color.white;
 		if(gSelectTip==1)
 		{
@@ -540,9 +539,6 @@ public partial class RaceCard:MonoBehaviour
 	{
 		bool IOS=true;
 		string lTempData=null;
-		string DeviceStr=null;
-		int L4=0;
-		int L5=0;
 		// The status is set before connecting, so the next frame of FriendRegister waits for data
 		// instead of sending again.
 		lFriendRegisterStatus=3;
@@ -606,7 +602,6 @@ public partial class RaceCard:MonoBehaviour
 	virtual public void FriendAddFromServer()
 	{
 		string lTempData=null;
-		int L2=0;
 		lFriendAddFriend=3;
 		// The port is picked at random, from 11001 up, only when none is set yet. Later requests
 		// reuse it.
@@ -630,9 +625,6 @@ public partial class RaceCard:MonoBehaviour
 	virtual public void FriendLoginFromServer()
 	{
 		string lTempData=null;
-		string DeviceStr=null;
-		int L4=0;
-		int L5=0;
 		StartupF.gFriendStatus=2;
 		if(lPortNo==0)
 			lPortNo=(int) (11001 + PubF.Int((object)(UnityEngine.Random.value * 5)));
