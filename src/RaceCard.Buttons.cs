@@ -294,7 +294,6 @@ public partial class RaceCard : MonoBehaviour
 	/// </summary>
 	public virtual void DrawSelectGridMouseOver(int lSelGrid,int x)
 	{
-		bool bSave=true;
 		bool bZoom;
 		
 		bZoom=true;
@@ -309,7 +308,7 @@ public partial class RaceCard : MonoBehaviour
 		// White is set so the highlight textures are drawn without a tint. The color is restored
 		// to lDefaultColor at the end so that later GUI drawing is not left white.
 		GUI.color=Color.white;
-		if (bSave==true) GUI.DrawTexture(new Rect(ButHorseName[x].xMin,ButHorseName[x].yMin,PubF.AWidth(Texgrid_light_HorseName.width),PubF.AHeight(Texgrid_light_HorseName.height)), Texgrid_light_HorseName);
+		GUI.DrawTexture(new Rect(ButHorseName[x].xMin,ButHorseName[x].yMin,PubF.AWidth(Texgrid_light_HorseName.width),PubF.AHeight(Texgrid_light_HorseName.height)), Texgrid_light_HorseName);
 
 		switch(lSelGrid)
 		{

@@ -37,7 +37,6 @@ public partial class RaceCard : MonoBehaviour
 	
 	public virtual void DataArrived()
 	{
-		bool loopStatus = true;
 		
 		if(NetF.gNetError > 0)
 		{
@@ -58,7 +57,7 @@ public partial class RaceCard : MonoBehaviour
 				TCPErrorProc(lSendFunc);
 			}
 		}
-		else if(NetF.gNetStatus == 0 && NetF.gNetFinish == loopStatus && PubF.inStr(NetF.gNetReceiveStr,RunV.gInd) > 0)
+		else if(NetF.gNetStatus == 0 && NetF.gNetFinish && PubF.inStr(NetF.gNetReceiveStr,RunV.gInd) > 0)
 		{
 			TCPSocketProcess();	
 		}
@@ -201,7 +200,6 @@ public partial class RaceCard : MonoBehaviour
 	
 	public virtual void TCPResult_FBTips(string lData)
 	{
-		bool loopStatus = true;
 		int lNoCnt;
 		int i;
 		int j;
@@ -308,7 +306,7 @@ public partial class RaceCard : MonoBehaviour
 			}
 		
 			// Prefs are saved only if at least one record matched a known ID.
-			if(SaveNow == loopStatus)
+			if(SaveNow)
 			{
 				CalFBActualID();
 				StartupF.PrefsSave();

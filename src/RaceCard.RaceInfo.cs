@@ -369,45 +369,42 @@ public partial class RaceCard
 	
 	public virtual void DrawRaceInfo()
 	{
-
-		bool lDefaultTip =true;
-		
 		int lAreaNo;
 		int i;
 		
 		if (RunV.gRacLand == 3)
-			GUI.DrawTexture(PubF.ARect(4, 5, Textag_1_mud.width, Textag_1_mud.height), Textag_1_mud, ScaleMode.StretchToFill, lDefaultTip);
+			GUI.DrawTexture(PubF.ARect(4, 5, Textag_1_mud.width, Textag_1_mud.height), Textag_1_mud, ScaleMode.StretchToFill, true);
 		else
-			GUI.DrawTexture(PubF.ARect(4, 5, Textag_1_grass.width, Textag_1_grass.height), Textag_1_grass, ScaleMode.StretchToFill, lDefaultTip);
+			GUI.DrawTexture(PubF.ARect(4, 5, Textag_1_grass.width, Textag_1_grass.height), Textag_1_grass, ScaleMode.StretchToFill, true);
 		
 		// The race number tag is drawn only when a texture exists for this race number.
 		if (RunV.gRacNo >= 1 && RunV.gRacNo < TexRacNo_tag.Length)
 		{
 			if (RunV.gRacLand == 3)
-				GUI.DrawTexture(PubF.ARect(750, 3, Texrace_button_Dirt.width, Texrace_button_Dirt.height), Texrace_button_Dirt, ScaleMode.StretchToFill, lDefaultTip);
+				GUI.DrawTexture(PubF.ARect(750, 3, Texrace_button_Dirt.width, Texrace_button_Dirt.height), Texrace_button_Dirt, ScaleMode.StretchToFill, true);
 			
-			GUI.DrawTexture(PubF.ARect(747, 5, TexRacNo_tag[RunV.gRacNo].width, TexRacNo_tag[RunV.gRacNo].height), TexRacNo_tag[RunV.gRacNo], ScaleMode.StretchToFill, lDefaultTip, 4);
+			GUI.DrawTexture(PubF.ARect(747, 5, TexRacNo_tag[RunV.gRacNo].width, TexRacNo_tag[RunV.gRacNo].height), TexRacNo_tag[RunV.gRacNo], ScaleMode.StretchToFill, true, 4);
 		}
 		
 		if (lUndoIndex == 0)
-			GUI.DrawTexture(PubF.ARect(1014, 3, Texundo_dark.width, Texundo_dark.height), Texundo_dark, ScaleMode.StretchToFill, lDefaultTip);
+			GUI.DrawTexture(PubF.ARect(1014, 3, Texundo_dark.width, Texundo_dark.height), Texundo_dark, ScaleMode.StretchToFill, true);
 	
 		if (RunV.gRacNo >= 1 && !lSaveButton)
-			GUI.DrawTexture(PubF.ARect(837, 3, TexSave_save_dark.width, TexSave_save_dark.height), TexSave_save_dark, ScaleMode.StretchToFill, lDefaultTip);
+			GUI.DrawTexture(PubF.ARect(837, 3, TexSave_save_dark.width, TexSave_save_dark.height), TexSave_save_dark, ScaleMode.StretchToFill, true);
 		
 		if (RunV.gRacNo >= 1 && !lHaveDefaultTip)
 		{
-			GUI.DrawTexture(PubF.ARect(573, 3, Textips_dark.width, Textips_dark.height), Textips_dark, ScaleMode.StretchToFill, lDefaultTip);
-			GUI.DrawTexture(PubF.ARect(1105, 3, Texplay_dark.width, Texplay_dark.height), Texplay_dark, ScaleMode.StretchToFill, lDefaultTip);	
+			GUI.DrawTexture(PubF.ARect(573, 3, Textips_dark.width, Textips_dark.height), Textips_dark, ScaleMode.StretchToFill, true);
+			GUI.DrawTexture(PubF.ARect(1105, 3, Texplay_dark.width, Texplay_dark.height), Texplay_dark, ScaleMode.StretchToFill, true);	
 		}
 
-		if (RunV.gRacNo >= 1 && lHaveDefaultTip == lDefaultTip)
+		if (RunV.gRacNo >= 1 && lHaveDefaultTip)
 		{
 			if (gSelectTip == 2)
 			{
 				// The tag textures cover user input slots 1..10 only.
 				if (gCurUserInputNo >= 1 && gCurUserInputNo <= 10)
-				    GUI.DrawTexture(PubF.ARect(570, 5, Textips_tagNo[gCurUserInputNo].width, Textips_tagNo[gCurUserInputNo].height), Textips_tagNo[gCurUserInputNo], ScaleMode.StretchToFill, lDefaultTip);
+				    GUI.DrawTexture(PubF.ARect(570, 5, Textips_tagNo[gCurUserInputNo].width, Textips_tagNo[gCurUserInputNo].height), Textips_tagNo[gCurUserInputNo], ScaleMode.StretchToFill, true);
 			}
 
 		}
@@ -441,12 +438,12 @@ public partial class RaceCard
 					lAreaNo = 1;
 				}
 				
-				if (StartupF.gSRunScratch[RunV.gRacNo,i]== 0 && lHaveDefaultTip == lDefaultTip)
+				if (StartupF.gSRunScratch[RunV.gRacNo,i]== 0 && lHaveDefaultTip)
 				{
 					// Running-style textures exist for methods 1..4 only; other values draw no
 					// icon.
 					if (StartupF.gSRunRunningMethod[RunV.gRacNo, i] >= 1 && StartupF.gSRunRunningMethod[RunV.gRacNo, i] <= 4)
-						GUI.DrawTexture(PubF.ARect(1158, 118+(i-1)*43, Texstyle[StartupF.gSRunRunningMethod[RunV.gRacNo, i]].width, Texstyle[StartupF.gSRunRunningMethod[RunV.gRacNo, i]].height), Texstyle[StartupF.gSRunRunningMethod[RunV.gRacNo, i]], ScaleMode.StretchToFill, lDefaultTip);
+						GUI.DrawTexture(PubF.ARect(1158, 118+(i-1)*43, Texstyle[StartupF.gSRunRunningMethod[RunV.gRacNo, i]].width, Texstyle[StartupF.gSRunRunningMethod[RunV.gRacNo, i]].height), Texstyle[StartupF.gSRunRunningMethod[RunV.gRacNo, i]], ScaleMode.StretchToFill, true);
 				}
 			}
 		}
@@ -455,7 +452,6 @@ public partial class RaceCard
 	public virtual void DisplayRaceInfo()
 	{
 		int i;
-		bool lDefaultTip =true;
 		
 		string lDate = null;
 		string lInfo = null;
@@ -594,7 +590,7 @@ public partial class RaceCard
 						    PubF.DrawText(StartupF.gSRunJockeyCName[RunV.gRacNo,i] + lLessWeight, 548, 118+(i-1)*43, 206, 43, 1.3f,1.2f,lWhiteColor, lDefaultColor, 4);
 					}
 
-					if (lHaveDefaultTip == lDefaultTip)
+					if (lHaveDefaultTip)
 					{
 						PubF.DrawText(StartupF.gSRunAbility[RunV.gRacNo,i].ToString(), 771, 118+(i-1)*43, 96, 43, 1.1f, 1.1f, Color.white, lDefaultColor, 4);
 						PubF.DrawText(StartupF.gSRunMinDistance[RunV.gRacNo,i].ToString(), 867, 118+(i-1)*43, 83, 43, 1.1f, 1.1f, Color.white, lDefaultColor, 4);

@@ -376,7 +376,6 @@ public partial class RaceCard : MonoBehaviour {
 	
 	public virtual void Start () {
 		
-		bool PC=true;		
 
 		gCheckVersionStatus = 0;
 		gHaveNewVersion = false;
@@ -385,7 +384,7 @@ public partial class RaceCard : MonoBehaviour {
         	// A development build always uses port 2001. Otherwise a port from 11001 upward is
         	// chosen only while lPortNo is still 0. Because lPortNo is static, later loads of this
         	// screen keep the port first picked.
-        	if (StartupF.gDevelopmentMode == PC) lPortNo = 2001;
+        	if (StartupF.gDevelopmentMode) lPortNo = 2001;
 		else if (lPortNo == 0) lPortNo = (int)(11001 + PubF.Int(Random.value*5));
 		
 		lHaveDefaultTip = true;
@@ -544,10 +543,9 @@ public partial class RaceCard : MonoBehaviour {
 			ChangeAbilityList();
 		}
 		
-		bool defaultTipWanted = true;
 		// Screen 9 is used only for a real race, with input hints off and a default tip kept.
 		// Every other case opens on screen 1.
-		if (RunV.gRacNo != 0 && StartupF.gInputHints == 0 && lHaveDefaultTip == defaultTipWanted) gRaceCardScreen = 9;
+		if (RunV.gRacNo != 0 && StartupF.gInputHints == 0 && lHaveDefaultTip) gRaceCardScreen = 9;
 		else gRaceCardScreen = 1;								
 	}
 

@@ -197,13 +197,12 @@ public partial class RaceCard:MonoBehaviour
 	/// </summary>
 	virtual public void ConfirmSaveAction()
 	{
-		bool lCalculateTime=true;
 		if(lAfterConfirmSaveAction==1)
 			gRaceCardScreen=7;
 		else
 			if(lAfterConfirmSaveAction==2)
 			{
-				if(CheckRaceInfoValid() == lCalculateTime)
+				if(CheckRaceInfoValid())
 				{
 					MainF.StartRun();
 					gRaceCardScreen=3;
@@ -304,7 +303,6 @@ public partial class RaceCard:MonoBehaviour
 	/// </summary>
 	virtual public void getHorseDataFromTipStr(string lTipStr,int lRacNo,bool lCutResult)
 	{
-		bool lBeginDate=true;
 		string lResult=null;
 		int lEffectiveRU=0;
 		int lMinDistance=0;
@@ -315,7 +313,7 @@ public partial class RaceCard:MonoBehaviour
 		Debug.Log(lTipStr);
 		if(lTipStr!=string.Empty)
 			ClearUndoList();
-		if(lCutResult == lBeginDate)
+		if(lCutResult)
 		{
 			RunV.gGDArr=PubF.getData(lTipStr,"/");
 			lTipStr=RunV.gGDArr[1];
@@ -377,7 +375,6 @@ public partial class RaceCard:MonoBehaviour
 
 	virtual public void FriendRegister()
 	{
-		bool IOS=true;
 		if(lFriendRegisterStatus >= 2)
 		{
 			lFBLoginBar+=RunV.gTimeElapsed / 1000;
@@ -394,14 +391,13 @@ public partial class RaceCard:MonoBehaviour
 			{
 				if(lFBLoginBar>=100)
 					lFBLoginBar=100;
-				if(lDataArrived == IOS)
+				if(lDataArrived)
 					DataArrived();
 			}
 	}
 
 	virtual public void FriendAdd()
 	{
-		bool IOS=true;
 		if(lFriendAddFriend >= 2)
 		{
 			lFBLoginBar+=RunV.gTimeElapsed / 1000;
@@ -416,14 +412,13 @@ public partial class RaceCard:MonoBehaviour
 			{
 				if(lFBLoginBar>=100)
 					lFBLoginBar=100;
-				if(lDataArrived == IOS)
+				if(lDataArrived)
 					DataArrived();
 			}
 	}
 
 	virtual public void FriendLogin()
 	{
-		bool IOS=true;
 		if(StartupF.gFriendStatus >= 1)
 		{
 			lFBLoginBar+=RunV.gTimeElapsed / 1000;
@@ -440,7 +435,7 @@ public partial class RaceCard:MonoBehaviour
 			{
 				if(lFBLoginBar>=100)
 					lFBLoginBar=100;
-				if(lDataArrived == IOS)
+				if(lDataArrived)
 					DataArrived();
 			}
 	}
@@ -537,7 +532,6 @@ public partial class RaceCard:MonoBehaviour
 
 	virtual public void FriendRegisterFromServer()
 	{
-		bool IOS=true;
 		string lTempData=null;
 		// The status is set before connecting, so the next frame of FriendRegister waits for data
 		// instead of sending again.
@@ -548,7 +542,7 @@ public partial class RaceCard:MonoBehaviour
 		lTempData+=RunV.gSep;
 		if(PubF.gDevice==1)
 		{
-			if(PubF.gIOSDevice == IOS)
+			if(PubF.gIOSDevice)
 				lTempData+="I1";
 			else
 				lTempData+="A1";
@@ -557,7 +551,7 @@ public partial class RaceCard:MonoBehaviour
 		else
 			if(PubF.gDevice==2)
 			{
-				if(PubF.gIOSDevice == IOS)
+				if(PubF.gIOSDevice)
 					lTempData+="I2";
 				else
 					lTempData+="A2";
@@ -583,7 +577,7 @@ public partial class RaceCard:MonoBehaviour
 		lTempData+=SystemInfo.deviceModel + "/";
 		lTempData+=SystemInfo.deviceUniqueIdentifier;
 		lTempData+=RunV.gSep;
-		if(PubF.CheckisEnglish(lNickName) == IOS)
+		if(PubF.CheckisEnglish(lNickName))
 			lTempData+=lNickName;
 		else
 			lTempData+=PubF.gStrToUTF8(lNickName);
