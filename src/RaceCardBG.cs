@@ -250,22 +250,22 @@ public partial class RaceCard:MonoBehaviour
 	/// </summary>
 	public static void SaveResultToSysTipStr(int lTipNo,int lRacNo,int lFirstHorse,int lSecondHorse,int lThirdHorse,bool lClear)
 	{
-		string lNewResult=null;
-		string lResult=null;
-		string lResultTemp=string.Empty;
+		string lOldResult=null;
+		string lTipStr=null;
+		string lNewResult=string.Empty;
 		// Only runs for a real race, when gRandomJockey is 0, and for a tip number inside the
 		// system tip table.
 		if(lRacNo > 0 && StartupF.gRandomJockey == 0 && lTipNo >= 1 && lTipNo < StartupF.gSysTipStrNo.Length)
 		{
-			lResult=StartupF.gSysTipRace[lTipNo,lRacNo];
-			RunV.gGDArr=PubF.getData(lResult,"/");
-			lResult=RunV.gGDArr[1];
-			lNewResult=RunV.gGDArr[0];
+			lTipStr=StartupF.gSysTipRace[lTipNo,lRacNo];
+			RunV.gGDArr=PubF.getData(lTipStr,"/");
+			lTipStr=RunV.gGDArr[1];
+			lOldResult=RunV.gGDArr[0];
 			if(lClear==false)
-				lResultTemp=PubF.CStr(lFirstHorse) + "-" + PubF.CStr(lSecondHorse) + "-" + PubF.CStr(lThirdHorse);
-			if(lResultTemp!=lNewResult)
+				lNewResult=PubF.CStr(lFirstHorse) + "-" + PubF.CStr(lSecondHorse) + "-" + PubF.CStr(lThirdHorse);
+			if(lNewResult!=lOldResult)
 			{
-				StartupF.gSysTipRace[lTipNo,lRacNo]=lResultTemp + "/" + lResult;
+				StartupF.gSysTipRace[lTipNo,lRacNo]=lNewResult + "/" + lTipStr;
 				StartupF.SaveSystemTips(lTipNo);
 			}
 		}
@@ -277,20 +277,20 @@ public partial class RaceCard:MonoBehaviour
 	/// </summary>
 	public static void SaveResultToUserInputStr(int lTipNo,int lRacNo,int lFirstHorse,int lSecondHorse,int lThirdHorse,bool lClear)
 	{
-		string lNewResult=null;
-		string lResult=null;
-		string lResultTemp=string.Empty;
+		string lOldResult=null;
+		string lTipStr=null;
+		string lNewResult=string.Empty;
 		if(lRacNo > 0 && StartupF.gRandomJockey == 0 && lTipNo >= 1 && lTipNo <= 10)
 		{
-			lResult=StartupF.gUserInputRace[lTipNo,lRacNo];
-			RunV.gGDArr=PubF.getData(lResult,"/");
-			lResult=RunV.gGDArr[1];
-			lNewResult=RunV.gGDArr[0];
+			lTipStr=StartupF.gUserInputRace[lTipNo,lRacNo];
+			RunV.gGDArr=PubF.getData(lTipStr,"/");
+			lTipStr=RunV.gGDArr[1];
+			lOldResult=RunV.gGDArr[0];
 			if(lClear==false)
-				lResultTemp=PubF.CStr(lFirstHorse) + "-" + PubF.CStr(lSecondHorse) + "-" + PubF.CStr(lThirdHorse);
-			if(lResultTemp!=lNewResult)
+				lNewResult=PubF.CStr(lFirstHorse) + "-" + PubF.CStr(lSecondHorse) + "-" + PubF.CStr(lThirdHorse);
+			if(lNewResult!=lOldResult)
 			{
-				StartupF.gUserInputRace[lTipNo,lRacNo]=lResultTemp + "/" + lResult;
+				StartupF.gUserInputRace[lTipNo,lRacNo]=lNewResult + "/" + lTipStr;
 				gHaveSaveTips=true;
 			}
 		}
