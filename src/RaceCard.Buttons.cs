@@ -288,11 +288,11 @@ public partial class RaceCard : MonoBehaviour
 	}	
 	
 	/// <summary>
-	/// This draws the hover highlight for runner x in column lSelGrid. After the delay it also
-	/// draws a zoomed tag with that runner's value. x is used as an index directly, so it must be a
-	/// valid row for the Rect and race data arrays.
+	/// This draws the hover highlight for runner lGridNo in column lSelGrid. After the delay it
+	/// also draws a zoomed tag with that runner's value. lGridNo is used as an index directly, so
+	/// it must be a valid row for the Rect and race data arrays.
 	/// </summary>
-	public virtual void DrawSelectGridMouseOver(int lSelGrid,int x)
+	public virtual void DrawSelectGridMouseOver(int lSelGrid,int lGridNo)
 	{
 		bool bZoom;
 		
@@ -308,20 +308,20 @@ public partial class RaceCard : MonoBehaviour
 		// White is set so the highlight textures are drawn without a tint. The color is restored
 		// to lDefaultColor at the end so that later GUI drawing is not left white.
 		GUI.color=Color.white;
-		GUI.DrawTexture(new Rect(ButHorseName[x].xMin,ButHorseName[x].yMin,PubF.AWidth(Texgrid_light_HorseName.width),PubF.AHeight(Texgrid_light_HorseName.height)), Texgrid_light_HorseName);
+		GUI.DrawTexture(new Rect(ButHorseName[lGridNo].xMin,ButHorseName[lGridNo].yMin,PubF.AWidth(Texgrid_light_HorseName.width),PubF.AHeight(Texgrid_light_HorseName.height)), Texgrid_light_HorseName);
 
 		switch(lSelGrid)
 		{
 			case (int)eSelGrid.Draw:
-				GUI.DrawTexture(new Rect(ButDraw[x].xMin,ButDraw[x].yMin,PubF.AWidth(Texgrid_light_Draw.width),PubF.AHeight(Texgrid_light_Draw.height)), Texgrid_light_Draw);
-				if (bZoom==true) {DrawTag(x,ButDraw[x],TexS_ZOOM,(StartupF.gSRunDraw[RunV.gRacNo, x]).ToString(),172,115,242,137,Color.white,lDefaultColor,2,2);}
+				GUI.DrawTexture(new Rect(ButDraw[lGridNo].xMin,ButDraw[lGridNo].yMin,PubF.AWidth(Texgrid_light_Draw.width),PubF.AHeight(Texgrid_light_Draw.height)), Texgrid_light_Draw);
+				if (bZoom==true) {DrawTag(lGridNo,ButDraw[lGridNo],TexS_ZOOM,(StartupF.gSRunDraw[RunV.gRacNo, lGridNo]).ToString(),172,115,242,137,Color.white,lDefaultColor,2,2);}
 				break;
 			case (int)eSelGrid.Hw:
-				GUI.DrawTexture(new Rect(ButWeight[x].xMin,ButWeight[x].yMin,PubF.AWidth(Texgrid_light_Wt.width),PubF.AHeight(Texgrid_light_Wt.height)), Texgrid_light_Wt);
-				if (bZoom==true) {DrawTag(x,ButWeight[x],TexS_ZOOM,(StartupF.gSRunHandWeight[RunV.gRacNo,x]).ToString(),172,115,242,137,Color.white,lDefaultColor,2,2);}
+				GUI.DrawTexture(new Rect(ButWeight[lGridNo].xMin,ButWeight[lGridNo].yMin,PubF.AWidth(Texgrid_light_Wt.width),PubF.AHeight(Texgrid_light_Wt.height)), Texgrid_light_Wt);
+				if (bZoom==true) {DrawTag(lGridNo,ButWeight[lGridNo],TexS_ZOOM,(StartupF.gSRunHandWeight[RunV.gRacNo,lGridNo]).ToString(),172,115,242,137,Color.white,lDefaultColor,2,2);}
 				break;
 			case (int)eSelGrid.Jockey:
-				GUI.DrawTexture(new Rect(ButJockey[x].xMin,ButJockey[x].yMin,PubF.AWidth(Texgrid_light_Jockey.width),PubF.AHeight(Texgrid_light_Jockey.height)), Texgrid_light_Jockey);
+				GUI.DrawTexture(new Rect(ButJockey[lGridNo].xMin,ButJockey[lGridNo].yMin,PubF.AWidth(Texgrid_light_Jockey.width),PubF.AHeight(Texgrid_light_Jockey.height)), Texgrid_light_Jockey);
 				// The else pairs with the language test, not with bZoom, so both the English and
 				// the other name wait for the same delay. RunV.gLang 1 picks the E name and any
 				// other value picks the C name.
@@ -331,35 +331,35 @@ public partial class RaceCard : MonoBehaviour
 					// The jockey tag uses the larger texture and a wider size (338 by 115 and 410
 					// by 137) than the other columns' 172 by 115 and 242 by 137, because names are
 					// longer than numbers.
-					DrawTag(x,ButJockey[x],TexL_ZOOM,(StartupF.gSRunJockeyEName[RunV.gRacNo, x]).ToString(),338,115,410,137,Color.white,lDefaultColor,2,2);					
+					DrawTag(lGridNo,ButJockey[lGridNo],TexL_ZOOM,(StartupF.gSRunJockeyEName[RunV.gRacNo, lGridNo]).ToString(),338,115,410,137,Color.white,lDefaultColor,2,2);					
 				}
 				else
 				{
-					DrawTag(x,ButJockey[x],TexL_ZOOM,(StartupF.gSRunJockeyCName[RunV.gRacNo, x]).ToString(),338,115,410,137,Color.white,lDefaultColor,2,2);
+					DrawTag(lGridNo,ButJockey[lGridNo],TexL_ZOOM,(StartupF.gSRunJockeyCName[RunV.gRacNo, lGridNo]).ToString(),338,115,410,137,Color.white,lDefaultColor,2,2);
 				}
 				break;
 			case (int)eSelGrid.Ability:
-				GUI.DrawTexture(new Rect(ButAbility[x].xMin,ButAbility[x].yMin,PubF.AWidth(Texgrid_light_Ability.width),PubF.AHeight(Texgrid_light_Ability.height)), Texgrid_light_Ability);
-				if (bZoom==true) {DrawTag(x,ButAbility[x],TexS_ZOOM,(StartupF.gSRunAbility[RunV.gRacNo, x]).ToString(),172,115,242,137,Color.white,lDefaultColor,2,2);}
+				GUI.DrawTexture(new Rect(ButAbility[lGridNo].xMin,ButAbility[lGridNo].yMin,PubF.AWidth(Texgrid_light_Ability.width),PubF.AHeight(Texgrid_light_Ability.height)), Texgrid_light_Ability);
+				if (bZoom==true) {DrawTag(lGridNo,ButAbility[lGridNo],TexS_ZOOM,(StartupF.gSRunAbility[RunV.gRacNo, lGridNo]).ToString(),172,115,242,137,Color.white,lDefaultColor,2,2);}
 				break;
 			case (int)eSelGrid.MinDistance:
-				GUI.DrawTexture(new Rect(ButMinDistance[x].xMin,ButMinDistance[x].yMin,PubF.AWidth(Texgrid_light_Distance.width),PubF.AHeight(Texgrid_light_Distance.height)),Texgrid_light_Distance);
+				GUI.DrawTexture(new Rect(ButMinDistance[lGridNo].xMin,ButMinDistance[lGridNo].yMin,PubF.AWidth(Texgrid_light_Distance.width),PubF.AHeight(Texgrid_light_Distance.height)),Texgrid_light_Distance);
 				// The distance is shown with an "m" appended to the stored value.
-				if (bZoom==true) {DrawTag(x,ButMinDistance[x],TexS_ZOOM,(StartupF.gSRunMinDistance[RunV.gRacNo, x] + "m"),172,115,242,137,Color.white,lDefaultColor,2,2);}
+				if (bZoom==true) {DrawTag(lGridNo,ButMinDistance[lGridNo],TexS_ZOOM,(StartupF.gSRunMinDistance[RunV.gRacNo, lGridNo] + "m"),172,115,242,137,Color.white,lDefaultColor,2,2);}
 				break;
 			case (int)eSelGrid.MaxDistance:
-				GUI.DrawTexture(new Rect(ButMaxDistance[x].xMin,ButMaxDistance[x].yMin,PubF.AWidth(Texgrid_light_Distance.width),PubF.AHeight(Texgrid_light_Distance.height)),Texgrid_light_Distance);
-				if (bZoom==true) {DrawTag(x,ButMaxDistance[x],TexS_ZOOM,(StartupF.gSRunMaxDistance[RunV.gRacNo, x] + "m"),172,115,242,137,Color.white,lDefaultColor,2,2);}
+				GUI.DrawTexture(new Rect(ButMaxDistance[lGridNo].xMin,ButMaxDistance[lGridNo].yMin,PubF.AWidth(Texgrid_light_Distance.width),PubF.AHeight(Texgrid_light_Distance.height)),Texgrid_light_Distance);
+				if (bZoom==true) {DrawTag(lGridNo,ButMaxDistance[lGridNo],TexS_ZOOM,(StartupF.gSRunMaxDistance[RunV.gRacNo, lGridNo] + "m"),172,115,242,137,Color.white,lDefaultColor,2,2);}
 				break;
 			case (int)eSelGrid.Condition:
-				GUI.DrawTexture(new Rect(ButCondition[x].xMin,ButCondition[x].yMin,PubF.AWidth(Texgrid_light_Condition.width),PubF.AHeight(Texgrid_light_Condition.height)),Texgrid_light_Condition);
-				if (bZoom==true) {DrawTag(x,ButCondition[x],TexS_ZOOM,getCondition(StartupF.gSRunCondition[RunV.gRacNo, x]),172,115,242,137,Color.white,lDefaultColor,2,2);}
+				GUI.DrawTexture(new Rect(ButCondition[lGridNo].xMin,ButCondition[lGridNo].yMin,PubF.AWidth(Texgrid_light_Condition.width),PubF.AHeight(Texgrid_light_Condition.height)),Texgrid_light_Condition);
+				if (bZoom==true) {DrawTag(lGridNo,ButCondition[lGridNo],TexS_ZOOM,getCondition(StartupF.gSRunCondition[RunV.gRacNo, lGridNo]),172,115,242,137,Color.white,lDefaultColor,2,2);}
 				break;
 			case (int)eSelGrid.RunningMethod:
-				GUI.DrawTexture(new Rect(ButRunningMethod[x].xMin,ButRunningMethod[x].yMin,PubF.AWidth(Texgrid_light_Style.width),PubF.AHeight(Texgrid_light_Style.height)),Texgrid_light_Style);
+				GUI.DrawTexture(new Rect(ButRunningMethod[lGridNo].xMin,ButRunningMethod[lGridNo].yMin,PubF.AWidth(Texgrid_light_Style.width),PubF.AHeight(Texgrid_light_Style.height)),Texgrid_light_Style);
 				// The running method is shown as a picture. The stored value is used as an index
 				// into Texstyle, so it must be within that array's range.
-				if (bZoom==true) {DrawTagRunningMethod(x,ButRunningMethod[x],TexS_ZOOM,Texstyle[StartupF.gSRunRunningMethod[RunV.gRacNo,x]],172,115,242,137);}
+				if (bZoom==true) {DrawTagRunningMethod(lGridNo,ButRunningMethod[lGridNo],TexS_ZOOM,Texstyle[StartupF.gSRunRunningMethod[RunV.gRacNo,lGridNo]],172,115,242,137);}
 				break;
 		}		
 		GUI.color=lDefaultColor;

@@ -291,11 +291,11 @@ public partial class RaceCard : MonoBehaviour
 		}
 	}
 
-	public virtual void DrawPopMenuBar(int x, int lLeft, int lBarSize)
+	public virtual void DrawPopMenuBar(int lRow, int lLeft, int lBarSize)
 	{
 		// Odd rows use the 01 textures and all other values use 02, which gives alternating
 		// stripes. Odd rows above 29 fall to the 02 branch.
-		switch (x)
+		switch (lRow)
 		{
 		case 1:
 		case 3:
@@ -314,44 +314,44 @@ public partial class RaceCard : MonoBehaviour
 		case 29:
 			if (lBarSize == 1)
 			{
-				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (x - 1) * 43, Texbutton_bar_S_bg01.width, Texbutton_bar_S_bg01.height), Texbutton_bar_S_bg01, ScaleMode.StretchToFill, true, 0f);
+				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (lRow - 1) * 43, Texbutton_bar_S_bg01.width, Texbutton_bar_S_bg01.height), Texbutton_bar_S_bg01, ScaleMode.StretchToFill, true, 0f);
 			}
 			else if (lBarSize == 2)
 			{
-				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (x - 1) * 43, Texbutton_bar_L_bg01.width, Texbutton_bar_L_bg01.height), Texbutton_bar_L_bg01, ScaleMode.StretchToFill, true, 0f);
+				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (lRow - 1) * 43, Texbutton_bar_L_bg01.width, Texbutton_bar_L_bg01.height), Texbutton_bar_L_bg01, ScaleMode.StretchToFill, true, 0f);
 			}
 			else if (lBarSize == 3)
 			{
-				// Size 3 uses the 86 row pitch, so its x must be counted in tall rows.
-				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (x - 1) * 86, Texbutton_bar_H_bg01.width, Texbutton_bar_H_bg01.height), Texbutton_bar_H_bg01, ScaleMode.StretchToFill, true, 0f);
+				// Size 3 uses the 86 row pitch, so its lRow must be counted in tall rows.
+				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (lRow - 1) * 86, Texbutton_bar_H_bg01.width, Texbutton_bar_H_bg01.height), Texbutton_bar_H_bg01, ScaleMode.StretchToFill, true, 0f);
 			}
 			else
 			{
-				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (x - 1) * 43, Texbutton_bar_H_half_01.width, Texbutton_bar_H_half_01.height), Texbutton_bar_H_half_01, ScaleMode.StretchToFill, true, 0f);
+				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (lRow - 1) * 43, Texbutton_bar_H_half_01.width, Texbutton_bar_H_half_01.height), Texbutton_bar_H_half_01, ScaleMode.StretchToFill, true, 0f);
 			}
 			break;
 		default:
 			if (lBarSize == 1)
 			{
-				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (x - 1) * 43, Texbutton_bar_S_bg02.width, Texbutton_bar_S_bg02.height), Texbutton_bar_S_bg02, ScaleMode.StretchToFill, true, 0f);
+				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (lRow - 1) * 43, Texbutton_bar_S_bg02.width, Texbutton_bar_S_bg02.height), Texbutton_bar_S_bg02, ScaleMode.StretchToFill, true, 0f);
 			}
 			else if (lBarSize == 2)
 			{
-				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (x - 1) * 43, Texbutton_bar_L_bg02.width, Texbutton_bar_L_bg02.height), Texbutton_bar_L_bg02, ScaleMode.StretchToFill, true, 0f);
+				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (lRow - 1) * 43, Texbutton_bar_L_bg02.width, Texbutton_bar_L_bg02.height), Texbutton_bar_L_bg02, ScaleMode.StretchToFill, true, 0f);
 			}
 			else if (lBarSize == 3)
 			{
-				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (x - 1) * 86, Texbutton_bar_H_bg02.width, Texbutton_bar_H_bg02.height), Texbutton_bar_H_bg02, ScaleMode.StretchToFill, true, 0f);
+				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (lRow - 1) * 86, Texbutton_bar_H_bg02.width, Texbutton_bar_H_bg02.height), Texbutton_bar_H_bg02, ScaleMode.StretchToFill, true, 0f);
 			}
 			else
 			{
-				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (x - 1) * 43, Texbutton_bar_H_half_02.width, Texbutton_bar_H_half_02.height), Texbutton_bar_H_half_02, ScaleMode.StretchToFill, true, 0f);
+				GUI.DrawTexture(PubF.ARect(lLeft, 118 + (lRow - 1) * 43, Texbutton_bar_H_half_02.width, Texbutton_bar_H_half_02.height), Texbutton_bar_H_half_02, ScaleMode.StretchToFill, true, 0f);
 			}
 			break;
 		}
 	}
 
-	public virtual void DrawPopMenuMouseOver(int lSelGrid, int x)
+	public virtual void DrawPopMenuMouseOver(int lSelGrid, int lEntryNo)
 	{
 		// The hover timer stops growing once it reaches 1000. One last addition can carry it past
 		// that value.
@@ -368,18 +368,18 @@ public partial class RaceCard : MonoBehaviour
 		switch (lSelGrid)
 		{
 		case 1:
-			GUI.DrawTexture(new Rect(ButPopDraw[x].xMin, ButPopDraw[x].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(ButPopDraw[lEntryNo].xMin, ButPopDraw[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		case 2:
-			GUI.DrawTexture(new Rect(ButPopWeight[x].xMin, ButPopWeight[x].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(ButPopWeight[lEntryNo].xMin, ButPopWeight[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		case 3:
-			GUI.DrawTexture(new Rect(ButPopJockey[x].xMin, ButPopJockey[x].yMin, PubF.AWidth(Texbutton_bar_L_light.width), PubF.ATop(Texbutton_bar_L_light.height)), Texbutton_bar_L_light, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(ButPopJockey[lEntryNo].xMin, ButPopJockey[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_L_light.width), PubF.ATop(Texbutton_bar_L_light.height)), Texbutton_bar_L_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		case 4:
-			GUI.DrawTexture(new Rect(ButPopAbility[x].xMin, ButPopAbility[x].yMin, PubF.AWidth(Texbutton_bar_H_half_light.width), PubF.ATop(Texbutton_bar_H_half_light.height)), Texbutton_bar_H_half_light, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(ButPopAbility[lEntryNo].xMin, ButPopAbility[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_H_half_light.width), PubF.ATop(Texbutton_bar_H_half_light.height)), Texbutton_bar_H_half_light, ScaleMode.StretchToFill, true, 0f);
 			break;
-		// Cases 41 and 42 are the rating page up and page down bars, and they ignore x.
+		// Cases 41 and 42 are the rating page up and page down bars, and they ignore lEntryNo.
 		case 41:
 			GUI.DrawTexture(new Rect(ButPopAbilityUp.xMin, ButPopAbilityUp.yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
@@ -387,16 +387,16 @@ public partial class RaceCard : MonoBehaviour
 			GUI.DrawTexture(new Rect(ButPopAbilityDown.xMin, ButPopAbilityDown.yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		case 5:
-			GUI.DrawTexture(new Rect(ButPopMinDistance[x].xMin, ButPopMinDistance[x].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(ButPopMinDistance[lEntryNo].xMin, ButPopMinDistance[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		case 6:
-			GUI.DrawTexture(new Rect(ButPopMaxDistance[x].xMin, ButPopMaxDistance[x].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(ButPopMaxDistance[lEntryNo].xMin, ButPopMaxDistance[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		case 7:
-			GUI.DrawTexture(new Rect(ButPopCondition[x].xMin, ButPopCondition[x].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(ButPopCondition[lEntryNo].xMin, ButPopCondition[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		case 8:
-			GUI.DrawTexture(new Rect(ButPopRunningMethod[x].xMin, ButPopRunningMethod[x].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
+			GUI.DrawTexture(new Rect(ButPopRunningMethod[lEntryNo].xMin, ButPopRunningMethod[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		}
 		GUI.color = lDefaultColor;
@@ -408,7 +408,7 @@ public partial class RaceCard : MonoBehaviour
 		GUI.color = lDefaultColor;
 	}
 
-	public virtual void DrawTag(int x, Rect ButRect, Texture Tex1, string lText, int lLeft, int lTop, int lWidth, int lHeight, Color lColor, Color lDefaultColor, float lTextWRatio, float lTextHRatio)
+	public virtual void DrawTag(int lGridNo, Rect ButRect, Texture Tex1, string lText, int lLeft, int lTop, int lWidth, int lHeight, Color lColor, Color lDefaultColor, float lTextWRatio, float lTextHRatio)
 	{
 		// The tag background has a fixed design height of 80. It is placed lLeft units left of and
 		// (lTop - 40) units above the button.
@@ -419,7 +419,7 @@ public partial class RaceCard : MonoBehaviour
 		}
 	}
 
-	public virtual void DrawTagRunningMethod(int x, Rect ButRect, Texture Tex1, Texture Tex2, int lLeft, int lTop, int lWidth, int lHeight)
+	public virtual void DrawTagRunningMethod(int lGridNo, Rect ButRect, Texture Tex1, Texture Tex2, int lLeft, int lTop, int lWidth, int lHeight)
 	{
 		GUI.DrawTexture(new Rect(ButRect.xMin - PubF.ALeft(checked(lLeft + 10)), ButRect.yMin - PubF.ATop(checked(lTop - 40)), PubF.AWidth(Tex1.width), PubF.AHeight(80)), Tex1, ScaleMode.StretchToFill, true, 0f);
 		// The second texture is scaled by 1.3 and placed 45 units right of and 10 units above the
