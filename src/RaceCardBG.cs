@@ -9,29 +9,29 @@ public partial class RaceCard:MonoBehaviour
 	virtual public void DrawSave()
 	{
 		GUI.color=Color.white;
-		GUI.DrawTexture(PubF.ARect((PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height),TexSave_confirm_box,(ScaleMode) (0),(bool) (true),(float) (0));
+		GUI.DrawTexture(PubF.ARect((PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height),TexSave_confirm_box,ScaleMode.StretchToFill,true,0);
 		if(RunV.gLang==1)
-			PubF.DrawText("Save current setting?",(PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height,1.5f,1.5f,new Color((float) (1),(float) (1),(float) (1),(float) (0.9f)),Color.white,4);
+			PubF.DrawText("Save current setting?",(PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height,1.5f,1.5f,new Color(1,1,1,0.9f),Color.white,4);
 		else
-			PubF.DrawText("是否需要儲存現時的數值？",(PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height,1.5f,1.5f,new Color((float) (1),(float) (1),(float) (1),(float) (0.9f)),Color.white,4);
+			PubF.DrawText("是否需要儲存現時的數值？",(PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height,1.5f,1.5f,new Color(1,1,1,0.9f),Color.white,4);
 		GUI.color=lDefaultColor;
 	}
 
 	virtual public void DrawNewVersion()
 	{
 		GUI.color=Color.white;
-		GUI.DrawTexture(PubF.ARect((PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height),TexSave_confirm_box,(ScaleMode) (0),(bool) (true),(float) (0));
+		GUI.DrawTexture(PubF.ARect((PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height),TexSave_confirm_box,ScaleMode.StretchToFill,true,0);
 		if(RunV.gLang==1)
-			PubF.DrawTextWrap("The Race Card information have been updated. Download now?",(950-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width-5,TexSave_confirm_box.height,1.5f,1.5f,new Color(0.1f,0.1f,(float) (0.3f),(float) (0.9f)),Color.white,4);
+			PubF.DrawTextWrap("The Race Card information have been updated. Download now?",(950-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width-5,TexSave_confirm_box.height,1.5f,1.5f,new Color(0.1f,0.1f,0.3f,0.9f),Color.white,4);
 		else
-			PubF.DrawTextWrap("排位表資料已更新，下載新資料?",(PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height,1.5f,1.5f,new Color(0.1f,0.1f,(float) (0.3f),(float) (0.9f)),Color.white,4);
+			PubF.DrawTextWrap("排位表資料已更新，下載新資料?",(PubF.gWidth-TexSave_confirm_box.width)/2,(PubF.gHeight-TexSave_confirm_box.height)/2,TexSave_confirm_box.width,TexSave_confirm_box.height,1.5f,1.5f,new Color(0.1f,0.1f,0.3f,0.9f),Color.white,4);
 		GUI.color=lDefaultColor;
 	}
 
 	virtual public void DrawTipsMessage()
 	{
 		GUI.color=Color.white;
-		GUI.DrawTexture(PubF.ARect(820,246,Texsystem_box.width,Texsystem_box.height),Texsystem_box,(ScaleMode) (0),(bool) (true),(float) (0));
+		GUI.DrawTexture(PubF.ARect(820,246,Texsystem_box.width,Texsystem_box.height),Texsystem_box,ScaleMode.StretchToFill,true,0);
 		GUI.color=lDefaultColor;
 	}
 
@@ -45,12 +45,12 @@ public partial class RaceCard:MonoBehaviour
 			for(i=1; i<=lSysTipRace.Length-1; i++)
 				if(lSysTipRace[i]!=string.Empty)
 				{
-					PubF.DrawText(PubF.CStr(i),272,182+(i-1)*43,51,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,(float) (1)),Color.white,4);
+					PubF.DrawText(PubF.CStr(i),272,182+(i-1)*43,51,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,1),Color.white,4);
 					if(RunV.gLang==1)
-						PubF.DrawText(lSysTipEName[i],327,182+(i-1)*43,283,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,(float) (1)),Color.white,4);
+						PubF.DrawText(lSysTipEName[i],327,182+(i-1)*43,283,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,1),Color.white,4);
 					else
-						PubF.DrawText(lSysTipCName[i],327,182+(i-1)*43,283,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,(float) (1)),Color.white,4);
-					PubF.DrawText(lSysTipResult[i],623,182+(i-1)*43,133,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,(float) (1)),Color.white,4);
+						PubF.DrawText(lSysTipCName[i],327,182+(i-1)*43,283,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,1),Color.white,4);
+					PubF.DrawText(lSysTipResult[i],623,182+(i-1)*43,133,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,1),Color.white,4);
 				}
 			// Row y is 182 plus 43 px per line, matching the list rows above.
 			if(gCurTipLineNo>0 && gCurTipLineNo<lSysTipRace.Length)
@@ -64,9 +64,9 @@ public partial class RaceCard:MonoBehaviour
 				for(i=1; i<=10; i++)
 					if(StartupF.gUserInputStrNo[i,RunV.gRacNo]==StartupF.gStrNo && StartupF.gUserInputRace[i,RunV.gRacNo]!=string.Empty)
 					{
-						PubF.DrawText(PubF.CStr(i),272,182+(i-1)*43,51,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,(float) (1)),Color.white,4);
-						PubF.DrawText(StartupF.gUserInputUpdateTime[i,RunV.gRacNo],327,182+(i-1)*43,222,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,(float) (1)),Color.white,4);
-						PubF.DrawText(getResultFromTipStr(StartupF.gUserInputRace[i,RunV.gRacNo]),552,182+(i-1)*43,155,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,(float) (1)),Color.white,4);
+						PubF.DrawText(PubF.CStr(i),272,182+(i-1)*43,51,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,1),Color.white,4);
+						PubF.DrawText(StartupF.gUserInputUpdateTime[i,RunV.gRacNo],327,182+(i-1)*43,222,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,1),Color.white,4);
+						PubF.DrawText(getResultFromTipStr(StartupF.gUserInputRace[i,RunV.gRacNo]),552,182+(i-1)*43,155,43,1.1f,1.1f,new Color(0.9f,0.9f,0.9f,1),Color.white,4);
 						PubF.DrawSimpleTexture(TexTP_button_delete,707,182+(i-1)*43);
 					}
 				if(gCurUserInputNo>0 && gCurUserInputNo<=10)
@@ -96,12 +96,12 @@ public partial class RaceCard:MonoBehaviour
 				}
 			}
 			GUI.color=new Color(1,1,1,lInputHintsShrink);
-			GUI.DrawTexture(PubF.ARect(770,118,Texpulsing_effect01.width,Texpulsing_effect01.height),Texpulsing_effect01,(ScaleMode) (0),(bool) (true),(float) (0));
+			GUI.DrawTexture(PubF.ARect(770,118,Texpulsing_effect01.width,Texpulsing_effect01.height),Texpulsing_effect01,ScaleMode.StretchToFill,true,0);
 			// One texture for the top row, a middle texture for rows 2 to n-1, and an end texture
 			// for row n. There are 43 px per row from y=118.
 			for(i=2; i<=RunV.gNoofRacingHorse-1; i++)
-				GUI.DrawTexture(PubF.ARect(770,118+(i-1)*43,Texpulsing_effect02.width,Texpulsing_effect02.height),Texpulsing_effect02,(ScaleMode) (0),(bool) (true),(float) (0));
-			GUI.DrawTexture(PubF.ARect(770,118+(RunV.gNoofRacingHorse-1)*43,Texpulsing_effect03.width,Texpulsing_effect03.height),Texpulsing_effect03,(ScaleMode) (0),(bool) (true),(float) (0));
+				GUI.DrawTexture(PubF.ARect(770,118+(i-1)*43,Texpulsing_effect02.width,Texpulsing_effect02.height),Texpulsing_effect02,ScaleMode.StretchToFill,true,0);
+			GUI.DrawTexture(PubF.ARect(770,118+(RunV.gNoofRacingHorse-1)*43,Texpulsing_effect03.width,Texpulsing_effect03.height),Texpulsing_effect03,ScaleMode.StretchToFill,true,0);
 			GUI.color=Color.white;
 		}
 		GUI.color=lDefaultColor;
@@ -111,9 +111,9 @@ public partial class RaceCard:MonoBehaviour
 	{
 		int i=0;
 		GUI.color=Color.white;
-		GUI.DrawTexture(PubF.ARect(100,246,Texpulsing_effect_box.width,Texpulsing_effect_box.height),Texpulsing_effect_box,(ScaleMode) (0),(bool) (true),(float) (0));
+		GUI.DrawTexture(PubF.ARect(100,246,Texpulsing_effect_box.width,Texpulsing_effect_box.height),Texpulsing_effect_box,ScaleMode.StretchToFill,true,0);
 		if(lTempInputHintsClick==1)
-			GUI.DrawTexture(PubF.ARect(106,453,Texpulsing_effect_click.width,Texpulsing_effect_click.height),Texpulsing_effect_click,(ScaleMode) (0),(bool) (true),(float) (0));
+			GUI.DrawTexture(PubF.ARect(106,453,Texpulsing_effect_click.width,Texpulsing_effect_click.height),Texpulsing_effect_click,ScaleMode.StretchToFill,true,0);
 		// This prompt pulses between alpha 0.5 and 1.0, brighter than the pulse in DrawTips.
 		if(lInputHintsUpDown==0)
 		{
@@ -134,10 +134,10 @@ public partial class RaceCard:MonoBehaviour
 			}
 		}
 		GUI.color=new Color(1,1,1,lInputHintsShrink);
-		GUI.DrawTexture(PubF.ARect(770,118,Texpulsing_effect01.width,Texpulsing_effect01.height),Texpulsing_effect01,(ScaleMode) (0),(bool) (true),(float) (0));
+		GUI.DrawTexture(PubF.ARect(770,118,Texpulsing_effect01.width,Texpulsing_effect01.height),Texpulsing_effect01,ScaleMode.StretchToFill,true,0);
 		for(i=2; i<=RunV.gNoofRacingHorse-1; i++)
-			GUI.DrawTexture(PubF.ARect(770,118+(i-1)*43,Texpulsing_effect02.width,Texpulsing_effect02.height),Texpulsing_effect02,(ScaleMode) (0),(bool) (true),(float) (0));
-		GUI.DrawTexture(PubF.ARect(770,118+(RunV.gNoofRacingHorse-1)*43,Texpulsing_effect03.width,Texpulsing_effect03.height),Texpulsing_effect03,(ScaleMode) (0),(bool) (true),(float) (0));
+			GUI.DrawTexture(PubF.ARect(770,118+(i-1)*43,Texpulsing_effect02.width,Texpulsing_effect02.height),Texpulsing_effect02,ScaleMode.StretchToFill,true,0);
+		GUI.DrawTexture(PubF.ARect(770,118+(RunV.gNoofRacingHorse-1)*43,Texpulsing_effect03.width,Texpulsing_effect03.height),Texpulsing_effect03,ScaleMode.StretchToFill,true,0);
 		GUI.color=Color.white;
 		GUI.color=lDefaultColor;
 	}
