@@ -579,7 +579,7 @@ public partial class RaceCard : MonoBehaviour
 	{
 		String lList=null;
 		int lUndoFun=0,i,lVal1,lVal2,lVal3,lVal4,lVal5,lVal6;
-		String tVal1,tVal2,tVal3;
+		String lJockeyCode,lJockeyEName,lJockeyCName;
 		
 		ClearAllSelectGrid(0,0);
 		lList=lUndoList[lUndoIndex];
@@ -626,13 +626,13 @@ public partial class RaceCard : MonoBehaviour
 			{
 				RunV.gGDArr=PubF.getData(lList,RunV.gSep);
 				lList=RunV.gGDArr[1];
-				tVal1=RunV.gGDArr[0];
+				lJockeyCode=RunV.gGDArr[0];
 				RunV.gGDArr=PubF.getData(lList,RunV.gSep);
 				lList=RunV.gGDArr[1];
-				tVal2=RunV.gGDArr[0];
+				lJockeyEName=RunV.gGDArr[0];
 				RunV.gGDArr=PubF.getData(lList,RunV.gSep);
 				lList=RunV.gGDArr[1];
-				tVal3=RunV.gGDArr[0];
+				lJockeyCName=RunV.gGDArr[0];
 				RunV.gGDArr=PubF.getData(lList,RunV.gSep);
 				lList=RunV.gGDArr[1];
 				lVal1=(int)PubF.Val(RunV.gGDArr[0]);
@@ -651,9 +651,9 @@ public partial class RaceCard : MonoBehaviour
 				RunV.gGDArr=PubF.getData(lList,RunV.gSep);
 				lList=RunV.gGDArr[1];
 				lVal6=(int)PubF.Val(RunV.gGDArr[0]);
-				StartupF.gSRunJockeyCode[RunV.gRacNo,i]=tVal1;
-				StartupF.gSRunJockeyEName[RunV.gRacNo,i]=tVal2;
-				StartupF.gSRunJockeyCName[RunV.gRacNo,i]=tVal3;
+				StartupF.gSRunJockeyCode[RunV.gRacNo,i]=lJockeyCode;
+				StartupF.gSRunJockeyEName[RunV.gRacNo,i]=lJockeyEName;
+				StartupF.gSRunJockeyCName[RunV.gRacNo,i]=lJockeyCName;
 				StartupF.gSRunLessWeight[RunV.gRacNo,i]=lVal1;
 				StartupF.gSRunJockeyGrade[RunV.gRacNo,i]=lVal2;
 				StartupF.gSRunJockeyRM1[RunV.gRacNo,i]=lVal3;

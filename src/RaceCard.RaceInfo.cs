@@ -464,7 +464,7 @@ public partial class RaceCard
 			{
 		        // DateTime.Parse throws on text it cannot read as a date, and its result depends
 		        // on the current culture.
-		        DateTime RD = DateTime.Parse (StartupF.gSRacDate[RunV.gRacNo]);
+		        DateTime lRaceDate = DateTime.Parse (StartupF.gSRacDate[RunV.gRacNo]);
 				lDate = string.Empty;
 				if (RunV.gRacNo == 0)
 				{
@@ -489,9 +489,9 @@ public partial class RaceCard
 				
 				if (RunV.gRacNo != 0)
 				{
-					lDate = lDate + RD.Day.ToString() + "/";
-					lDate = lDate + RD.Month.ToString() + "/";
-					lDate = lDate + PubF.Right(RD.Year.ToString(), 2) + " ";
+					lDate = lDate + lRaceDate.Day.ToString() + "/";
+					lDate = lDate + lRaceDate.Month.ToString() + "/";
+					lDate = lDate + PubF.Right(lRaceDate.Year.ToString(), 2) + " ";
 					// The race time is taken as its first two and last two characters, e.g. "1430"
 					// gives "14:30".
 					lDate = lDate + PubF.Left(StartupF.gSRacTime[RunV.gRacNo],2) +":" + PubF.Right(StartupF.gSRacTime[RunV.gRacNo],2);
