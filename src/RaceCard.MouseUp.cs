@@ -267,7 +267,7 @@ public partial class RaceCard : MonoBehaviour {
 						// Each row passes its own name string, for example "SelectRace_PopDraw3"
 						// for row 3.
 						if (lButtonUp==true  && (PubF.isButtonUp ( ButPopDraw[iCount], lPressPos.x, lPressPos.y, ("SelectRace_PopDraw") + iCount, RunV.gTimeElapsed ))) {
-							SwapDrawNo ((int)(iCount));
+							SwapDrawNo (iCount);
 							lSelDrawPopMenu = false  ;
 							ClearAllSelectGrid ((1),(0));
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
@@ -276,7 +276,7 @@ public partial class RaceCard : MonoBehaviour {
 							break;
 						}
 						else if ((PubF.isMouseOver ( ButPopDraw[iCount], lPressPos.x, lPressPos.y ))) {
-							DrawPopMenuMouseOver ((1), (int)(iCount));
+							DrawPopMenuMouseOver ((1), iCount);
 							isPress = true  ;
 							break;
 						}
@@ -292,7 +292,7 @@ public partial class RaceCard : MonoBehaviour {
 						// consumed, so they never fall through to the grid cell underneath the
 						// menu.
 						if (iCount<=21 ) {
-							ChangeWeight ((int)(iCount));
+							ChangeWeight (iCount);
 							lSelWeightPopMenu = false  ;
 							ClearAllSelectGrid ((2),(0));
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
@@ -303,7 +303,7 @@ public partial class RaceCard : MonoBehaviour {
 					}
 					else if ((PubF.isMouseOver ( ButPopWeight[iCount], lPressPos.x, lPressPos.y ))) {
 						if (iCount<=21 ) {
-							DrawPopMenuMouseOver ((2), (int)(iCount));
+							DrawPopMenuMouseOver ((2), iCount);
 						}
 						isPress = true  ;
 						break;
@@ -318,7 +318,7 @@ public partial class RaceCard : MonoBehaviour {
 						// Entries past gNoofSelectJockey are swallowed without effect, the same
 						// way as the weight list above.
 						if (iCount<=StartupF.gNoofSelectJockey ) {
-							ChangeJockey ((int)(iCount));
+							ChangeJockey (iCount);
 							lSelJockeyPopMenu = false  ;
 							ClearAllSelectGrid ((3),(0));
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
@@ -329,7 +329,7 @@ public partial class RaceCard : MonoBehaviour {
 					}
 					else if ((PubF.isMouseOver ( ButPopJockey[iCount], lPressPos.x, lPressPos.y ))) {
 						if (iCount<=StartupF.gNoofSelectJockey ) {
-							DrawPopMenuMouseOver ((3), (int)(iCount));
+							DrawPopMenuMouseOver ((3), iCount);
 						}
 						isPress = true  ;
 						break;
@@ -342,7 +342,7 @@ public partial class RaceCard : MonoBehaviour {
 				for (; iCount<ButPopAbility.Length; iCount++) {
 					if (lButtonUp==true  && (PubF.isButtonUp ( ButPopAbility[iCount], lPressPos.x, lPressPos.y, ("SelectRace_PopAbility") + iCount, RunV.gTimeElapsed ))) {
 						
-						ChangeAbility ((int)(iCount));
+						ChangeAbility (iCount);
 						lSelAbilityPopMenu = false  ;
 						ClearAllSelectGrid ((4),(0));
 						SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
@@ -351,7 +351,7 @@ public partial class RaceCard : MonoBehaviour {
 						break;
 					}
 					else if ((PubF.isMouseOver ( ButPopAbility[iCount], lPressPos.x, lPressPos.y ))) {
-						DrawPopMenuMouseOver ((4), (int)(iCount));
+						DrawPopMenuMouseOver ((4), iCount);
 						isPress = true  ;
 						break;
 					}
@@ -373,7 +373,7 @@ public partial class RaceCard : MonoBehaviour {
 					if (lSelectAbilityStart>=11 ) {
 						// Types 41 and 42 select the up and down scroll highlights of the ability
 						// menu.
-						DrawPopMenuMouseOver ((41), (int)(iCount));
+						DrawPopMenuMouseOver ((41), iCount);
 					}
 					isPress = true  ;
 				}
@@ -392,7 +392,7 @@ public partial class RaceCard : MonoBehaviour {
 				}
 				else if ((PubF.isMouseOver ( ButPopAbilityDown, lPressPos.x, lPressPos.y ))) {
 					if (lSelectAbilityStart<=131 ) {
-						DrawPopMenuMouseOver ((42), (int)(iCount));
+						DrawPopMenuMouseOver ((42), iCount);
 					}
 					isPress = true  ;
 				}
@@ -405,8 +405,8 @@ public partial class RaceCard : MonoBehaviour {
 						// Only indices below the length of lSelDistanceList are real distances.
 						// Higher buttons are consumed with no change, and the max-distance menu
 						// below follows the same rule.
-						if (iCount<((Array)lSelDistanceList).Length) {
-							ChangeMinDistance ((int)(iCount));
+						if (iCount<lSelDistanceList.Length) {
+							ChangeMinDistance (iCount);
 							lSelMinDistancePopMenu = false  ;
 							ClearAllSelectGrid ((5),(0));
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
@@ -416,8 +416,8 @@ public partial class RaceCard : MonoBehaviour {
 						break;
 					}
 					else if ((PubF.isMouseOver ( ButPopMinDistance[iCount], lPressPos.x, lPressPos.y ))) {
-						if (iCount<((Array)lSelDistanceList).Length) {
-							DrawPopMenuMouseOver ((5), (int)(iCount));
+						if (iCount<lSelDistanceList.Length) {
+							DrawPopMenuMouseOver ((5), iCount);
 						}
 						isPress = true  ;
 						break;
@@ -429,8 +429,8 @@ public partial class RaceCard : MonoBehaviour {
 				iCount = 1  ;
 				for (; iCount<ButPopMaxDistance.Length; iCount++) {
 					if (lButtonUp==true  && (PubF.isButtonUp ( ButPopMaxDistance[iCount], lPressPos.x, lPressPos.y, ("SelectRace_PopMaxDistance") + iCount, RunV.gTimeElapsed ))) {
-						if (iCount<((Array)lSelDistanceList).Length) {
-							ChangeMaxDistance ((int)(iCount));
+						if (iCount<lSelDistanceList.Length) {
+							ChangeMaxDistance (iCount);
 							lSelMaxDistancePopMenu = false  ;
 							ClearAllSelectGrid ((6),(0));
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
@@ -440,8 +440,8 @@ public partial class RaceCard : MonoBehaviour {
 						break;
 					}
 					else if ((PubF.isMouseOver ( ButPopMaxDistance[iCount], lPressPos.x, lPressPos.y ))) {
-						if (iCount<((Array)lSelDistanceList).Length) {
-							DrawPopMenuMouseOver ((6), (int)(iCount));
+						if (iCount<lSelDistanceList.Length) {
+							DrawPopMenuMouseOver ((6), iCount);
 						}
 						isPress = true  ;
 						break;
@@ -453,7 +453,7 @@ public partial class RaceCard : MonoBehaviour {
 				iCount = 1  ;
 				for (; iCount<ButPopCondition.Length; iCount++) {
 					if (lButtonUp==true  && (PubF.isButtonUp ( ButPopCondition[iCount], lPressPos.x, lPressPos.y, ("SelectRace_PopCondition") + iCount, RunV.gTimeElapsed ))) {
-						ChangeCondition ((int)(iCount));
+						ChangeCondition (iCount);
 						lSelConditionPopMenu = false  ;
 						ClearAllSelectGrid ((7),(0));
 						SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
@@ -462,7 +462,7 @@ public partial class RaceCard : MonoBehaviour {
 						break;
 					}
 					else if ((PubF.isMouseOver ( ButPopCondition[iCount], lPressPos.x, lPressPos.y ))) {
-						DrawPopMenuMouseOver ((7), (int)(iCount));
+						DrawPopMenuMouseOver ((7), iCount);
 						isPress = true  ;
 						break;
 					}
@@ -476,7 +476,7 @@ public partial class RaceCard : MonoBehaviour {
 						// Running method has four choices. Any button past 4 is consumed and
 						// ignored.
 						if (iCount<=4 ) {
-							ChangeRunningMethod ((int)(iCount));
+							ChangeRunningMethod (iCount);
 							lSelRunningMethodPopMenu = false  ;
 							ClearAllSelectGrid ((8),(0));
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
@@ -487,7 +487,7 @@ public partial class RaceCard : MonoBehaviour {
 					}
 					else if ((PubF.isMouseOver ( ButPopRunningMethod[iCount], lPressPos.x, lPressPos.y ))) {
 						if (iCount<=4 ) {
-							DrawPopMenuMouseOver ((8), (int)(iCount));
+							DrawPopMenuMouseOver ((8), iCount);
 						}
 						isPress = true  ;
 						break;
@@ -510,7 +510,7 @@ public partial class RaceCard : MonoBehaviour {
 								// lSelGrid uses the same 1..8 column numbering as
 								// ClearAllSelectGrid and DrawPopMenuMouseOver.
 								lSelGrid = 1  ;
-								SelecGrid ((int)(lSelGrid), (int)(iCount));
+								SelecGrid (lSelGrid, iCount);
 								lPressHold = 500  ;
 								isPress = true  ;
 								break;
@@ -519,7 +519,7 @@ public partial class RaceCard : MonoBehaviour {
 								// The draw cell highlights only when a draw is already assigned,
 								// but the hover still consumes the point.
 								if (StartupF.gSRunDraw [RunV.gRacNo, iCount]>0 ) {
-									DrawSelectGridMouseOver ((1), (int)(iCount));
+									DrawSelectGridMouseOver ((1), iCount);
 								}
 								isPress = true  ;
 								break;
@@ -527,26 +527,26 @@ public partial class RaceCard : MonoBehaviour {
 							if (lButtonUp==true  && (PubF.isButtonUp ( ButWeight[iCount], lPressPos.x, lPressPos.y, ("SelectRace_Weight") + iCount, RunV.gTimeElapsed ))) {
 								SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 								lSelGrid = 2  ;
-								SelecGrid ((int)(lSelGrid), (int)(iCount));
+								SelecGrid (lSelGrid, iCount);
 								lPressHold = 500  ;
 								isPress = true  ;
 								break;
 							}
 							else if ((PubF.isMouseOver ( ButWeight[iCount], lPressPos.x, lPressPos.y ))) {
-								DrawSelectGridMouseOver ((2), (int)(iCount));
+								DrawSelectGridMouseOver ((2), iCount);
 								isPress = true  ;
 								break;
 							}
 							if (lButtonUp==true  && (PubF.isButtonUp ( ButJockey[iCount], lPressPos.x, lPressPos.y, ("SelectRace_Jockey") + iCount, RunV.gTimeElapsed ))) {
 								SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 								lSelGrid = 3  ;
-								SelecGrid ((int)(lSelGrid), (int)(iCount));
+								SelecGrid (lSelGrid, iCount);
 								lPressHold = 500  ;
 								isPress = true  ;
 								break;
 							}
 							else if ((PubF.isMouseOver ( ButJockey[iCount], lPressPos.x, lPressPos.y ))) {
-								DrawSelectGridMouseOver ((3), (int)(iCount));
+								DrawSelectGridMouseOver ((3), iCount);
 								isPress = true  ;
 								break;
 							}
@@ -554,65 +554,65 @@ public partial class RaceCard : MonoBehaviour {
 						if (lButtonUp==true  && (PubF.isButtonUp ( ButAbility[iCount], lPressPos.x, lPressPos.y, ("SelectRace_Ability") + iCount, RunV.gTimeElapsed ))) {
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 							lSelGrid = 4  ;
-							SelecGrid ((int)(lSelGrid), (int)(iCount));
+							SelecGrid (lSelGrid, iCount);
 							lPressHold = 500  ;
 							isPress = true  ;
 							break;
 						}
 						else if ((PubF.isMouseOver ( ButAbility[iCount], lPressPos.x, lPressPos.y ))) {
-							DrawSelectGridMouseOver ((4), (int)(iCount));
+							DrawSelectGridMouseOver ((4), iCount);
 							isPress = true  ;
 							break;
 						}
 						if (lButtonUp==true  && (PubF.isButtonUp ( ButMinDistance[iCount], lPressPos.x, lPressPos.y, ("SelectRace_MinDistance") + iCount, RunV.gTimeElapsed ))) {
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 							lSelGrid = 5  ;
-							SelecGrid ((int)(lSelGrid), (int)(iCount));
+							SelecGrid (lSelGrid, iCount);
 							lPressHold = 500  ;
 							isPress = true  ;
 							break;
 						}
 						else if ((PubF.isMouseOver ( ButMinDistance[iCount], lPressPos.x, lPressPos.y ))) {
-							DrawSelectGridMouseOver ((5), (int)(iCount));
+							DrawSelectGridMouseOver ((5), iCount);
 							isPress = true  ;
 							break;
 						}
 						if (lButtonUp==true  && (PubF.isButtonUp ( ButMaxDistance[iCount], lPressPos.x, lPressPos.y, ("SelectRace_MaxDistance") + iCount, RunV.gTimeElapsed ))) {
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 							lSelGrid = 6  ;
-							SelecGrid ((int)(lSelGrid), (int)(iCount));
+							SelecGrid (lSelGrid, iCount);
 							lPressHold = 500  ;
 							isPress = true  ;
 							break;
 						}
 						else if ((PubF.isMouseOver ( ButMaxDistance[iCount], lPressPos.x, lPressPos.y ))) {
-							DrawSelectGridMouseOver ((6), (int)(iCount));
+							DrawSelectGridMouseOver ((6), iCount);
 							isPress = true  ;
 							break;
 						}
 						if (lButtonUp==true  && (PubF.isButtonUp ( ButCondition[iCount], lPressPos.x, lPressPos.y, ("SelectRace_Condition") + iCount, RunV.gTimeElapsed ))) {
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 							lSelGrid = 7  ;
-							SelecGrid ((int)(lSelGrid), (int)(iCount));
+							SelecGrid (lSelGrid, iCount);
 							lPressHold = 500  ;
 							isPress = true  ;
 							break;
 						}
 						else if ((PubF.isMouseOver ( ButCondition[iCount], lPressPos.x, lPressPos.y ))) {
-							DrawSelectGridMouseOver ((7), (int)(iCount));
+							DrawSelectGridMouseOver ((7), iCount);
 							isPress = true  ;
 							break;
 						}
 						if (lButtonUp==true  && (PubF.isButtonUp ( ButRunningMethod[iCount], lPressPos.x, lPressPos.y, ("SelectRace_RunningMethod") + iCount, RunV.gTimeElapsed ))) {
 							SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 							lSelGrid = 8  ;
-							SelecGrid ((int)(lSelGrid), (int)(iCount));
+							SelecGrid (lSelGrid, iCount);
 							lPressHold = 500  ;
 							isPress = true  ;
 							break;
 						}
 						else if ((PubF.isMouseOver ( ButRunningMethod[iCount], lPressPos.x, lPressPos.y ))) {
-							DrawSelectGridMouseOver ((8), (int)(iCount));
+							DrawSelectGridMouseOver ((8), iCount);
 							isPress = true  ;
 							break;
 						}
@@ -1021,7 +1021,7 @@ public partial class RaceCard : MonoBehaviour {
 						// the gSRun arrays.
 						if (StartupF.gUserInputStrNo [iCount, RunV.gRacNo] ==StartupF.gStrNo  && StartupF.gUserInputRace [iCount, RunV.gRacNo] != string.Empty) {
 							if (lButtonUp==true  && (PubF.isButton ( ButUserInputTip[iCount], lPressPos.x, lPressPos.y, ("ButUserInputTip") + iCount, RunV.gTimeElapsed ))) {
-								gCurUserInputNo = (int)(iCount)  ;
+								gCurUserInputNo = iCount  ;
 								getHorseDataFromTipStr ((StartupF.gUserInputRace[gCurUserInputNo, RunV.gRacNo]), (RunV.gRacNo), (true));
 								SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 								isPress = true  ;
@@ -1035,7 +1035,7 @@ public partial class RaceCard : MonoBehaviour {
 							// take the press.
 							if (isPress==false ) {
 								if (lButtonUp==true  && (PubF.isButton ( ButUserInputDelete[iCount], lPressPos.x, lPressPos.y, ("ButUserInputDelete") + iCount, RunV.gTimeElapsed ))) {
-									DeleteUserInput ((int)(iCount));
+									DeleteUserInput (iCount);
 									SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 									lPressHold = 1000  ;
 									isPress = true  ;
@@ -1059,7 +1059,7 @@ public partial class RaceCard : MonoBehaviour {
 						for (; iCount<StartupF . ButFBTip.Length; iCount++) {
 							if (StartupF.gFBServerID [lFBActID[iCount]] >0 ) {
 								if (lButtonUp==true  && (PubF.isButton ( StartupF.ButFBTip[iCount], lPressPos.x, lPressPos.y, ("StartupF" + ".ButFBTip") + iCount, RunV.gTimeElapsed ))) {
-									gCurFBLineNo = (int)(iCount )  ;
+									gCurFBLineNo = iCount  ;
 									getHorseDataFromTipStr ((StartupF.gFBTipRace [lFBActID [gCurFBLineNo],RunV.gRacNo]),RunV.gRacNo ,(true));
 									SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 									isPress = true  ;
@@ -1116,7 +1116,7 @@ public partial class RaceCard : MonoBehaviour {
 								iCount = 1  ;
 								for (; iCount<StartupF . ButFriendTip.Length; iCount++) {
 									if (lButtonUp==true  && (PubF.isButton ( StartupF.ButFriendTip[iCount], lPressPos.x, lPressPos.y, ("StartupF" + ".ButFriendTip") + iCount, RunV.gTimeElapsed ))) {
-										gCurFriendLineNo = (int)(iCount )  ;
+										gCurFriendLineNo = iCount  ;
 										getHorseDataFromTipStr ((StartupF.gFriendTipRace [lFriendActID [gCurFriendLineNo],RunV.gRacNo]),RunV.gRacNo ,(true));
 										SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 										isPress = true  ;
@@ -1129,7 +1129,7 @@ public partial class RaceCard : MonoBehaviour {
 								iCount = 1  ;
 								for (; iCount<StartupF . ButFriendDelete.Length; iCount++) {
 									if (lButtonUp==true  && (PubF.isButton ( StartupF.ButFriendDelete[iCount], lPressPos.x, lPressPos.y, ("StartupF" + ".ButFriendDelete") + iCount, RunV.gTimeElapsed ))) {
-										gCurFriendLineNo = (int)(iCount )  ;
+										gCurFriendLineNo = iCount  ;
 										SoundF.SoundPlay ((0), SoundF.AudBETSelect, (1), (false));
 										isPress = true  ;
 										break;

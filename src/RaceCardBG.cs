@@ -600,7 +600,7 @@ public partial class RaceCard:MonoBehaviour
 		// The port is picked at random, from 11001 up, only when none is set yet. Later requests
 		// reuse it.
 		if(lPortNo==0)
-			lPortNo=(int) (11001 + PubF.Int((object)(UnityEngine.Random.value * 5)));
+			lPortNo=(int) (11001 + PubF.Int(UnityEngine.Random.value * 5));
 		lTempData="L04";
 		lTempData+=RunV.gSep;
 		lTempData+=PubF.CStr(StartupF.gFriendServerID[1]);
@@ -621,7 +621,7 @@ public partial class RaceCard:MonoBehaviour
 		string lTempData=null;
 		StartupF.gFriendStatus=2;
 		if(lPortNo==0)
-			lPortNo=(int) (11001 + PubF.Int((object)(UnityEngine.Random.value * 5)));
+			lPortNo=(int) (11001 + PubF.Int(UnityEngine.Random.value * 5));
 		lTempData="L02";
 		lTempData+=RunV.gSep;
 		lTempData+=StartupF.gFriendLoginEmail;
