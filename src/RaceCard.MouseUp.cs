@@ -97,10 +97,10 @@ public partial class RaceCard : MonoBehaviour {
 				else if ((PubF.isMouseOver ( ButSelectRace, lPressPos.x, lPressPos.y ))) {
 					// gRacLand 3 uses the dirt highlight texture.
 					if (RunV.gRacLand==3 ) {
-						GUI.DrawTexture (PubF.ARect ((749),(3),Texrace_light_Dirt .width, Texrace_light_Dirt.height), Texrace_light_Dirt, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((749),(3),Texrace_light_Dirt .width, Texrace_light_Dirt.height), Texrace_light_Dirt, ScaleMode .StretchToFill, (true), (0));
 					}
 					else {
-						GUI.DrawTexture (PubF.ARect ((749),(3),Texrace_light .width, Texrace_light.height), Texrace_light, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((749),(3),Texrace_light .width, Texrace_light.height), Texrace_light, ScaleMode .StretchToFill, (true), (0));
 					}
 					StartupF.DrawTagMouseOver ((int)(ButSelectRace .xMin), (int)(ButSelectRace .yMin), ("Race"), ("場次"));
 					isPress = true  ;
@@ -114,7 +114,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButHelp, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((661),(3),Texhelp_light .width, Texhelp_light.height), Texhelp_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((661),(3),Texhelp_light .width, Texhelp_light.height), Texhelp_light, ScaleMode .StretchToFill, (true), (0));
 					StartupF.DrawTagMouseOver ((int)(ButHelp .xMin), (int)(ButHelp .yMin), ("Help"), ("說明"));
 					isPress = true  ;
 				}
@@ -139,11 +139,11 @@ public partial class RaceCard : MonoBehaviour {
 					// Only sources 1 and 2 draw the tips highlight. For other sources the hover is
 					// still consumed.
 					if (gSelectTip==1 ) {
-						GUI.DrawTexture (PubF.ARect ((571),(3),Textips_light .width, Textips_light.height), Textips_light, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((571),(3),Textips_light .width, Textips_light.height), Textips_light, ScaleMode .StretchToFill, (true), (0));
 						StartupF.DrawTagMouseOver ((int)(ButDefaultTips .xMin), (int)(ButDefaultTips .yMin), ("Today Tips"), ("是日提供"));
 					}
 					else if (gSelectTip==2 ) {
-						GUI.DrawTexture (PubF.ARect ((571),(3),Textips_light .width, Textips_light.height), Textips_light, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((571),(3),Textips_light .width, Textips_light.height), Textips_light, ScaleMode .StretchToFill, (true), (0));
 						StartupF.DrawTagMouseOver ((int)(ButDefaultTips .xMin), (int)(ButDefaultTips .yMin), ("Today Tips"), ("是日提供"));
 					}
 					isPress = true  ;
@@ -157,7 +157,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButSave, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((837),(3),Texsave_light .width, Texsave_light.height), Texsave_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((837),(3),Texsave_light .width, Texsave_light.height), Texsave_light, ScaleMode .StretchToFill, (true), (0));
 					StartupF.DrawTagMouseOver ((int)(ButSave .xMin), (int)(ButSave .yMin), ("Save"), ("儲存"));
 					isPress = true  ;
 				}
@@ -172,7 +172,7 @@ public partial class RaceCard : MonoBehaviour {
 					// Status 1 draws the Select All highlight. Status 2 shows a Clear All tag with
 					// no highlight texture.
 					if (lSelectAllButtonStatus==1 ) {
-						GUI.DrawTexture (PubF.ARect ((927),(3),Texselect_all_light .width, Texselect_all_light.height), Texselect_all_light, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((927),(3),Texselect_all_light .width, Texselect_all_light.height), Texselect_all_light, ScaleMode .StretchToFill, (true), (0));
 						StartupF.DrawTagMouseOver ((int)(ButSelectAll .xMin), (int)(ButSelectAll .yMin), ("Select All"), ("全選"));
 					}
 					else if (lSelectAllButtonStatus==2 ) {
@@ -188,7 +188,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButUndo, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((1015),(3),Texundo_light .width, Texundo_light.height), Texundo_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((1015),(3),Texundo_light .width, Texundo_light.height), Texundo_light, ScaleMode .StretchToFill, (true), (0));
 					StartupF.DrawTagMouseOver ((int)(ButUndo .xMin), (int)(ButUndo .yMin), ("Undo"), ("還原"));
 					isPress = true  ;
 				}
@@ -217,7 +217,7 @@ public partial class RaceCard : MonoBehaviour {
 						isPress = true  ;
 					}
 					else if ((PubF.isMouseOver ( ButRun, lPressPos.x, lPressPos.y ))) {
-						GUI.DrawTexture (PubF.ARect ((1105),(3),Texplay_light .width, Texplay_light.height), Texplay_light, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((1105),(3),Texplay_light .width, Texplay_light.height), Texplay_light, ScaleMode .StretchToFill, (true), (0));
 						StartupF.DrawTagMouseOver ((int)(ButRun .xMin), (int)(ButRun .yMin), ("Run"), ("開跑"));
 						isPress = true  ;
 					}
@@ -248,7 +248,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButBack, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((1195),(3),TexRaceCard_back_light .width, TexRaceCard_back_light.height), TexRaceCard_back_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((1195),(3),TexRaceCard_back_light .width, TexRaceCard_back_light.height), TexRaceCard_back_light, ScaleMode .StretchToFill, (true), (0));
 					StartupF.DrawTagMouseOver ((int)(ButBack .xMin), (int)(ButBack .yMin), ("Back"), ("返回"));
 					isPress = true  ;
 				}
@@ -679,7 +679,7 @@ public partial class RaceCard : MonoBehaviour {
 							break;
 						}
 						else if ((PubF.isMouseOver ( ButRaceNo[iCount], lPressPos.x, lPressPos.y ))) {
-							GUI.DrawTexture (new Rect ((ButRaceNo[iCount].xMin - PubF.ALeft ((2))), (ButRaceNo[iCount].yMin), PubF.AWidth ((TexSelectRace_no_light .width)), PubF.AHeight ((TexSelectRace_no_light .height))), TexSelectRace_no_light, ScaleMode .StretchToFill, (true), (float)(0));
+							GUI.DrawTexture (new Rect ((ButRaceNo[iCount].xMin - PubF.ALeft ((2))), (ButRaceNo[iCount].yMin), PubF.AWidth ((TexSelectRace_no_light .width)), PubF.AHeight ((TexSelectRace_no_light .height))), TexSelectRace_no_light, ScaleMode .StretchToFill, (true), (0));
 							isPress = true  ;
 							break;
 						}
@@ -698,10 +698,10 @@ public partial class RaceCard : MonoBehaviour {
 				}
 				else if ((PubF.isMouseOver ( ButSelectRace, lPressPos.x, lPressPos.y ))) {
 					if (RunV.gRacLand==3 ) {
-						GUI.DrawTexture (PubF.ARect ((496),(2),Texrace_light_Dirt .width, Texrace_light_Dirt.height), Texrace_light_Dirt, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((496),(2),Texrace_light_Dirt .width, Texrace_light_Dirt.height), Texrace_light_Dirt, ScaleMode .StretchToFill, (true), (0));
 					}
 					else {
-						GUI.DrawTexture (PubF.ARect ((496),(2),Texrace_light .width, Texrace_light.height), Texrace_light, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((496),(2),Texrace_light .width, Texrace_light.height), Texrace_light, ScaleMode .StretchToFill, (true), (0));
 					}
 					StartupF.DrawTagMouseOver ((int)(ButSelectRace .xMin), (int)(ButSelectRace .yMin), ("Race"), ("場次"));
 					isPress = true  ;
@@ -719,7 +719,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButSelectRaceBack, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((969),(626),TexSelectRace_back_light .width, TexSelectRace_back_light.height), TexSelectRace_back_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((969),(626),TexSelectRace_back_light .width, TexSelectRace_back_light.height), TexSelectRace_back_light, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}
@@ -745,7 +745,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButHelp1, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((329),(242),Texhelp_select_button_light1 .width, Texhelp_select_button_light1.height), Texhelp_select_button_light1, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((329),(242),Texhelp_select_button_light1 .width, Texhelp_select_button_light1.height), Texhelp_select_button_light1, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}
@@ -758,7 +758,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButHelp2, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((329),(364),Texhelp_select_button_light2 .width, Texhelp_select_button_light2.height), Texhelp_select_button_light2, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((329),(364),Texhelp_select_button_light2 .width, Texhelp_select_button_light2.height), Texhelp_select_button_light2, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}
@@ -771,7 +771,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButHelpMainClose, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((950),(222),Texhelp_select_close_light .width, Texhelp_select_close_light.height), Texhelp_select_close_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((950),(222),Texhelp_select_close_light .width, Texhelp_select_close_light.height), Texhelp_select_close_light, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}
@@ -784,7 +784,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButHelpClose, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((1191),(40),Texhelp_close_light .width, Texhelp_close_light.height), Texhelp_close_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((1191),(40),Texhelp_close_light .width, Texhelp_close_light.height), Texhelp_close_light, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}
@@ -805,7 +805,7 @@ public partial class RaceCard : MonoBehaviour {
 					if (lHelpNo==1  || lHelpNo==11 ) {
 					}
 					else {
-						GUI.DrawTexture (PubF.ARect ((55),(623),TexRG_L_button_light .width, TexRG_L_button_light.height), TexRG_L_button_light, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((55),(623),TexRG_L_button_light .width, TexRG_L_button_light.height), TexRG_L_button_light, ScaleMode .StretchToFill, (true), (0));
 					}
 					isPress = true  ;
 				}
@@ -835,7 +835,7 @@ public partial class RaceCard : MonoBehaviour {
 					else if (lHelpNo==16 ) {
 					}
 					else {
-						GUI.DrawTexture (PubF.ARect ((1175),(623),TexRG_R_button_light .width, TexRG_R_button_light.height), TexRG_R_button_light, ScaleMode .StretchToFill, (true), (float)(0));
+						GUI.DrawTexture (PubF.ARect ((1175),(623),TexRG_R_button_light .width, TexRG_R_button_light.height), TexRG_R_button_light, ScaleMode .StretchToFill, (true), (0));
 					}
 					isPress = true  ;
 				}
@@ -870,7 +870,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButSaveYes, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((440),(435),TexSave_box_light .width, TexSave_box_light.height), TexSave_box_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((440),(435),TexSave_box_light .width, TexSave_box_light.height), TexSave_box_light, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}
@@ -891,7 +891,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButSaveNo, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((735),(435),TexSave_box_light .width, TexSave_box_light.height), TexSave_box_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((735),(435),TexSave_box_light .width, TexSave_box_light.height), TexSave_box_light, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}
@@ -909,7 +909,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButSaveClose, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((949),(224),TexSave_close_light .width, TexSave_close_light.height), TexSave_close_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((949),(224),TexSave_close_light .width, TexSave_close_light.height), TexSave_close_light, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}
@@ -1352,7 +1352,7 @@ public partial class RaceCard : MonoBehaviour {
 					isPress = true  ;
 				}
 				else if ((PubF.isMouseOver ( ButInputHintsClose, lPressPos.x, lPressPos.y ))) {
-					GUI.DrawTexture (PubF.ARect ((464),(255),Texpulsing_effect_close_light .width, Texpulsing_effect_close_light.height), Texpulsing_effect_close_light, ScaleMode .StretchToFill, (true), (float)(0));
+					GUI.DrawTexture (PubF.ARect ((464),(255),Texpulsing_effect_close_light .width, Texpulsing_effect_close_light.height), Texpulsing_effect_close_light, ScaleMode .StretchToFill, (true), (0));
 					isPress = true  ;
 				}
 			}

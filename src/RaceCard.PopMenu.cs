@@ -263,7 +263,7 @@ public partial class RaceCard : MonoBehaviour
 				{
 					// The four style icons are scaled by 1.1 and offset 20 below their bar tops.
 					// For example, icon 1 is at y = 138 on the bar at 118.
-					GUI.DrawTexture(PubF.ARect(922, 138 + (i - 1) * 86, (int)((float)Texbig_bar_style[i].width * 1.1f), (int)((float)Texbig_bar_style[i].height * 1.1f)), Texbig_bar_style[i], ScaleMode.StretchToFill, true, 0f);
+					GUI.DrawTexture(PubF.ARect(922, 138 + (i - 1) * 86, (int)(Texbig_bar_style[i].width * 1.1f), (int)(Texbig_bar_style[i].height * 1.1f)), Texbig_bar_style[i], ScaleMode.StretchToFill, true, 0f);
 				}
 				lSelectAllButtonStatus = 2;
 				i = 1;
@@ -424,6 +424,6 @@ public partial class RaceCard : MonoBehaviour
 		GUI.DrawTexture(new Rect(ButRect.xMin - PubF.ALeft(checked(lLeft + 10)), ButRect.yMin - PubF.ATop(checked(lTop - 40)), PubF.AWidth(Tex1.width), PubF.AHeight(80)), Tex1, ScaleMode.StretchToFill, true, 0f);
 		// The second texture is scaled by 1.3 and placed 45 units right of and 10 units above the
 		// first.
-		GUI.DrawTexture(new Rect(ButRect.xMin - PubF.ALeft(checked(lLeft - 35)), ButRect.yMin - PubF.ATop(checked(lTop - 50)), PubF.AWidth((float)Tex2.width * 1.3f), PubF.AHeight((float)Tex2.height * 1.3f)), Tex2, ScaleMode.StretchToFill, true, 0f);
+		GUI.DrawTexture(new Rect(ButRect.xMin - PubF.ALeft(checked(lLeft - 35)), ButRect.yMin - PubF.ATop(checked(lTop - 50)), PubF.AWidth(Tex2.width * 1.3f), PubF.AHeight(Tex2.height * 1.3f)), Tex2, ScaleMode.StretchToFill, true, 0f);
 	}
 }
