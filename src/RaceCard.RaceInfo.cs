@@ -6,14 +6,14 @@ public partial class RaceCard
 	public virtual void PrepareSystemTips()
 	{
 		int j = 0;
-		int lStrNo;
+		int lSourceTipNo;
 
 		if (RunV.gRacNo <= 0 || gSelectTip != 1)
 			return;
 
 		// Remember which source line was selected before the lists are rebuilt, so the same tip
 		// can be reselected after compaction.
-		lStrNo = StartupF.gSysTempTipNo[gCurTipLineNo];
+		lSourceTipNo = StartupF.gSysTempTipNo[gCurTipLineNo];
 
 		// Clears slots from 1 up; slot 0 is never written, so the compact lists are 1-based.
 		for (int i = 1; i < lSysTipRace.Length; i++)
@@ -35,7 +35,7 @@ public partial class RaceCard
 			if (StartupF.gSysTipStrNo[i] == StartupF.gStrNo && StartupF.gSysTipRace[i, RunV.gRacNo] != string.Empty)
 			{
 				j += 1;
-				if (lStrNo == i)
+				if (lSourceTipNo == i)
 					gCurTipLineNo = j;
 				
 				StartupF.gSysTempTipNo[j] = i;
