@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 public partial class RaceCard : MonoBehaviour
@@ -107,16 +106,16 @@ public partial class RaceCard : MonoBehaviour
 						{
 							// A nonzero weight allowance is appended as a suffix. For example, 3
 							// becomes "(-3)". With an allowance of 0 no suffix is added.
-							lessWeight = RuntimeServices.op_Addition(RuntimeServices.op_Addition("(-", StartupF.gSelectLessWeight[i].ToString()), ")");
+							lessWeight = "(-" + StartupF.gSelectLessWeight[i].ToString() + ")";
 						}
 						// Language 1 uses the E name list, and any other value uses the C list.
 						if (RunV.gLang == 1)
 						{
-							PubF.DrawText(RuntimeServices.op_Addition(StartupF.gSelectJockeyEName[i], lessWeight), left, 118 + (row - 1) * 43, 226, 43, 1.3f, 1.3f, Color.white, lDefaultColor, 4);
+							PubF.DrawText(StartupF.gSelectJockeyEName[i] + lessWeight, left, 118 + (row - 1) * 43, 226, 43, 1.3f, 1.3f, Color.white, lDefaultColor, 4);
 						}
 						else
 						{
-							PubF.DrawText(RuntimeServices.op_Addition(StartupF.gSelectJockeyCName[i], lessWeight), left, 118 + (row - 1) * 43, 226, 43, 1.3f, 1.3f, Color.white, lDefaultColor, 4);
+							PubF.DrawText(StartupF.gSelectJockeyCName[i] + lessWeight, left, 118 + (row - 1) * 43, 226, 43, 1.3f, 1.3f, Color.white, lDefaultColor, 4);
 						}
 					}
 				}
@@ -153,13 +152,13 @@ public partial class RaceCard : MonoBehaviour
 				// lSelectAbilityStart 21 shows "11...20".
 				if (lSelectAbilityStart >= 11)
 				{
-					PubF.DrawText(RuntimeServices.op_Addition(RuntimeServices.op_Addition((lSelectAbilityStart - 10).ToString(), "..."), (lSelectAbilityStart - 1).ToString()), left - 2, 118, 226, 86, 1.4f, 1.4f, Color.yellow, lDefaultColor, 4);
+					PubF.DrawText((lSelectAbilityStart - 10).ToString() + "..." + (lSelectAbilityStart - 1).ToString(), left - 2, 118, 226, 86, 1.4f, 1.4f, Color.yellow, lDefaultColor, 4);
 				}
 				// The next page label covers the ten values after the current page. For example,
 				// start 21 shows "31...40". It is hidden once the start passes 131.
 				if (lSelectAbilityStart <= 131)
 				{
-					PubF.DrawText(RuntimeServices.op_Addition(RuntimeServices.op_Addition((lSelectAbilityStart + 10).ToString(), "..."), (lSelectAbilityStart + 19).ToString()), left - 2, 634, 226, 86, 1.4f, 1.4f, Color.yellow, lDefaultColor, 4);
+					PubF.DrawText((lSelectAbilityStart + 10).ToString() + "..." + (lSelectAbilityStart + 19).ToString(), left - 2, 634, 226, 86, 1.4f, 1.4f, Color.yellow, lDefaultColor, 4);
 				}
 				lSelectAllButtonStatus = 2;
 				i = 1;
@@ -186,7 +185,7 @@ public partial class RaceCard : MonoBehaviour
 					// entry get a label.
 					if (i < lSelDistanceList.Length)
 					{
-						PubF.DrawText(RuntimeServices.op_Addition(lSelDistanceList[i].ToString(), "m"), 640, 118 + (i - 1) * 86, 226, 86, 1.3f, 1.3f, Color.white, lDefaultColor, 4);
+						PubF.DrawText(lSelDistanceList[i].ToString() + "m", 640, 118 + (i - 1) * 86, 226, 86, 1.3f, 1.3f, Color.white, lDefaultColor, 4);
 					}
 				}
 				lSelectAllButtonStatus = 2;
@@ -211,7 +210,7 @@ public partial class RaceCard : MonoBehaviour
 					DrawPopMenuBar(i, 1048, 3);
 					if (i < lSelDistanceList.Length)
 					{
-						PubF.DrawText(RuntimeServices.op_Addition(lSelDistanceList[i].ToString(), "m"), 1048, 118 + (i - 1) * 86, 226, 86, 1.3f, 1.3f, Color.white, lDefaultColor, 4);
+						PubF.DrawText(lSelDistanceList[i].ToString() + "m", 1048, 118 + (i - 1) * 86, 226, 86, 1.3f, 1.3f, Color.white, lDefaultColor, 4);
 					}
 				}
 				lSelectAllButtonStatus = 2;

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 public partial class RaceCard : MonoBehaviour
@@ -63,9 +62,9 @@ public partial class RaceCard : MonoBehaviour
 		// there are images. A length of 5 loads SelectRace_no1 to SelectRace_no4.
 		for (num = 1; num < TexSelectRace_no.Length; num++)
 		{
-			// op_Addition joins the prefix and the number, so num 3 gives the resource name
+			// The prefix and the number are joined, so num 3 gives the resource name
 			// SelectRace_no3.
-			TexSelectRace_no[num] = (Texture)(object)Resources.Load(RuntimeServices.op_Addition("SelectRace_no", num.ToString()));
+			TexSelectRace_no[num] = (Texture)(object)Resources.Load("SelectRace_no" + num.ToString());
 		}
 		TexSelectRace_no_light = (Texture)(object)Resources.Load("SelectRace_no_light");
 		TexSelectRace_Green = (Texture)(object)Resources.Load("SelectRace_Green");
@@ -76,8 +75,8 @@ public partial class RaceCard : MonoBehaviour
 		// and big_bar_style1 to big_bar_style3.
 		for (num = 1; num < Texstyle.Length; num++)
 		{
-			Texstyle[num] = (Texture)(object)Resources.Load(RuntimeServices.op_Addition("style", num.ToString()));
-			Texbig_bar_style[num] = (Texture)(object)Resources.Load(RuntimeServices.op_Addition("big_bar_style", num.ToString()));
+			Texstyle[num] = (Texture)(object)Resources.Load("style" + num.ToString());
+			Texbig_bar_style[num] = (Texture)(object)Resources.Load("big_bar_style" + num.ToString());
 		}
 		// A gMode of 1 takes the _S variants of the horse name grid highlight. Every other mode
 		// takes the plain ones, and the other grid highlights have no mode variant.
@@ -123,11 +122,11 @@ public partial class RaceCard : MonoBehaviour
 		// array is left alone.
 		for (num = 1; num < TexRacNo_tag.Length; num++)
 		{
-			TexRacNo_tag[num] = (Texture)(object)Resources.Load(RuntimeServices.op_Addition("RacNo_tag", num.ToString()));
+			TexRacNo_tag[num] = (Texture)(object)Resources.Load("RacNo_tag" + num.ToString());
 		}
 		for (num = 1; num < Textips_tagNo.Length; num++)
 		{
-			Textips_tagNo[num] = (Texture)(object)Resources.Load(RuntimeServices.op_Addition("tips_tag", num.ToString()));
+			Textips_tagNo[num] = (Texture)(object)Resources.Load("tips_tag" + num.ToString());
 		}
 		TexS_ZOOM = (Texture)(object)Resources.Load("S_ZOOM");
 		TexL_ZOOM = (Texture)(object)Resources.Load("L_ZOOM");
