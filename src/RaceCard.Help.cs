@@ -5,20 +5,16 @@ public partial class RaceCard : UnityEngine.MonoBehaviour
         int i;
         int x;
         int y = 0;
-        int no;
         UnityEngine.GUI.color = UnityEngine.Color.white;
         //Box
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(PubF.ALeft(620), PubF.AHeight(82), PubF.AWidth(TexSelectRace_box.width), PubF.AHeight(TexSelectRace_box.height)), TexSelectRace_box, UnityEngine.ScaleMode.StretchToFill, true, 0);
 
-        no = 0;
         // Index 0 is skipped; only slots 1 and up are laid out, and a slot with a race number of 0
         // or less is left blank.
         for (i = 1; i < StartupF.gSRacNo.Length; i++)
         {
             if (StartupF.gSRacNo[i] > 0)
             {
-                // The count of shown races is kept in no, but nothing in this method reads it.
-                no = no + 1;
                 //x 場次////////////////////////////////////////////////////////////////////
                 if (i == 1 || i == 3 || i == 5 || i == 7 || i == 9 || i == 11)
                     x = 640;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Security.Cryptography;
 
 public partial class RaceCard : MonoBehaviour {
 	
@@ -12,7 +11,7 @@ public partial class RaceCard : MonoBehaviour {
 	/// painted over.
 	/// </summary>
 	public virtual void MouseUp (){
-		var iCount = default(int) ;
+		int iCount = 0;
 		UnityEngine.Event e  = UnityEngine . Event.current ;
 		// The press position is the IMGUI mouse position (top-left origin). Every isButtonUp,
 		// isButton and isMouseOver test below reads this copy, not the live event.
