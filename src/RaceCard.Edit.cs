@@ -107,7 +107,7 @@ public partial class RaceCard : MonoBehaviour
 		ClearAllSelectGrid(0,lSelGrid);
 		switch (lSelGrid)
 		{
-			case 1:
+			case (int)eSelGrid.Draw:
 				if (lSelDraw[lGridNo]==0)
 				{
 					// The draw column is single-select, so picking a new row clears any other draw
@@ -128,7 +128,7 @@ public partial class RaceCard : MonoBehaviour
 						break;
 					}
 				break;
-			case 2:
+			case (int)eSelGrid.Hw:
 				if (lSelWeight[lGridNo]==0)
 					lSelWeight[lGridNo]=1;
 				else
@@ -142,7 +142,7 @@ public partial class RaceCard : MonoBehaviour
 						break;
 					}
 				break;
-			case 3:
+			case (int)eSelGrid.Jockey:
 				if (lSelJockey[lGridNo]==0)
 					lSelJockey[lGridNo]=1;
 				else
@@ -156,7 +156,7 @@ public partial class RaceCard : MonoBehaviour
 						break;
 					}
 				break;
-			case 4:
+			case (int)eSelGrid.Ability:
 				if (lSelAbility[lGridNo]==0)
 					lSelAbility[lGridNo]=1;
 				else
@@ -172,7 +172,7 @@ public partial class RaceCard : MonoBehaviour
 						break;
 					}
 				break;				
-			case 5:
+			case (int)eSelGrid.MinDistance:
 				if (lSelMinDistance[lGridNo]==0)
 					lSelMinDistance[lGridNo]=1;
 				else
@@ -185,7 +185,7 @@ public partial class RaceCard : MonoBehaviour
 						break;
 					}
 				break;
-			case 6:
+			case (int)eSelGrid.MaxDistance:
 				if (lSelMaxDistance[lGridNo]==0)
 					lSelMaxDistance[lGridNo]=1;
 				else
@@ -198,7 +198,7 @@ public partial class RaceCard : MonoBehaviour
 						break;
 					}
 				break;
-			case 7:
+			case (int)eSelGrid.Condition:
 				if (lSelCondition[lGridNo]==0)
 					lSelCondition[lGridNo]=1;
 				else
@@ -211,7 +211,7 @@ public partial class RaceCard : MonoBehaviour
 						break;
 					}
 				break;
-			case 8:
+			case (int)eSelGrid.RunningMethod:
 				if (lSelRunningMethod[lGridNo]==0)
 					lSelRunningMethod[lGridNo]=1;
 				else

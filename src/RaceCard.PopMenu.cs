@@ -366,16 +366,16 @@ public partial class RaceCard : MonoBehaviour
 		GUI.color = Color.white;
 		switch (lSelGrid)
 		{
-		case 1:
+		case (int)eSelGrid.Draw:
 			GUI.DrawTexture(new Rect(ButPopDraw[lEntryNo].xMin, ButPopDraw[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
 			break;
-		case 2:
+		case (int)eSelGrid.Hw:
 			GUI.DrawTexture(new Rect(ButPopWeight[lEntryNo].xMin, ButPopWeight[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
 			break;
-		case 3:
+		case (int)eSelGrid.Jockey:
 			GUI.DrawTexture(new Rect(ButPopJockey[lEntryNo].xMin, ButPopJockey[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_L_light.width), PubF.ATop(Texbutton_bar_L_light.height)), Texbutton_bar_L_light, ScaleMode.StretchToFill, true, 0f);
 			break;
-		case 4:
+		case (int)eSelGrid.Ability:
 			GUI.DrawTexture(new Rect(ButPopAbility[lEntryNo].xMin, ButPopAbility[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_H_half_light.width), PubF.ATop(Texbutton_bar_H_half_light.height)), Texbutton_bar_H_half_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		// Cases 41 and 42 are the rating page up and page down bars, and they ignore lEntryNo.
@@ -385,16 +385,16 @@ public partial class RaceCard : MonoBehaviour
 		case 42:
 			GUI.DrawTexture(new Rect(ButPopAbilityDown.xMin, ButPopAbilityDown.yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
-		case 5:
+		case (int)eSelGrid.MinDistance:
 			GUI.DrawTexture(new Rect(ButPopMinDistance[lEntryNo].xMin, ButPopMinDistance[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
-		case 6:
+		case (int)eSelGrid.MaxDistance:
 			GUI.DrawTexture(new Rect(ButPopMaxDistance[lEntryNo].xMin, ButPopMaxDistance[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
-		case 7:
+		case (int)eSelGrid.Condition:
 			GUI.DrawTexture(new Rect(ButPopCondition[lEntryNo].xMin, ButPopCondition[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_S_light.width), PubF.ATop(Texbutton_bar_S_light.height)), Texbutton_bar_S_light, ScaleMode.StretchToFill, true, 0f);
 			break;
-		case 8:
+		case (int)eSelGrid.RunningMethod:
 			GUI.DrawTexture(new Rect(ButPopRunningMethod[lEntryNo].xMin, ButPopRunningMethod[lEntryNo].yMin, PubF.AWidth(Texbutton_bar_H_light.width), PubF.ATop(Texbutton_bar_H_light.height)), Texbutton_bar_H_light, ScaleMode.StretchToFill, true, 0f);
 			break;
 		}
