@@ -617,9 +617,9 @@ public partial class RaceCard
 	
 	public virtual int AbilityToDisplayAbility(float lAbility, int lMinPoint, int lMaxPoint)
 	{
-		int lTemp;
+		int lDisplayAbility;
 
-		lTemp = 0;
+		lDisplayAbility = 0;
 		// When both bounds are 0 or the range is empty or reversed, the scale 0..100 is used.
 		// Example: ability 50 with bounds 20..80 gives 20 + Round(0.5 * 60) = 50.
 		if (lMinPoint == 0 && lMaxPoint == 0)
@@ -632,9 +632,9 @@ public partial class RaceCard
 			lMinPoint = 0;
 			lMaxPoint = 100;	
 		}
-		lTemp =  (int)(lMinPoint + (PubF.Round(lAbility /100 *(lMaxPoint - lMinPoint),0)));
+		lDisplayAbility =  (int)(lMinPoint + (PubF.Round(lAbility /100 *(lMaxPoint - lMinPoint),0)));
 	
-		return lTemp;
+		return lDisplayAbility;
 	}
 	
 }
