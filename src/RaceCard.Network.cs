@@ -128,9 +128,9 @@ public partial class RaceCard : MonoBehaviour
 		int lNoCnt;
 		int i;
 		int j;
-		long lSno;
+		long lServerID;
 		string pFBID = "";
-		double lNumber;
+		double lPortOffset;
 
 		RunV.gGDArr = PubF.getData(lData,RunV.gSep);
 		lData = RunV.gGDArr[1];		
@@ -148,9 +148,9 @@ public partial class RaceCard : MonoBehaviour
 			
 			RunV.gGDArr = PubF.getData(lData,RunV.gSep);
 			lData = RunV.gGDArr[1];		
-		    lNumber = PubF.Val(RunV.gGDArr[0]);
+		    lPortOffset = PubF.Val(RunV.gGDArr[0]);
 			// The port for later requests is 11000 plus the number sent, e.g. 3 gives 11003.
-			lPortNo = (int)(11000 + lNumber);
+			lPortNo = (int)(11000 + lPortOffset);
 			
 			RunV.gGDArr = PubF.getData(lData,RunV.gSep);
 			lData = RunV.gGDArr[1];		
@@ -164,14 +164,14 @@ public partial class RaceCard : MonoBehaviour
 				
 				RunV.gGDArr = PubF.getData(lData,RunV.gSep);
 				lData = RunV.gGDArr[1];		
-				lSno = (long)(PubF.Val(RunV.gGDArr[0]));
+				lServerID = (long)(PubF.Val(RunV.gGDArr[0]));
 
 				// Index 0 is not used. An ID not in gFBID is skipped.
 				for(j = 1; j < StartupF.gFBID.Length; j++)
 				{
 					if(pFBID == StartupF.gFBID[j])
 					{
-						StartupF.gFBServerID[j] = lSno;
+						StartupF.gFBServerID[j] = lServerID;
 						break;
 					}	
 				}
@@ -203,7 +203,7 @@ public partial class RaceCard : MonoBehaviour
 		int lNoCnt;
 		int i;
 		int j;
-		long lSno;
+		long lServerID;
 		int lNumber;
 
 		bool SaveNow = false;
@@ -229,13 +229,13 @@ public partial class RaceCard : MonoBehaviour
 
 				RunV.gGDArr = PubF.getData(lData,RunV.gSep);
 				lData = RunV.gGDArr[1];		
-		        lSno = (long)(PubF.Val(RunV.gGDArr[0]));
+		        lServerID = (long)(PubF.Val(RunV.gGDArr[0]));
 				
 				// Tips are matched by server ID, which TCPResult_FBLogin fills in, so that reply
 				// must have been handled first.
 				for(j = 1; j < StartupF.gFBID.Length; j++)
 				{
-					if(lSno == StartupF.gFBServerID[j])
+					if(lServerID == StartupF.gFBServerID[j])
 					{
 						// Each matched record carries a stake number and then 12 tip fields, read
 						// in slot order 1 to 12.
