@@ -815,19 +815,19 @@ public partial class StartupF : MonoBehaviour
     {
     }
     [Serializable]
-    internal sealed partial class c : Boo.Lang.GenericGenerator<object>
+    internal sealed partial class RaceInfoReader : Boo.Lang.GenericGenerator<object>
     {
         internal string lData;
-        internal StartupF self_;
-        public c(string lData, StartupF self_)
+        internal StartupF lStartup;
+        public RaceInfoReader(string lData, StartupF lStartup)
         {
             this.lData = lData;
-            this.self_ = self_;
+            this.lStartup = lStartup;
         }
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
-            => new c.d(this.lData, this.self_);
+            => new RaceInfoReader.Enumerator(this.lData, this.lStartup);
         [Serializable]
-        internal sealed partial class d : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
         {
             internal int lPhotoSize;
             internal int i;
@@ -841,23 +841,23 @@ public partial class StartupF : MonoBehaviour
             internal string lDataSplit;
             internal double recordDis;
             internal double LDRecordKgg;
-            internal int h;
-            internal int j;
-            internal int k;
-            internal int l;
-            internal int m;
-            internal int n;
-            internal int o;
-            internal string p;
-            internal string q;
-            internal double s;
-            internal double t;
+            internal int x;
+            internal int lRacNo;
+            internal int lUpdateHorse;
+            internal int lNoofRecord;
+            internal int lRunNo;
+            internal int lStrNo;
+            internal int lNo;
+            internal string lUpdateDateTime;
+            internal string lErr;
+            internal double lInfoType;
+            internal double lCurServer;
             internal string lData;
-            internal StartupF self_;
-            public d(string lData, StartupF self_)
+            internal StartupF lStartup;
+            public Enumerator(string lData, StartupF lStartup)
             {
                 this.lData = lData;
-                this.self_ = self_;
+                this.lStartup = lStartup;
             }
         }
     }

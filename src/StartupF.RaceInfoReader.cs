@@ -4,13 +4,13 @@ using Boo.Lang.Runtime;
 
 public partial class StartupF : MonoBehaviour
 {
-	internal sealed partial class c : Boo.Lang.GenericGenerator<object>
+	internal sealed partial class RaceInfoReader : Boo.Lang.GenericGenerator<object>
 	{
-		internal sealed partial class d : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			/// <summary>
 			/// Each case resumes the step that yielded with that state number. Cases 2, 3, 5 and 6
-			/// advance h to the next record first; case 4 does not, because ReadRunnerDetails
+			/// advance x to the next record first; case 4 does not, because ReadRunnerDetails
 			/// continues the same runner.
 			/// </summary>
 			public override bool MoveNext()
@@ -20,31 +20,31 @@ public partial class StartupF : MonoBehaviour
 					case 1:
 						return false;
 					case 2:
-						h++;
+						x++;
 						return ReadRaces();
 					case 3:
-						h++;
+						x++;
 						return ClearRaces();
 					case 4:
 						return ReadRunnerDetails();
 					case 5:
-						h++;
+						x++;
 						return ReadRunners();
 					case 6:
-						h++;
+						x++;
 						return ClearRunners();
 					case 7:
 						return DownloadRaces();
 				}
-				h = default(int);
+				x = default(int);
 				i = default(int);
-				j = default(int);
-				k = default(int);
-				l = default(int);
-				m = default(int);
-				n = default(int);
-				o = default(int);
-				p = null;
+				lRacNo = default(int);
+				lUpdateHorse = default(int);
+				lNoofRecord = default(int);
+				lRunNo = default(int);
+				lStrNo = default(int);
+				lNo = default(int);
+				lUpdateDateTime = null;
 				StartupF.gEndDateEMsg = string.Empty;
 				StartupF.gEndDateCMsg = string.Empty;
 				StartupF.gENew = ReadField();
@@ -52,101 +52,101 @@ public partial class StartupF : MonoBehaviour
 				StartupF.gIPAddress1 = ReadField();
 				StartupF.gIPAddress2 = ReadField();
 				StartupF.gIPAddress3 = ReadField();
-				l = ReadNumber();
-				if (l > 0)
+				lNoofRecord = ReadNumber();
+				if (lNoofRecord > 0)
 				{
-					self_.lDownloadTipNoStr = string.Empty;
-					self_.lDownloadNoofTipNo = 0;
-					self_.lDownloadCurTipNo = 0;
-					h = 1;
-					while (h <= l)
+					lStartup.lDownloadTipNoStr = string.Empty;
+					lStartup.lDownloadNoofTipNo = 0;
+					lStartup.lDownloadCurTipNo = 0;
+					x = 1;
+					while (x <= lNoofRecord)
 					{
 						long tipStrNo = ((long)(PubF.Val(ReadField())));
-						p = ReadField();
+						lUpdateDateTime = ReadField();
 						// Both fields are read before the bounds check, so entries past the array
 						// end still stay in step with the stream.
-						if (h < StartupF.gSysTipStrNo.Length && h < StartupF.gSysTipUpdateDateTime.Length)
+						if (x < StartupF.gSysTipStrNo.Length && x < StartupF.gSysTipUpdateDateTime.Length)
 						{
-							StartupF.gSysTipStrNo[h] = tipStrNo;
-							if (((StartupF.gSysTipStrNo[h]) > 0) && ((p) != (StartupF.gSysTipUpdateDateTime[h])))
+							StartupF.gSysTipStrNo[x] = tipStrNo;
+							if (((StartupF.gSysTipStrNo[x]) > 0) && ((lUpdateDateTime) != (StartupF.gSysTipUpdateDateTime[x])))
 							{
 								// Collects changed tip indices with a trailing separator each. For
 								// example, tips 2 and 5 give "2", sep, "5", sep.
-								self_.lDownloadTipNoStr = RuntimeServices.op_Addition(RuntimeServices.op_Addition(self_.lDownloadTipNoStr, PubF.CStr(h)), RunV.gSep);
-								self_.lDownloadNoofTipNo = self_.lDownloadNoofTipNo + 1;
+								lStartup.lDownloadTipNoStr = RuntimeServices.op_Addition(RuntimeServices.op_Addition(lStartup.lDownloadTipNoStr, PubF.CStr(x)), RunV.gSep);
+								lStartup.lDownloadNoofTipNo = lStartup.lDownloadNoofTipNo + 1;
 							}
 						}
-						h++;
+						x++;
 					}
 				}
 				// Each of the reply codes E, S, U and V ends the enumerator without reading any
 				// meeting data.
-				q = ReadField();
-				if ((q) == ("E"))
+				lErr = ReadField();
+				if ((lErr) == ("E"))
 				{
 					StartupF.gDataArrived = false;
-					self_.ClearStarterInfo();
+					lStartup.ClearStarterInfo();
 					StartupF.gStartupScreen = 4;
-					self_.lMsgNo = 2;
+					lStartup.lMsgNo = 2;
 					return Finish();
 				}
-				if ((q) == ("S"))
+				if ((lErr) == ("S"))
 				{
 					StartupF.gEndDateEMsg = ReadField();
 					StartupF.gEndDateCMsg = PubF.gUTF8ToStr(ReadField());
-					self_.ClearStarterInfo();
-					self_.SaveStarterInfo();
+					lStartup.ClearStarterInfo();
+					lStartup.SaveStarterInfo();
 					StartupF.gDataArrived = false;
 					StartupF.gStartupScreen = 1;
 					return Finish();
 				}
-				if ((q) == ("U"))
+				if ((lErr) == ("U"))
 				{
 					StartupF.gDataArrived = false;
-					if ((self_.lDownloadTipNoStr) == (string.Empty))
+					if ((lStartup.lDownloadTipNoStr) == (string.Empty))
 					{
 						StartupF.gStartupScreen = 1;
 					}
 					else
 					{
-						self_.getSystemTipFromServer();
+						lStartup.getSystemTipFromServer();
 					}
 					return Finish();
 				}
-				if ((q) == ("V"))
+				if ((lErr) == ("V"))
 				{
-					self_.lDownloadLink = ReadField();
+					lStartup.lDownloadLink = ReadField();
 					StartupF.gDataArrived = false;
 					StartupF.gStartupScreen = 4;
-					self_.lMsgNo = 5;
+					lStartup.lMsgNo = 5;
 					return Finish();
 				}
-				// A nonzero value means the reply carries runners for race s. Otherwise it carries
+				// A nonzero value means the reply carries runners for race lInfoType. Otherwise it carries
 				// a meeting with its races.
-				s = PubF.Val(ReadField());
-				if ((s) != (0))
+				lInfoType = PubF.Val(ReadField());
+				if ((lInfoType) != (0))
 				{
 					// A race number outside 1..lDownloadMaxRace reads no runners and goes straight
 					// on to the next queued download.
-					if (((s) < (1)) || ((s) > (StartupF.lDownloadMaxRace)))
+					if (((lInfoType) < (1)) || ((lInfoType) > (StartupF.lDownloadMaxRace)))
 					{
 						return StartDownload();
 					}
-					l = ReadNumber();
-					h = 1;
+					lNoofRecord = ReadNumber();
+					x = 1;
 					return ReadRunners();
 				}
-				t = PubF.Val(ReadField());
+				lCurServer = PubF.Val(ReadField());
 				if (StartupF.gDevelopmentMode)
 				{
-					self_.lPortNo = 2001;
+					lStartup.lPortNo = 2001;
 				}
 				else
 				{
-					// For example, t = 5 gives port 11005.
-					self_.lPortNo = ((int)(11000 + t));
+					// For example, lCurServer = 5 gives port 11005.
+					lStartup.lPortNo = ((int)(11000 + lCurServer));
 				}
-				n = ReadNumber();
+				lStrNo = ReadNumber();
 				StartupF.gStrDate = ReadField();
 				StartupF.gStrEngVenue = ReadField();
 				StartupF.gStrChiVenue = PubF.gUTF8ToStr(ReadField());
@@ -156,18 +156,18 @@ public partial class StartupF : MonoBehaviour
 				StartupF.gStrChiCourse = PubF.gUTF8ToStr(ReadField());
 				StartupF.gStrRaceStr = ReadField();
 				StartupF.gStrPubDate = ReadField();
-				self_.lClearRecord = false;
+				lStartup.lClearRecord = false;
 				// A changed meeting number sets lClearRecord. Races and runners after the last one
 				// received are then cleared, so no records from the old meeting remain.
-				if (n != StartupF.gStrNo)
+				if (lStrNo != StartupF.gStrNo)
 				{
-					self_.lClearRecord = true;
-					self_.ClearAllHorseInfo();
-					StartupF.gStrNo = n;
+					lStartup.lClearRecord = true;
+					lStartup.ClearAllHorseInfo();
+					StartupF.gStrNo = lStrNo;
 				}
-				self_.getDateofWeek();
-				l = ReadNumber();
-				h = 1;
+				lStartup.getDateofWeek();
+				lNoofRecord = ReadNumber();
+				x = 1;
 				return ReadRaces();
 			}
 
@@ -189,12 +189,12 @@ public partial class StartupF : MonoBehaviour
 
 			private bool ReadRaces()
 			{
-				if (h <= l)
+				if (x <= lNoofRecord)
 				{
-					j = ReadNumber();
+					lRacNo = ReadNumber();
 					// A record that is out of range skips its remaining 12 fields, so the next
 					// race still starts on its race number.
-					if (j < 1 || j > StartupF.lDownloadMaxRace || j >= StartupF.gSRacNo.Length)
+					if (lRacNo < 1 || lRacNo > StartupF.lDownloadMaxRace || lRacNo >= StartupF.gSRacNo.Length)
 					{
 						for (int f = 0; f < 12; f++)
 						{
@@ -202,27 +202,27 @@ public partial class StartupF : MonoBehaviour
 						}
 						return YieldDefault(2);
 					}
-					StartupF.gSRacNo[j] = j;
-					StartupF.gSRacStrNo[j] = ReadNumber();
-					StartupF.gSRacClass[j] = ReadField();
-					StartupF.gSRacEClass[j] = ReadField();
-					StartupF.gSRacCClass[j] = PubF.gUTF8ToStr(ReadField());
-					StartupF.gSRacDistance[j] = ReadNumber();
-					StartupF.gSRacETrack[j] = ReadField();
-					StartupF.gSRacCTrack[j] = PubF.gUTF8ToStr(ReadField());
-					StartupF.gSRacMinPoint[j] = ReadNumber();
-					StartupF.gSRacMaxPoint[j] = ReadNumber();
-					StartupF.gSRacDate[j] = ReadField();
-					StartupF.gSRacTime[j] = ReadField();
-					StartupF.gSRacPubDate[j] = ReadField();
-					self_.SaveRaceInfo(j);
+					StartupF.gSRacNo[lRacNo] = lRacNo;
+					StartupF.gSRacStrNo[lRacNo] = ReadNumber();
+					StartupF.gSRacClass[lRacNo] = ReadField();
+					StartupF.gSRacEClass[lRacNo] = ReadField();
+					StartupF.gSRacCClass[lRacNo] = PubF.gUTF8ToStr(ReadField());
+					StartupF.gSRacDistance[lRacNo] = ReadNumber();
+					StartupF.gSRacETrack[lRacNo] = ReadField();
+					StartupF.gSRacCTrack[lRacNo] = PubF.gUTF8ToStr(ReadField());
+					StartupF.gSRacMinPoint[lRacNo] = ReadNumber();
+					StartupF.gSRacMaxPoint[lRacNo] = ReadNumber();
+					StartupF.gSRacDate[lRacNo] = ReadField();
+					StartupF.gSRacTime[lRacNo] = ReadField();
+					StartupF.gSRacPubDate[lRacNo] = ReadField();
+					lStartup.SaveRaceInfo(lRacNo);
 					return YieldDefault(2);
 				}
-				if (self_.lClearRecord)
+				if (lStartup.lClearRecord)
 				{
 					// Clearing starts after the last race received and runs to the end of the race
 					// arrays.
-					h = l + 1;
+					x = lNoofRecord + 1;
 					return ClearRaces();
 				}
 				return FinishRaces();
@@ -230,9 +230,9 @@ public partial class StartupF : MonoBehaviour
 
 			private bool ClearRaces()
 			{
-				if (h < StartupF.gSRacStrNo.Length)
+				if (x < StartupF.gSRacStrNo.Length)
 				{
-					self_.ClearRace(h);
+					lStartup.ClearRace(x);
 					return YieldDefault(3);
 				}
 				return FinishRaces();
@@ -243,44 +243,44 @@ public partial class StartupF : MonoBehaviour
 				StartupF.PrefsSave();
 				// Whatever is left of the reply after the races is the separator-delimited list of
 				// race numbers still to download.
-				self_.lDownloadRacNoStr = lData;
-				StartupF.gNoofRace = self_.CheckNoofRace();
+				lStartup.lDownloadRacNoStr = lData;
+				StartupF.gNoofRace = lStartup.CheckNoofRace();
 				return StartDownload();
 			}
 
 			private bool ReadRunners()
 			{
-				if (h <= l)
+				if (x <= lNoofRecord)
 				{
-					m = ReadNumber();
-					n = ReadNumber();
-					j = ReadNumber();
+					lRunNo = ReadNumber();
+					lStrNo = ReadNumber();
+					lRacNo = ReadNumber();
 					// Runner numbers are valid only from 1 to 14, the second bound of the runner
 					// arrays.
-					if (j < 1 || j > StartupF.lDownloadMaxRace || m < 1 || m > 14)
+					if (lRacNo < 1 || lRacNo > StartupF.lDownloadMaxRace || lRunNo < 1 || lRunNo > 14)
 					{
 						return EndRunners();
 					}
-					StartupF.gSRunNo[j, m] = m;
-					StartupF.gSRunStrNo[j, m] = n;
-					StartupF.gSRunRacNo[j, m] = j;
-					UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(j.ToString(), "/"), m.ToString()), "--"), StartupF.gSRunHorEName[j, m]));
-					StartupF.gSHorNo[j, m] = ReadField();
-					StartupF.gSRunHorEName[j, m] = ReadField();
-					StartupF.gSRunHorCName[j, m] = PubF.gUTF8ToStr(ReadField());
-					StartupF.gSRunJockeyCode[j, m] = ReadField();
-					StartupF.gSRunJockeyEName[j, m] = ReadField();
-					StartupF.gSRunJockeyCName[j, m] = PubF.gUTF8ToStr(ReadField());
-					o = ReadNumber();
-					StartupF.gSRunJockeyGrade[j, m] = o;
-					o = ReadNumber();
-					StartupF.gSRunJockeyRM1[j, m] = o;
-					o = ReadNumber();
-					StartupF.gSRunJockeyRM2[j, m] = o;
-					o = ReadNumber();
-					StartupF.gSRunJockeyRM3[j, m] = o;
-					o = ReadNumber();
-					StartupF.gSRunJockeyRM4[j, m] = o;
+					StartupF.gSRunNo[lRacNo, lRunNo] = lRunNo;
+					StartupF.gSRunStrNo[lRacNo, lRunNo] = lStrNo;
+					StartupF.gSRunRacNo[lRacNo, lRunNo] = lRacNo;
+					UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lRacNo.ToString(), "/"), lRunNo.ToString()), "--"), StartupF.gSRunHorEName[lRacNo, lRunNo]));
+					StartupF.gSHorNo[lRacNo, lRunNo] = ReadField();
+					StartupF.gSRunHorEName[lRacNo, lRunNo] = ReadField();
+					StartupF.gSRunHorCName[lRacNo, lRunNo] = PubF.gUTF8ToStr(ReadField());
+					StartupF.gSRunJockeyCode[lRacNo, lRunNo] = ReadField();
+					StartupF.gSRunJockeyEName[lRacNo, lRunNo] = ReadField();
+					StartupF.gSRunJockeyCName[lRacNo, lRunNo] = PubF.gUTF8ToStr(ReadField());
+					lNo = ReadNumber();
+					StartupF.gSRunJockeyGrade[lRacNo, lRunNo] = lNo;
+					lNo = ReadNumber();
+					StartupF.gSRunJockeyRM1[lRacNo, lRunNo] = lNo;
+					lNo = ReadNumber();
+					StartupF.gSRunJockeyRM2[lRacNo, lRunNo] = lNo;
+					lNo = ReadNumber();
+					StartupF.gSRunJockeyRM3[lRacNo, lRunNo] = lNo;
+					lNo = ReadNumber();
+					StartupF.gSRunJockeyRM4[lRacNo, lRunNo] = lNo;
 					return YieldDefault(4);
 				}
 				return EndRunners();
@@ -288,88 +288,88 @@ public partial class StartupF : MonoBehaviour
 
 			private bool ReadRunnerDetails()
 			{
-				o = ReadNumber();
-				StartupF.gSRunDraw[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunHandWeight[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunLessWeight[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunRating[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunScratch[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunStarting[j, m] = o;
-				StartupF.gSRunBRunningMethod[j, m] = ReadField();
-				o = ReadNumber();
-				StartupF.gSRunFirst400Pos[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunLast400Ver[j, m] = o;
-				StartupF.gSRunGoodGreenDistance[j, m] = ReadField();
-				StartupF.gSRunGoodDirtDistance[j, m] = ReadField();
-				o = ReadNumber();
-				StartupF.gSRunGreen[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunDirt[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunRain[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunHR[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunHair[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunBodyStyle[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunBodyColour0[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunBodyColour1[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunBodyColour2[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunSleeveStyle[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunSleeveColour0[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunSleeveColour1[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunSleeveColour2[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunCapStyle[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunCapColour0[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunCapColour1[j, m] = o;
-				o = ReadNumber();
-				StartupF.gSRunCapColour2[j, m] = o;
-				StartupF.gSRunPubdate[j, m] = ReadField();
-				if (self_.lClearRecord)
+				lNo = ReadNumber();
+				StartupF.gSRunDraw[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunHandWeight[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunLessWeight[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunRating[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunScratch[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunStarting[lRacNo, lRunNo] = lNo;
+				StartupF.gSRunBRunningMethod[lRacNo, lRunNo] = ReadField();
+				lNo = ReadNumber();
+				StartupF.gSRunFirst400Pos[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunLast400Ver[lRacNo, lRunNo] = lNo;
+				StartupF.gSRunGoodGreenDistance[lRacNo, lRunNo] = ReadField();
+				StartupF.gSRunGoodDirtDistance[lRacNo, lRunNo] = ReadField();
+				lNo = ReadNumber();
+				StartupF.gSRunGreen[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunDirt[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunRain[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunHR[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunHair[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunBodyStyle[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunBodyColour0[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunBodyColour1[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunBodyColour2[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunSleeveStyle[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunSleeveColour0[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunSleeveColour1[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunSleeveColour2[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunCapStyle[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunCapColour0[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunCapColour1[lRacNo, lRunNo] = lNo;
+				lNo = ReadNumber();
+				StartupF.gSRunCapColour2[lRacNo, lRunNo] = lNo;
+				StartupF.gSRunPubdate[lRacNo, lRunNo] = ReadField();
+				if (lStartup.lClearRecord)
 				{
-					StartupF.gSRunAbility1[j, m] = 0;
-					StartupF.gSRunCondition1[j, m] = 0;
-					StartupF.gSRunMinDistance1[j, m] = 0;
-					StartupF.gSRunMaxDistance1[j, m] = 0;
-					StartupF.gSRunRunningMethod1[j, m] = 0;
+					StartupF.gSRunAbility1[lRacNo, lRunNo] = 0;
+					StartupF.gSRunCondition1[lRacNo, lRunNo] = 0;
+					StartupF.gSRunMinDistance1[lRacNo, lRunNo] = 0;
+					StartupF.gSRunMaxDistance1[lRacNo, lRunNo] = 0;
+					StartupF.gSRunRunningMethod1[lRacNo, lRunNo] = 0;
 				}
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Clear System Tips Result=", j.ToString()), "--"), l.ToString()));
+				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Clear System Tips Result=", lRacNo.ToString()), "--"), lNoofRecord.ToString()));
 				for (i = 1; i <= 10; i++)
 				{
-					RaceCard.SaveResultToSysTipStr(i, j, 0, 0, 0, true);
+					RaceCard.SaveResultToSysTipStr(i, lRacNo, 0, 0, 0, true);
 				}
 				for (i = 1; i <= 10; i++)
 				{
-					RaceCard.SaveResultToUserInputStr(i, j, 0, 0, 0, true);
+					RaceCard.SaveResultToUserInputStr(i, lRacNo, 0, 0, 0, true);
 				}
-				StartupF.SaveUserInput(j);
-				self_.SaveRunnerInfo(j, m);
+				StartupF.SaveUserInput(lRacNo);
+				lStartup.SaveRunnerInfo(lRacNo, lRunNo);
 				return YieldDefault(5);
 			}
 
 			private bool EndRunners()
 			{
-				if (self_.lClearRecord)
+				if (lStartup.lClearRecord)
 				{
-					// Clearing covers runner slots from l + 1 to 14 of race s.
-					h = l + 1;
+					// Clearing covers runner slots from lNoofRecord + 1 to 14 of race lInfoType.
+					x = lNoofRecord + 1;
 					return ClearRunners();
 				}
 				StartupF.PrefsSave();
@@ -378,9 +378,9 @@ public partial class StartupF : MonoBehaviour
 
 			private bool ClearRunners()
 			{
-				if (h <= 14)
+				if (x <= 14)
 				{
-					self_.ClearRunner(((int)(s)), h);
+					lStartup.ClearRunner(((int)(lInfoType)), x);
 					return YieldDefault(6);
 				}
 				StartupF.PrefsSave();
@@ -389,42 +389,42 @@ public partial class StartupF : MonoBehaviour
 
 			private bool StartDownload()
 			{
-				k = 0;
+				lUpdateHorse = 0;
 				return DownloadRaces();
 			}
 
 			private bool DownloadRaces()
 			{
 				// Downloading continues only while at least one separator remains in the queue.
-				if (PubF.inStr(self_.lDownloadRacNoStr, RunV.gSep) > 0)
+				if (PubF.inStr(lStartup.lDownloadRacNoStr, RunV.gSep) > 0)
 				{
-					self_.lDownloadRacNo = self_.lDownloadRacNo + 1;
+					lStartup.lDownloadRacNo = lStartup.lDownloadRacNo + 1;
 					StartupF.gDataArrived = false;
 					if ((StartupF.gNoofRace) > (0))
 					{
-						if (self_.lFastDownload)
+						if (lStartup.lFastDownload)
 						{
 							// Progress runs from 40 to 80 percent with integer division. For
 							// example, race 3 of 6 gives 40 + 120 / 6 = 60.
-							self_.lDownloadingBarPer = 40 + 40 * self_.lDownloadRacNo / StartupF.gNoofRace;
+							lStartup.lDownloadingBarPer = 40 + 40 * lStartup.lDownloadRacNo / StartupF.gNoofRace;
 						}
 						else
 						{
-							self_.lDownloadingBarPer = 40 + 40 * self_.lDownloadRacNo / StartupF.gNoofRace;
+							lStartup.lDownloadingBarPer = 40 + 40 * lStartup.lDownloadRacNo / StartupF.gNoofRace;
 						}
 					}
-					if (!(self_.lDownloadingBarPer < 80))
+					if (!(lStartup.lDownloadingBarPer < 80))
 					{
-						self_.lDownloadingBarPer = 80;
+						lStartup.lDownloadingBarPer = 80;
 					}
-					RunV.gGDArr = PubF.getData(self_.lDownloadRacNoStr, RunV.gSep);
-					self_.lDownloadRacNoStr = RunV.gGDArr[1];
-					k = ((int)(PubF.Val(RunV.gGDArr[0])));
+					RunV.gGDArr = PubF.getData(lStartup.lDownloadRacNoStr, RunV.gSep);
+					lStartup.lDownloadRacNoStr = RunV.gGDArr[1];
+					lUpdateHorse = ((int)(PubF.Val(RunV.gGDArr[0])));
 					// A queued entry of 1 asks the server for more data and ends this pass.
-					// FinishDownload then skips the completion steps because k is not 0.
-					if ((k) == (1))
+					// FinishDownload then skips the completion steps because lUpdateHorse is not 0.
+					if ((lUpdateHorse) == (1))
 					{
-						self_.getDataFromServer();
+						lStartup.getDataFromServer();
 						return FinishDownload();
 					}
 					return YieldDefault(7);
@@ -434,26 +434,26 @@ public partial class StartupF : MonoBehaviour
 
 			private bool FinishDownload()
 			{
-				// k is 0 when the queue was empty or its last entry read as 0. This is the only
+				// lUpdateHorse is 0 when the queue was empty or its last entry read as 0. This is the only
 				// path that marks the download complete.
-				if ((k) == (0))
+				if ((lUpdateHorse) == (0))
 				{
-					self_.SaveStarterInfo();
+					lStartup.SaveStarterInfo();
 					UnityEngine.Debug.Log("Finished");
 					StartupF.gDataArrived = false;
-					self_.lDownloadRacNo = 0;
+					lStartup.lDownloadRacNo = 0;
 					// Recording the meeting number and publish date makes them the baseline that
 					// later replies are compared against.
 					StartupF.gOldStrNo = StartupF.gStrNo;
 					StartupF.gOldStrPubDate = StartupF.gStrPubDate;
-					self_.lgetAllData = false;
-					if ((self_.lDownloadTipNoStr) == (string.Empty))
+					lStartup.lgetAllData = false;
+					if ((lStartup.lDownloadTipNoStr) == (string.Empty))
 					{
 						StartupF.gStartupScreen = 1;
 					}
 					else
 					{
-						self_.getSystemTipFromServer();
+						lStartup.getSystemTipFromServer();
 					}
 				}
 				return Finish();
