@@ -11,8 +11,6 @@ public partial class StartupF : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		bool B = true;
-
 		Debug.Log(DispRacTime(83335, 2));
 		Debug.Log(typeof(System.Net.NetworkInformation.IPAddressInformation));
 		
@@ -25,18 +23,18 @@ public partial class StartupF : MonoBehaviour
 
 		// gStartupFirstLoad is cleared at the end of this block, so returning to this scene later
 		// keeps the server and settings already in memory.
-		if(gStartupFirstLoad == B)
+		if(gStartupFirstLoad)
 		{
 			// Development and testing builds both point at the test host. Only the normal build
 			// uses the live host.
-			if(gDevelopmentMode == B)	//-: Development Mode (with non-live data)
+			if(gDevelopmentMode)	//-: Development Mode (with non-live data)
 			{
 				gDefaultIPAddress="RaceSimTest.syvobex.example";
 				gIPAddress1="RaceSimTest.syvobex.example";
 				gIPAddress2="RaceSimTest.syvobex.example";
 				gIPAddress3="RaceSimTest.syvobex.example";
 			}
-			else if(gTestingVersion == B)	//-: TestingVersion
+			else if(gTestingVersion)	//-: TestingVersion
 			{
 				gDefaultIPAddress="RaceSimTest.syvobex.example";
 				gIPAddress1="RaceSimTest.syvobex.example";
@@ -198,8 +196,6 @@ public partial class StartupF : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		bool B = true;
-
 		// The elapsed time is kept in milliseconds, and other counters here subtract it.
 		RunV.gTimeElapsed = Time.deltaTime*1000;
 		
@@ -282,7 +278,7 @@ public partial class StartupF : MonoBehaviour
 		
 
 		// The first automatic download starts on the fast 2-second timer.
-		if(gFirstTimeAutoLoading==B)
+		if(gFirstTimeAutoLoading)
 		{
 			gFirstTimeAutoLoading=false;
 			gStartupScreen=3;
@@ -312,7 +308,6 @@ public partial class StartupF : MonoBehaviour
 	/// </summary>
 	public virtual void DrawSetting()
 	{
-		bool B = true;
 		GUI.color = Color.white;
 		
 		GUI.DrawTexture (new Rect (((float)Screen.width - PubF.AWidth(Texsetting_box.width))/2,((float)Screen.height - PubF.AHeight(Texsetting_box.height))/2, PubF.AWidth(Texsetting_box.width), PubF.AHeight(Texsetting_box.height)), Texsetting_box,ScaleMode.StretchToFill, true, 0F);
@@ -340,7 +335,7 @@ public partial class StartupF : MonoBehaviour
 		if(lNewRandomJockey==1)	//Rider
 			GUI.DrawTexture (PubF.ARect (908,280,Texon_rider.width,Texon_rider.height), Texon_rider,ScaleMode.StretchToFill, true, 0F);
 			
-		if(lDisplayScreen == B)
+		if(lDisplayScreen)
 		{
 			GUI.DrawTexture (new Rect (((float)Screen.width - PubF.AWidth(TexPC_box.width))/2,((float)Screen.height - PubF.AHeight(TexPC_box.height))/2, PubF.AWidth(TexPC_box.width), PubF.AHeight(TexPC_box.height)), TexPC_box,ScaleMode.StretchToFill, true, 0F);
 			if(lNewDisplaySize==1)
@@ -371,7 +366,7 @@ public partial class StartupF : MonoBehaviour
 			}
 		}
 		
-		if(lShowInfo == B)
+		if(lShowInfo)
 		{
 			GUI.DrawTexture (new Rect (((float)Screen.width - PubF.AWidth(Texinfo_credit.width))/2,((float)Screen.height - PubF.AHeight(Texinfo_credit.height))/2, PubF.AWidth(Texinfo_credit.width), PubF.AHeight(Texinfo_credit.height)), Texinfo_credit,ScaleMode.StretchToFill, true, 0F);
 			PubF.DrawText(gVersion,180,354,184,200,1.4f,1.5f,new Color(0.1f,0.1f,0.1f,0.9f),Color.white,1);
@@ -403,12 +398,11 @@ public partial class StartupF : MonoBehaviour
 	/// </summary>
 	public virtual void DrawDownloading()
 	{
-		bool B = true;
 		GUI.color = Color.white;
 
 		if(lAfterSecDownload > 0)
 		{
-			if(lFastDownload == B)
+			if(lFastDownload)
 			{
 				lAfterSecDownload -= Time.deltaTime;
 				lDownloadingBarPer = 40-40*lAfterSecDownload/2;
@@ -424,14 +418,14 @@ public partial class StartupF : MonoBehaviour
 		    if(lAfterSecDownload <= 0)
 		    {
 				lDownloadRacNo = 0;
-				if(gDevelopmentMode == B)
+				if(gDevelopmentMode)
 					lPortNo = 2001;
 				else
 					lPortNo = (int)(11001 + PubF.Int(UnityEngine.Random.value*5));
 				getDataFromServer ();
 			}
 		}
-		if(gDataArrived == B)
+		if(gDataArrived)
 			DataArrived();
 
 		GUI.DrawTexture (new Rect (((float)Screen.width - PubF.AWidth(Texinfo_refresh_box.width))/2, PubF.ATop(340), PubF.AWidth(Texinfo_refresh_box.width), PubF.AHeight(Texinfo_refresh_box.height)), Texinfo_refresh_box,ScaleMode.StretchToFill, true, 0F);
@@ -457,12 +451,11 @@ public partial class StartupF : MonoBehaviour
 	/// </summary>
 	public virtual void DisplayRaceInfo()
 	{
-		bool T = true;
 		string tempMsg = null;
 		
-		if(gDevelopmentMode == T)
+		if(gDevelopmentMode)
 			PubF.DrawText("Development Mode",0,20,PubF.gWidth,100,1.2f,1.2f,Color.yellow,lDefaultColor,1);
-		else if(gTestingVersion == T)
+		else if(gTestingVersion)
 			PubF.DrawText("Testing Mode",0,20,PubF.gWidth,100,1.2f,1.2f,Color.yellow,lDefaultColor,1);
 		
 		// The end-date message replaces the race line. Only the English field is checked, to
