@@ -16,7 +16,6 @@ public class LogoScrF : MonoBehaviour {
 	    lLogoInterval = 100;
 	    // Load texture
         TexLogo2 = (Texture)Resources.Load("Logo2");
-        //start Public Picture
         PubF.LoadPublicTexture ();
 	}
 
