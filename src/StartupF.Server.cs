@@ -6,7 +6,6 @@ public partial class StartupF : MonoBehaviour
 
 	public virtual void  getDataFromServer (){
 		
-		bool blnIphoneDevice = true;
 		string lSendData;
 		
 		
@@ -14,13 +13,13 @@ public partial class StartupF : MonoBehaviour
 		lSendData = lSendData + gVersion + RunV.gSep;
 		
 		if (PubF.gDevice == 1) {
-			if (PubF.gIOSDevice == blnIphoneDevice) {
+			if (PubF.gIOSDevice) {
 				lSendData = lSendData + "I1" + RunV.gSep;
 			} else {
 				lSendData = lSendData + "A1" + RunV.gSep;
 			}
 		} else if (PubF.gDevice == 2) {
-			if (PubF.gIOSDevice == blnIphoneDevice) {
+			if (PubF.gIOSDevice) {
 				lSendData = lSendData + "I2" + RunV.gSep;
 			} else {
 				lSendData = lSendData + "A2" + RunV.gSep;
@@ -92,7 +91,6 @@ public partial class StartupF : MonoBehaviour
 	
 	public virtual void   DataArrived (){
 		
-		bool blnHasData = true;
 		string lSendData = "";
 
 		// There are three attempts in all: the first send plus two retries of the last request.
@@ -116,7 +114,7 @@ public partial class StartupF : MonoBehaviour
 					lMsgNo = 1;
 				}
 			}
-		} else if (NetF.gNetStatus == 0 && NetF.gNetFinish == blnHasData) {
+		} else if (NetF.gNetStatus == 0 && NetF.gNetFinish) {
 			if (PubF.inStr (NetF.gNetReceiveStr, RunV.gInd) > 0) {
 				TCPSocketProcess();
 			}	
