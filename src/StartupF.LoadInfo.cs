@@ -385,21 +385,20 @@ public partial class StartupF : UnityEngine.MonoBehaviour
 	/// RunV.gTimeElapsed units. The interval is never reset here.
 	/// </summary>
 	public static void  DrawTagMouseOver (int x, int y, string lETag, string lCTag){
-		bool b = true;
-		bool lv;
-		lv = true;
-		// The call that pushes the interval past 1000 still draws nothing, because lv is already
+		bool lDraw;
+		lDraw = true;
+		// The call that pushes the interval past 1000 still draws nothing, because lDraw is already
 		// false. With a step of 20 per call, calls 1 to 50 only add time and call 51 is the first
 		// to draw.
 		if  (!(PopMenuMouseOverInterval >= 1000) ){
 			PopMenuMouseOverInterval += RunV.gTimeElapsed;
-			lv = false;
+			lDraw = false;
 		}
 		
 		// White is set before the draw and lDefaultColor is restored at the end. This happens on
 		// every call, drawn or not, so the caller's GUI.color is replaced by lDefaultColor.
 		UnityEngine.GUI.color = UnityEngine.Color.white;
-		if  (lv == b) {
+		if  (lDraw) {
 			UnityEngine.Debug.Log(("y=") + (y));
 			// y is clamped to PubF.ATop(672), so the label is never placed lower than that point.
 			if  (!(y <= PubF.ATop(672)) ) y = (int)PubF.ATop(672);
@@ -416,7 +415,7 @@ public partial class StartupF : UnityEngine.MonoBehaviour
 			                                     (int)(y-PubF.ATop(0)), (int)PubF.AWidth(Texlabel_box.width + 50), 
 			                                     (int)PubF.ATop(Texlabel_box.height), PubF.ALeft(1.3f), PubF.ATop(1.3f), UnityEngine.Color.yellow, StartupF.lDefaultColor, 4);
 			/*End of If else(RunV.gLang == 1)*/
-		}/*End of If (lv == b)*/
+		}/*End of If (lDraw)*/
 		
 		UnityEngine.GUI.color = lDefaultColor;
 	}
