@@ -12,25 +12,25 @@ public partial class StartupF : MonoBehaviour {
 		// used, so a stored count of n gives records 1 to n-1.
 		int i;
 		string lStr = null;
-		int i1;
+		int lNoofFBUser;
 
 		gFBStatus = PlayerPrefs.GetInt("FBLoginStatus", 0);
 		// Records are read only when the stored login status is at least 6. Any lower value resets
 		// the status to 0 and leaves the arrays as they were.
 		if (gFBStatus >= 6) {
-			i1 = PlayerPrefs.GetInt("NoofFBUser", 0);
+			lNoofFBUser = PlayerPrefs.GetInt("NoofFBUser", 0);
 			// The arrays are sized to the stored count, which SaveFBTips writes as gFBID.Length,
 			// so saving and loading keep the same length.
-			gFBID = new string[i1];
-			gFBServerID = new Int64[i1];
-			gFBName = new string[i1];
+			gFBID = new string[lNoofFBUser];
+			gFBServerID = new Int64[lNoofFBUser];
+			gFBName = new string[lNoofFBUser];
 			// Textures and button rectangles are not stored. They are only sized here, to match
 			// the other arrays.
-			gFBTex = new Texture[i1];
-			gFBStrNo = new int[i1];
+			gFBTex = new Texture[lNoofFBUser];
+			gFBStrNo = new int[lNoofFBUser];
 			// Column 0 is unused, so 13 columns hold race tips 1 to 12.
-			gFBTipRace = new string[i1, 13];
-			ButFBTip = new Rect[i1];
+			gFBTipRace = new string[lNoofFBUser, 13];
+			ButFBTip = new Rect[lNoofFBUser];
 
 			for (i = 1; i < gFBID.Length; i++) {
 				lStr = PlayerPrefs.GetString("FBTip_" + i.ToString(), string.Empty);
@@ -177,9 +177,8 @@ public partial class StartupF : MonoBehaviour {
 	}
 
 	public virtual void getFriendTipsFromPP() {
-		int lRunNo;
+		int lFriendNo;
 		string lStr = null;
-		int i1;
 
 		gFriendStatus = PlayerPrefs.GetInt("FriendStatus", 0);
 		gFriendLoginEmail = PlayerPrefs.GetString("FriendLoginEmail", string.Empty);
@@ -189,60 +188,60 @@ public partial class StartupF : MonoBehaviour {
 
 		// Records are loaded only when the stored status is exactly 3.
 		if (gFriendStatus == 3) {
-			for (lRunNo = 1; lRunNo < gFriendLoginID.Length; lRunNo++) {
-				lStr = PlayerPrefs.GetString("FriendTip_" + lRunNo.ToString(), string.Empty);
+			for (lFriendNo = 1; lFriendNo < gFriendLoginID.Length; lFriendNo++) {
+				lStr = PlayerPrefs.GetString("FriendTip_" + lFriendNo.ToString(), string.Empty);
 
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendLoginID[lRunNo] = RunV.gGDArr[0];
+				gFriendLoginID[lFriendNo] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendServerID[lRunNo] = (Int64) PubF.Val(RunV.gGDArr[0]);
+				gFriendServerID[lFriendNo] = (Int64) PubF.Val(RunV.gGDArr[0]);
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendName[lRunNo] = PubF.gUTF8ToStr(RunV.gGDArr[0]);
+				gFriendName[lFriendNo] = PubF.gUTF8ToStr(RunV.gGDArr[0]);
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendStrNo[lRunNo] = (int) PubF.Val(RunV.gGDArr[0]);
+				gFriendStrNo[lFriendNo] = (int) PubF.Val(RunV.gGDArr[0]);
 
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 1] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 1] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 2] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 2] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 3] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 3] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 4] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 4] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 5] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 5] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 6] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 6] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 7] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 7] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 8] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 8] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 9] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 9] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 10] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 10] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 11] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 11] = RunV.gGDArr[0];
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gFriendTipRace[lRunNo, 12] = RunV.gGDArr[0];
+				gFriendTipRace[lFriendNo, 12] = RunV.gGDArr[0];
 				// Only slots with a non-empty login ID are counted.
-				if (gFriendLoginID[lRunNo] != string.Empty)
+				if (gFriendLoginID[lFriendNo] != string.Empty)
 					gFriendCount = gFriendCount + 1;
 			}
 			// A status of 3 with no filled slot is treated as not logged in.
@@ -389,26 +388,24 @@ public partial class StartupF : MonoBehaviour {
 	/// </summary>
 	public virtual void getUserInputFromPP() {
 		int i;
-		int i1;
+		int lRacNo;
 		string lStr = null;
-		long i2;
 
-		for (i1 = 1; i1 <= lDownloadMaxRace; i1++) {
-			lStr = PlayerPrefs.GetString("UserInput_" + i1.ToString(), string.Empty);
+		for (lRacNo = 1; lRacNo <= lDownloadMaxRace; lRacNo++) {
+			lStr = PlayerPrefs.GetString("UserInput_" + lRacNo.ToString(), string.Empty);
 			for (i = 1; i <= 10; i++) {
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				i2 = (Int64) PubF.Val(RunV.gGDArr[0]);
 				// The arrays are indexed [entry, race], with entry first.
-				gUserInputStrNo[i, i1] = i2;
+				gUserInputStrNo[i, lRacNo] = (Int64) PubF.Val(RunV.gGDArr[0]);
 
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gUserInputRace[i, i1] = RunV.gGDArr[0];
+				gUserInputRace[i, lRacNo] = RunV.gGDArr[0];
 
 				RunV.gGDArr = PubF.getData(lStr, RunV.gSep);
 				lStr = RunV.gGDArr[1];
-				gUserInputUpdateTime[i, i1] = RunV.gGDArr[0];
+				gUserInputUpdateTime[i, lRacNo] = RunV.gGDArr[0];
 			}
 		}
 	}
