@@ -5,21 +5,18 @@ public partial class StartupF : MonoBehaviour
 {
     public virtual void getSystemTip(string lData)
     {
-        int a = 0;
-        int b = 0;
-        int g = 0;
-        int r = 0;
+        int lTipNo = 0;
         // PubF.getData splits off the first field: index 0 holds that field and index 1 holds the
         // rest. Each read below stores the rest back into lData, so the fields must be read in the
         // order they were sent.
         RunV.gGDArr = PubF.getData(lData, RunV.gSep);
         lData = RunV.gGDArr[1];
 
-        string w = RunV.gGDArr[0];
+        string lErr = RunV.gGDArr[0];
 
         // A leading "E" means the server returned an error. The starter info is cleared and the
         // error screen is shown with message 2.
-        if (w == "E")
+        if (lErr == "E")
         {
             gDataArrived = false;
             ClearStarterInfo();
@@ -30,103 +27,103 @@ public partial class StartupF : MonoBehaviour
         {
             // An empty first field means a tip record follows. Any other value skips the record
             // but still carries on with the download.
-            if (w == string.Empty)
+            if (lErr == string.Empty)
             {
                 // read no of tips
                 RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                 lData = RunV.gGDArr[1];
 
-                r = (int)PubF.Val(RunV.gGDArr[0]);
+                lTipNo = (int)PubF.Val(RunV.gGDArr[0]);
 
                 // A tip number outside 1 to gSysTipStrNo.Length - 1 is skipped without an error,
                 // and the download still moves on to the next tip below.
-                if (r >= 1 && r < gSysTipStrNo.Length)
+                if (lTipNo >= 1 && lTipNo < gSysTipStrNo.Length)
                 {
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipStrNo[r] = (long)PubF.Val(RunV.gGDArr[0]);
+                    gSysTipStrNo[lTipNo] = (long)PubF.Val(RunV.gGDArr[0]);
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipEName[r] = RunV.gGDArr[0];
+                    gSysTipEName[lTipNo] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
                     // The Chinese name arrives UTF-8 encoded. SaveSystemTips encodes it again, so
                     // the in-memory copy holds the decoded text.
-                    gSysTipCName[r] = PubF.gUTF8ToStr(RunV.gGDArr[0]);
+                    gSysTipCName[lTipNo] = PubF.gUTF8ToStr(RunV.gGDArr[0]);
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 1] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 1] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 2] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 2] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 3] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 3] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 4] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 4] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 5] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 5] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 6] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 6] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 7] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 7] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 8] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 8] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 9] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 9] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 10] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 10] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 11] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 11] = RunV.gGDArr[0];
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipRace[r, 12] = RunV.gGDArr[0];
+                    gSysTipRace[lTipNo, 12] = RunV.gGDArr[0];
 
 
                     RunV.gGDArr = PubF.getData(lData, RunV.gSep);
                     lData = RunV.gGDArr[1];
 
-                    gSysTipUpdateDateTime[r] = RunV.gGDArr[0];
+                    gSysTipUpdateDateTime[lTipNo] = RunV.gGDArr[0];
 
                     // Writes the prefs entry only. Nothing is flushed until the last tip arrives.
-                    SaveSystemTips(r);
+                    SaveSystemTips(lTipNo);
 
                 }
 
