@@ -528,7 +528,7 @@ public partial class StartupF : MonoBehaviour
     public virtual void getSelectJockeyList()
     {
         int iCount, iCount2;
-        string xRating;
+        string lJockeyCodeStr;
         gNoofSelectJockey = 0;
 
         // Clears the previous list so that entries past the new count do not keep old riders.
@@ -547,7 +547,7 @@ public partial class StartupF : MonoBehaviour
         
         // Holds each added code followed by RunV.gSep and serves as the "already seen" set for the
         // check below.
-        xRating = string.Empty;
+        lJockeyCodeStr = string.Empty;
         // Starts from race 1, so the practice race in slot 0 is never included.
         for (iCount = 1; iCount < gSRacNo.Length; iCount++)
         {
@@ -558,7 +558,7 @@ public partial class StartupF : MonoBehaviour
                 // then silently dropped.
                 if ((gNoofSelectJockey < gSelectJockeyCode.Length - 1) && 
                     (gSRunJockeyCode[iCount, iCount2] != string.Empty) &&
-                    (PubF.inStr(RunV.gSep + xRating, Convert.ToString (RunV.gSep + gSRunJockeyCode[iCount, iCount2] + RunV.gSep)) == -1)) 
+                    (PubF.inStr(RunV.gSep + lJockeyCodeStr, Convert.ToString (RunV.gSep + gSRunJockeyCode[iCount, iCount2] + RunV.gSep)) == -1)) 
                 {
                     gNoofSelectJockey = gNoofSelectJockey + 1;
                     gSelectJockeyCode[gNoofSelectJockey] = gSRunJockeyCode[iCount, iCount2];
@@ -575,7 +575,7 @@ public partial class StartupF : MonoBehaviour
                     // Appending the separator along with the code, and searching with a separator on
                     // both sides, lets the search above match whole entries rather than any
                     // substring of the running list.
-                    xRating = xRating + gSRunJockeyCode[iCount, iCount2] + RunV.gSep;
+                    lJockeyCodeStr = lJockeyCodeStr + gSRunJockeyCode[iCount, iCount2] + RunV.gSep;
                 }
             }//For iCount2 = 1 To 14
         }//For iCount = 1 To gSRacNo.Length - 1
@@ -811,7 +811,7 @@ public partial class StartupF : MonoBehaviour
         }
         // Results are written per race and runner. Callers must pass the same lRacNo and lHorseNo
         // indexing used by gSRunAbility.
-        gSRunMaxSpeed[lRacNo, lHorseNo] = (int)DefaultMaxSpeed;
-        gSRunTopPower[lRacNo, lHorseNo] = (int)DefaultMaxPower;
+        gSRunMaxSpeed[lRacNo, lHorseNo] = DefaultMaxSpeed;
+        gSRunTopPower[lRacNo, lHorseNo] = DefaultMaxPower;
     }
 }
