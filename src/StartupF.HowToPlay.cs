@@ -5,39 +5,39 @@ using UnityEngine;
 public partial class StartupF : MonoBehaviour
 {
     /// <summary>
-    /// Returns lRetMaxSpeed minus one class-specific deduction, choosing exactly one of lF1..lF7.
-    /// Example: class "2" with lRetMaxSpeed 100 and lF3 12 returns 88. No clamping is done, so a
+    /// Returns lRetMaxSpeed minus one class-specific deduction, choosing exactly one of lGroupDeduct..lGriffinDeduct.
+    /// Example: class "2" with lRetMaxSpeed 100 and lClass2Deduct 12 returns 88. No clamping is done, so a
     /// deduction larger than the input gives a negative result.
     /// </summary>
     public static int Set_AbilitytoSpeedTopPower(
         string lClass,
         int lRetMaxSpeed,
-        int lF1,
-        int lF2,
-        int lF3,
-        int lF4,
-        int lF5,
-        int lF6,
-        int lF7
+        int lGroupDeduct,
+        int lClass1Deduct,
+        int lClass2Deduct,
+        int lClass3Deduct,
+        int lClass4Deduct,
+        int lClass5Deduct,
+        int lGriffinDeduct
     )
     {
         // Class codes are compared case-sensitively, except for the GRIFFIN/GRIFF test, which
         // upper-cases first. A null lClass falls past the literal comparisons and throws at
         // ToUpper, so callers must pass a string.
-        if (lClass == "G1") lRetMaxSpeed -= lF1;
-        else if (lClass == "G2") lRetMaxSpeed -= lF1;
-        else if (lClass == "G3") lRetMaxSpeed -= lF1;
-        else if (lClass == "HKG1") lRetMaxSpeed -= lF1;
-        else if (lClass == "HKG2") lRetMaxSpeed -= lF1;
-        else if (lClass == "HKG3") lRetMaxSpeed -= lF1;
-        else if (lClass == "1") lRetMaxSpeed -= lF2;
-        else if (lClass == "2") lRetMaxSpeed -= lF3;
-        else if (lClass == "3") lRetMaxSpeed -= lF4;
-        else if (lClass == "4") lRetMaxSpeed -= lF5;
-        else if (lClass == "5") lRetMaxSpeed -= lF6;
-        else if (lClass.ToUpper() == "GRIFFIN" || lClass.ToUpper() == "GRIFF") lRetMaxSpeed -= lF7;
-        else if (lClass == "R") lRetMaxSpeed -= lF5;
-        else lRetMaxSpeed -= lF4;
+        if (lClass == "G1") lRetMaxSpeed -= lGroupDeduct;
+        else if (lClass == "G2") lRetMaxSpeed -= lGroupDeduct;
+        else if (lClass == "G3") lRetMaxSpeed -= lGroupDeduct;
+        else if (lClass == "HKG1") lRetMaxSpeed -= lGroupDeduct;
+        else if (lClass == "HKG2") lRetMaxSpeed -= lGroupDeduct;
+        else if (lClass == "HKG3") lRetMaxSpeed -= lGroupDeduct;
+        else if (lClass == "1") lRetMaxSpeed -= lClass1Deduct;
+        else if (lClass == "2") lRetMaxSpeed -= lClass2Deduct;
+        else if (lClass == "3") lRetMaxSpeed -= lClass3Deduct;
+        else if (lClass == "4") lRetMaxSpeed -= lClass4Deduct;
+        else if (lClass == "5") lRetMaxSpeed -= lClass5Deduct;
+        else if (lClass.ToUpper() == "GRIFFIN" || lClass.ToUpper() == "GRIFF") lRetMaxSpeed -= lGriffinDeduct;
+        else if (lClass == "R") lRetMaxSpeed -= lClass4Deduct;
+        else lRetMaxSpeed -= lClass3Deduct;
         return lRetMaxSpeed;
     }
     /// <summary>
