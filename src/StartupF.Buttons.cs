@@ -147,7 +147,6 @@ public partial class StartupF : MonoBehaviour
 
     public virtual void MouseUp()
     {
-        bool btrue = true;
         Event e;
 
         e = Event.current;
@@ -186,7 +185,7 @@ public partial class StartupF : MonoBehaviour
             // The how-to-play toggle and close are tested only while the overlay is shown, and
             // ahead of the menu buttons, so clicks on the overlay do not reach the menu under it.
             if (isPress == false)
-                if ((gShowHowToPlay == 1) && (lButtonUp == btrue) && 
+                if ((gShowHowToPlay == 1) && lButtonUp && 
                     PubF.isButtonUp(ButHowToPlayClick, lPressPos.x, lPressPos.y, "ButHowToPlayClick", RunV.gTimeElapsed))
                 {
                     // This flips the saved default between 0 and 1 and writes it out at once. The
@@ -201,7 +200,7 @@ public partial class StartupF : MonoBehaviour
                 }
 
             if (isPress == false)
-                if ((gShowHowToPlay == 1) && (lButtonUp == btrue) &&
+                if ((gShowHowToPlay == 1) && lButtonUp &&
                     PubF.isButtonUp(ButHowToPlayClose, lPressPos.x, lPressPos.y, "ButHowToPlayClose", RunV.gTimeElapsed))
                 {
                     ClearHowToPlayTexture();
@@ -215,7 +214,7 @@ public partial class StartupF : MonoBehaviour
             // too.
             if (isPress == false)
                 if ((gShowHowToPlay == 0) && (gEndDateEMsg == string.Empty))
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(ButRacingMode, lPressPos.x, lPressPos.y, "RacingMode", RunV.gTimeElapsed))
                     {
                         // gStrNo 0 shows message 3, and a failed racecard check shows message 4.
@@ -256,7 +255,7 @@ public partial class StartupF : MonoBehaviour
             // The tutorial-mode branch does not check gShowHowToPlay: how to play's first step leads
             // the player through it to the practice race card, with the overlay still up.
             if (isPress == false)
-                if ((lButtonUp == btrue) &&
+                if (lButtonUp &&
                     PubF.isButtonUp(ButTutorialMode, lPressPos.x, lPressPos.y, "TutorialMode", RunV.gTimeElapsed))
                 {
                     gMode = 2;
@@ -277,7 +276,7 @@ public partial class StartupF : MonoBehaviour
             if (isPress == false)
                 if (PubF.gIOSDevice == false)
                     if ((isPress == false) && (gShowHowToPlay == 0))
-                        if ((lButtonUp == btrue) &&
+                        if (lButtonUp &&
                             PubF.isButtonUp(ButQuit, lPressPos.x, lPressPos.y, "ButQuit", RunV.gTimeElapsed))
                         {
                             SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false); // BET選擇鈕
@@ -294,7 +293,7 @@ public partial class StartupF : MonoBehaviour
 
             if (isPress == false)
                 if (gShowHowToPlay == 0)
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(ButHowClick, lPressPos.x, lPressPos.y, "ButHowClick", RunV.gTimeElapsed))
                     {
                         LoadHowToPlayTexture();
@@ -314,7 +313,7 @@ public partial class StartupF : MonoBehaviour
 
             if (isPress == false)
                 if (gShowHowToPlay == 0)
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(ButinfoRefreshLight, lPressPos.x, lPressPos.y, "infoRefreshLight", RunV.gTimeElapsed))
                     {
                         // Screen 3 is entered with a 5-second delay value, an empty progress bar
@@ -340,7 +339,7 @@ public partial class StartupF : MonoBehaviour
 
             if (isPress == false)
                 if (gShowHowToPlay == 0)
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(ButSettingLight, lPressPos.x, lPressPos.y, "SettingLight", RunV.gTimeElapsed))
                     {
                         // The settings screen edits copies (lNew*). The live values change only on
@@ -365,12 +364,12 @@ public partial class StartupF : MonoBehaviour
             // The settings screen has three layers, tested in this order: the info and licence
             // pages, then the display page, then the main settings buttons. Only the top open
             // layer takes input.
-            if (lShowInfo == btrue)
+            if (lShowInfo)
             {
                 if (lShowLicencePage == 0)
                 {
                     if (isPress == false)
-                        if ((lButtonUp == btrue) &&
+                        if (lButtonUp &&
                             PubF.isButtonUp(ButInfoClose, lPressPos.x, lPressPos.y, "ButInfoClose", RunV.gTimeElapsed))
                         {
                             ClearAppInfoTexture();
@@ -388,7 +387,7 @@ public partial class StartupF : MonoBehaviour
                         }
 
                     if (isPress == false)
-                        if ((lButtonUp == btrue) &&
+                        if (lButtonUp &&
                             PubF.isButtonUp(ButLicence, lPressPos.x, lPressPos.y, "ButLicence", RunV.gTimeElapsed))
                         {
                             lShowLicencePage = 1;
@@ -409,7 +408,7 @@ public partial class StartupF : MonoBehaviour
                 if (lShowLicencePage > 0)
                 {
                     if (isPress == false)
-                        if ((lButtonUp == btrue) &&
+                        if (lButtonUp &&
                             PubF.isButtonUp(ButLicenceClose, lPressPos.x, lPressPos.y, "ButLicenceClose", RunV.gTimeElapsed))
                         {
                             lShowLicencePage = 0;
@@ -424,7 +423,7 @@ public partial class StartupF : MonoBehaviour
                         }
 
                     if (isPress == false)
-                        if ((lButtonUp == btrue) &&
+                        if (lButtonUp &&
                             PubF.isButtonUp(ButLicencePrev, lPressPos.x, lPressPos.y, "ButLicencePrev", RunV.gTimeElapsed))
                         {
                             // Page 1 is the first licence page. Prev on page 1 is eaten, with no
@@ -445,7 +444,7 @@ public partial class StartupF : MonoBehaviour
                         }
 
                     if (isPress == false)
-                        if ((lButtonUp == btrue) &&
+                        if (lButtonUp &&
                             PubF.isButtonUp(ButLicenceNext, lPressPos.x, lPressPos.y, "ButLicenceNext", RunV.gTimeElapsed))
                         {
                             // The last page is 9 when gLang is 1 and 8 when gLang is 2. Next on
@@ -469,12 +468,12 @@ public partial class StartupF : MonoBehaviour
                         }
                 }
             }
-            else if (lDisplayScreen == btrue)
+            else if (lDisplayScreen)
             {
                 // While lScreenResChange is above 0, every display-page button is ignored, hover
                 // included, so the page cannot be closed or changed mid-switch.
                 if ((isPress == false) && (lScreenResChange <= 0))
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(ButDisp_Close, lPressPos.x, lPressPos.y, "ButDisp_Close", RunV.gTimeElapsed))
                     {
                         lDisplayScreen = false;
@@ -489,7 +488,7 @@ public partial class StartupF : MonoBehaviour
                     }
 
                 if ((isPress == false) && (lScreenResChange <= 0))
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(ButDisp_OK, lPressPos.x, lPressPos.y, "ButDisp_OK", RunV.gTimeElapsed))
                     {
                         if (lScreenResChange <= 0)
@@ -509,42 +508,42 @@ public partial class StartupF : MonoBehaviour
                 // 1024x768, 3 800x600) and lNewDisplayHML (1 high, 2 mid, 3 low). Nothing in this
                 // method applies them, and OK and Close both just hide the page.
                 if ((isPress == false) && (lScreenResChange <= 0))
-                    if ((lButtonUp == btrue) && PubF.isButtonUp(ButDisp_FullScr, lPressPos.x, lPressPos.y, "ButDisp_FullScr", RunV.gTimeElapsed))
+                    if (lButtonUp && PubF.isButtonUp(ButDisp_FullScr, lPressPos.x, lPressPos.y, "ButDisp_FullScr", RunV.gTimeElapsed))
                     {
                         lNewDisplaySize = 1;
                         SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false); // BET選擇鈕
                         isPress = true;
                     }
                 if ((isPress == false) && (lScreenResChange <= 0))
-                    if ((lButtonUp == btrue) && PubF.isButtonUp(ButDisp_1024x768, lPressPos.x, lPressPos.y, "ButDisp_1024x768", RunV.gTimeElapsed))
+                    if (lButtonUp && PubF.isButtonUp(ButDisp_1024x768, lPressPos.x, lPressPos.y, "ButDisp_1024x768", RunV.gTimeElapsed))
                     {
                         lNewDisplaySize = 2;
                         SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false); // BET選擇鈕
                         isPress = true;
                     }
                 if ((isPress == false) && (lScreenResChange <= 0))
-                    if ((lButtonUp == btrue) && PubF.isButtonUp(ButDisp_800x600, lPressPos.x, lPressPos.y, "ButDisp_800x600", RunV.gTimeElapsed))
+                    if (lButtonUp && PubF.isButtonUp(ButDisp_800x600, lPressPos.x, lPressPos.y, "ButDisp_800x600", RunV.gTimeElapsed))
                     {
                         lNewDisplaySize = 3;
                         SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false); // BET選擇鈕
                         isPress = true;
                     }
                 if ((isPress == false) && (lScreenResChange <= 0))
-                    if ((lButtonUp == btrue) && PubF.isButtonUp(ButDisp_High, lPressPos.x, lPressPos.y, "ButDisp_High", RunV.gTimeElapsed))
+                    if (lButtonUp && PubF.isButtonUp(ButDisp_High, lPressPos.x, lPressPos.y, "ButDisp_High", RunV.gTimeElapsed))
                     {
                         lNewDisplayHML = 1;
                         SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false); // BET選擇鈕
                         isPress = true;
                     }
                 if ((isPress == false) && (lScreenResChange <= 0))
-                    if ((lButtonUp == btrue) && PubF.isButtonUp(ButDisp_Mid, lPressPos.x, lPressPos.y, "ButDisp_Mid", RunV.gTimeElapsed))
+                    if (lButtonUp && PubF.isButtonUp(ButDisp_Mid, lPressPos.x, lPressPos.y, "ButDisp_Mid", RunV.gTimeElapsed))
                     {
                         lNewDisplayHML = 2;
                         SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false); // BET選擇鈕
                         isPress = true;
                     }
                 if ((isPress == false) && (lScreenResChange <= 0))
-                    if ((lButtonUp == btrue) && PubF.isButtonUp(ButDisp_Low, lPressPos.x, lPressPos.y, "ButDisp_Low", RunV.gTimeElapsed))
+                    if (lButtonUp && PubF.isButtonUp(ButDisp_Low, lPressPos.x, lPressPos.y, "ButDisp_Low", RunV.gTimeElapsed))
                     {
                         lNewDisplayHML = 3;
                         SoundF.SoundPlay(0, SoundF.AudBETSelect, 1, false); // BET選擇鈕
@@ -555,7 +554,7 @@ public partial class StartupF : MonoBehaviour
             {
                 // 聲效 on_music
                 if (isPress == false) // 聲效 on_music
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(Buton_Sound, lPressPos.x, lPressPos.y, "on_music", RunV.gTimeElapsed))
                     {
                         // Toggles between 1 and 0. The hover tag shows the action a click would
@@ -577,7 +576,7 @@ public partial class StartupF : MonoBehaviour
                     }
 
                 // 語言 on_CHI
-                if ((isPress == false) && (lButtonUp == btrue) && (lNewLang == 1) &&
+                if ((isPress == false) && lButtonUp && (lNewLang == 1) &&
                     PubF.isButtonUp(Buton_CHI, lPressPos.x, lPressPos.y, "on_CHI", RunV.gTimeElapsed))
                 {
                     lNewLang = 2;
@@ -585,7 +584,7 @@ public partial class StartupF : MonoBehaviour
                     isPress = true;
                 }
                 // 語言 on_ENG
-                if ((isPress == false) && (lButtonUp == btrue) && (lNewLang == 2) &&
+                if ((isPress == false) && lButtonUp && (lNewLang == 2) &&
                     PubF.isButtonUp(Buton_ENG, lPressPos.x, lPressPos.y, "on_ENG", RunV.gTimeElapsed))
                 {
                     lNewLang = 1;
@@ -594,7 +593,7 @@ public partial class StartupF : MonoBehaviour
                 }
                 // SDHD on_HD
                 if (isPress == false)
-                    if ((lButtonUp == btrue) && (lNewHDSD == 1) &&
+                    if (lButtonUp && (lNewHDSD == 1) &&
                         PubF.isButtonUp(Buton_HD, lPressPos.x, lPressPos.y, "on_HD", RunV.gTimeElapsed))
                     {
                         lNewHDSD = 0;
@@ -608,7 +607,7 @@ public partial class StartupF : MonoBehaviour
                     }
                 // SDHD on_SD
                 if (isPress == false)
-                    if ((lButtonUp == btrue) && (lNewHDSD == 0) &&
+                    if (lButtonUp && (lNewHDSD == 0) &&
                         PubF.isButtonUp(Buton_SD, lPressPos.x, lPressPos.y, "on_SD", RunV.gTimeElapsed))
                     {
                         lNewHDSD = 1;
@@ -622,7 +621,7 @@ public partial class StartupF : MonoBehaviour
                     }
                 // rider on_rider
                 if (isPress == false)
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(Buton_rider, lPressPos.x, lPressPos.y, "on_rider", RunV.gTimeElapsed))
                     {
                         if (lNewRandomJockey == 1)
@@ -645,7 +644,7 @@ public partial class StartupF : MonoBehaviour
 
                 // Undo/Back  Back to Startup
                 if (isPress == false)
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(Butback_light, lPressPos.x, lPressPos.y, "back_light", RunV.gTimeElapsed))
                     {
                         gStartupScreen = 1;
@@ -661,7 +660,7 @@ public partial class StartupF : MonoBehaviour
 
                 // Confirm OK light
                 if (isPress == false)
-                    if ((lButtonUp == btrue) &&
+                    if (lButtonUp &&
                         PubF.isButtonUp(ButStartup_OK_light, lPressPos.x, lPressPos.y, "Startup_OK_light", RunV.gTimeElapsed))
                     {
                         // Language textures are reloaded only when the language really changes.
@@ -689,7 +688,7 @@ public partial class StartupF : MonoBehaviour
 
                 // 系統信息
                 if (isPress == false)
-                    if ((lButtonUp == btrue) && 
+                    if (lButtonUp && 
                         PubF.isButtonUp(Buton_info, lPressPos.x, lPressPos.y, "Buton_info", RunV.gTimeElapsed))
                     {
                         LoadAppInfoTexture();
@@ -709,7 +708,7 @@ public partial class StartupF : MonoBehaviour
         else if (gStartupScreen == 4)
         {
             if (isPress == false)
-                if ((lButtonUp == btrue) &&
+                if (lButtonUp &&
                     PubF.isButtonUp(ButMessageQuit, lPressPos.x, lPressPos.y, "ButMessageQuit", RunV.gTimeElapsed))
                 {
                     lPressHold = 1000;
