@@ -392,21 +392,21 @@ public partial class StartupF : MonoBehaviour {
 	/// example, 83456 with lRoundUp 1 gives "1:23.4", and 45 with lRoundUp 2 gives "0.04".
 	/// </summary>
 	public virtual string DispRacTime(long lTime, int lRoundUp) {	
-		double lHour, lMinute, lSecond, lMSec;
-		string lHourStr = null, lMinuteStr = null, lSecondStr = null, lMSecStr = null;
+		double lMinute, lSecond, lMSec;
+		string lMinuteStr = null, lSecondStr = null, lMSecStr = null;
 		string vOutput;
 		// Zero and every negative value give an empty string rather than "0.000".
 		if (lTime == 0 || lTime <= -1)
 			vOutput = string.Empty;
 		else {
-			// Despite the name, this holds whole minutes. lTime is a long, so both divisions are
+			// Whole minutes. lTime is a long, so both divisions are
 			// integer divisions: 83456 / 1000 / 60 = 1.
-			lHour = PubF.Int(lTime / 1000 / 60);
-			lHourStr = lHour.ToString();
-			// Despite the name, this holds whole seconds within the minute: 83456 / 1000 = 83, and
-			// 83 % 60 = 23.
-			lMinute = PubF.Int(lTime / 1000) % 60;
+			lMinute = PubF.Int(lTime / 1000 / 60);
 			lMinuteStr = lMinute.ToString();
+			// Whole seconds within the minute: 83456 / 1000 = 83, and
+			// 83 % 60 = 23.
+			lSecond = PubF.Int(lTime / 1000) % 60;
+			lSecondStr = lSecond.ToString();
 			// The fraction comes from the last three characters of the millisecond count's text.
 			// For a count under 1000 that text is shorter, so 45 gives 45 and is padded on the
 			// next line.
@@ -417,11 +417,11 @@ public partial class StartupF : MonoBehaviour {
 			lMSecStr = PubF.Right("000" + lMSec, 3);
 			// Seconds are padded to two digits only when a minute part is shown. This gives
 			// "1:05.2" but "5.2", not "0:05.2".
-			if (lHour > 0) {
-				lMinuteStr = PubF.Right("0" + lMinuteStr, 2);
-				vOutput = lHourStr + ":" + lMinuteStr + "." + PubF.Left(lMSecStr, lRoundUp);
+			if (lMinute > 0) {
+				lSecondStr = PubF.Right("0" + lSecondStr, 2);
+				vOutput = lMinuteStr + ":" + lSecondStr + "." + PubF.Left(lMSecStr, lRoundUp);
 			} else			
-				vOutput = lMinuteStr + "." + PubF.Left(lMSecStr, lRoundUp);
+				vOutput = lSecondStr + "." + PubF.Left(lMSecStr, lRoundUp);
 		}
 		return vOutput;
 	}
