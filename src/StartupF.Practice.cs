@@ -617,8 +617,8 @@ public partial class StartupF : MonoBehaviour
     {
         int DefaultMaxSpeed = 1010;
         int DefaultMaxPower = 353;
-        int xValue;
-        xValue = DisplayAbilityToAbility(gSRunAbility[lRacNo, lHorseNo], gSRacMinPoint[lRacNo], gSRacMaxPoint[lRacNo]);
+        int lAbility;
+        lAbility = DisplayAbilityToAbility(gSRunAbility[lRacNo, lHorseNo], gSRacMinPoint[lRacNo], gSRacMaxPoint[lRacNo]);
 
         //===========Speed===========
         if (lLand == 1) //Turf
@@ -696,118 +696,118 @@ public partial class StartupF : MonoBehaviour
 
         // Bands are five points wide. Speed drops by one per band, and power drops by one per two
         // bands, down to 0–5, which gives speed -17 and power -9.
-        if (xValue > 100)
+        if (lAbility > 100)
         {
             DefaultMaxPower = DefaultMaxPower - 0;
-            // (xValue - 96) / 5 is int division done before rounding, so it truncates. For
+            // (lAbility - 96) / 5 is int division done before rounding, so it truncates. For
             // example, 110 gives 14/5 = 2, so speed rises by 4 over the base. For 101 it gives 1,
             // so speed rises by 3.
-            DefaultMaxSpeed = DefaultMaxSpeed + 2 + (int)PubF.Round((xValue - 96) / 5, 0);
+            DefaultMaxSpeed = DefaultMaxSpeed + 2 + (int)PubF.Round((lAbility - 96) / 5, 0);
         }
-        else if ((xValue >= 96) && (xValue <= 100))
+        else if ((lAbility >= 96) && (lAbility <= 100))
         {
             DefaultMaxSpeed = DefaultMaxSpeed + 2;
             DefaultMaxPower = DefaultMaxPower - 0;
         }
-        else if ((xValue >= 91) && (xValue <= 95))
+        else if ((lAbility >= 91) && (lAbility <= 95))
         {
             DefaultMaxSpeed = DefaultMaxSpeed + 1;
             DefaultMaxPower = DefaultMaxPower - 0;
         }
-        else if ((xValue >= 86) && (xValue <= 90))
+        else if ((lAbility >= 86) && (lAbility <= 90))
         {
             DefaultMaxSpeed = DefaultMaxSpeed + 0;
             DefaultMaxPower = DefaultMaxPower - 1;
         }
-        else if ((xValue >= 81) && (xValue <= 85))
+        else if ((lAbility >= 81) && (lAbility <= 85))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 1;
             DefaultMaxPower = DefaultMaxPower - 1;
         }
-        else if ((xValue >= 76) && (xValue <= 80))
+        else if ((lAbility >= 76) && (lAbility <= 80))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 2;
             DefaultMaxPower = DefaultMaxPower - 2;
         }
-        else if ((xValue >= 71) && (xValue <= 75))
+        else if ((lAbility >= 71) && (lAbility <= 75))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 3;
             DefaultMaxPower = DefaultMaxPower - 2;
         }
-        else if ((xValue >= 66) && (xValue <= 70))
+        else if ((lAbility >= 66) && (lAbility <= 70))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 4;
             DefaultMaxPower = DefaultMaxPower - 3;
         }
-        else if ((xValue >= 61) && (xValue <= 65))
+        else if ((lAbility >= 61) && (lAbility <= 65))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 5;
             DefaultMaxPower = DefaultMaxPower - 3;
         }
-        else if ((xValue >= 56) && (xValue <= 60))
+        else if ((lAbility >= 56) && (lAbility <= 60))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 6;
             DefaultMaxPower = DefaultMaxPower - 4;
         }
-        else if ((xValue >= 51) && (xValue <= 55))
+        else if ((lAbility >= 51) && (lAbility <= 55))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 7;
             DefaultMaxPower = DefaultMaxPower - 4;
         }
-        else if ((xValue >= 46) && (xValue <= 50))
+        else if ((lAbility >= 46) && (lAbility <= 50))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 8;
             DefaultMaxPower = DefaultMaxPower - 5;
         }
-        else if ((xValue >= 41) && (xValue <= 45))
+        else if ((lAbility >= 41) && (lAbility <= 45))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 9;
             DefaultMaxPower = DefaultMaxPower - 5;
         }
-        else if ((xValue >= 36) && (xValue <= 40))
+        else if ((lAbility >= 36) && (lAbility <= 40))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 10;
             DefaultMaxPower = DefaultMaxPower - 6;
         }
-        else if ((xValue >= 31) && (xValue <= 35))
+        else if ((lAbility >= 31) && (lAbility <= 35))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 11;
             DefaultMaxPower = DefaultMaxPower - 6;
         }
-        else if ((xValue >= 26) && (xValue <= 30))
+        else if ((lAbility >= 26) && (lAbility <= 30))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 12;
             DefaultMaxPower = DefaultMaxPower - 7;
         }
-        else if ((xValue >= 21) && (xValue <= 25))
+        else if ((lAbility >= 21) && (lAbility <= 25))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 13;
             DefaultMaxPower = DefaultMaxPower - 7;
         }
-        else if ((xValue >= 16) && (xValue <= 20))
+        else if ((lAbility >= 16) && (lAbility <= 20))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 14;
             DefaultMaxPower = DefaultMaxPower - 8;
         }
-        else if ((xValue >= 11) && (xValue <= 15))
+        else if ((lAbility >= 11) && (lAbility <= 15))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 15;
             DefaultMaxPower = DefaultMaxPower - 8;
         }
-        else if ((xValue >= 6) && (xValue <= 10))
+        else if ((lAbility >= 6) && (lAbility <= 10))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 16;
             DefaultMaxPower = DefaultMaxPower - 9;
         }
-        else if ((xValue >= 0) && (xValue <= 5))
+        else if ((lAbility >= 0) && (lAbility <= 5))
         {
             DefaultMaxSpeed = DefaultMaxSpeed - 17;
             DefaultMaxPower = DefaultMaxPower - 9;
         }
-        else if (xValue < 0)
+        else if (lAbility < 0)
         {
             DefaultMaxPower = DefaultMaxPower - 9;
-            DefaultMaxSpeed = DefaultMaxSpeed - (18 - (int)PubF.Round(((xValue - 4) / 5), 0));
+            DefaultMaxSpeed = DefaultMaxSpeed - (18 - (int)PubF.Round(((lAbility - 4) / 5), 0));
         }
         // Results are written per race and runner. Callers must pass the same lRacNo and lHorseNo
         // indexing used by gSRunAbility.
